@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class UIFarmingFurnitureState : MonoBehaviour {
+	public CV.furniture whatKind;
+	
+	public void GetReward() {
+		
+		// Grants nothing unless the manager exists and allows looting.
+		if(Mng_FarmingHome.Instance != null && Mng_FarmingHome.Instance.IsAvailableLootAction()) {
+			// Reward count is stored under the furniture type's name, defaulting to 0.
+			int getNum = PlayerPrefs.GetInt(whatKind.ToString(), 0);	
+			Mng_FarmingHome.Instance.GetReward(whatKind, getNum);
+		}
+	}
+}
