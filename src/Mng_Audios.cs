@@ -29,6 +29,11 @@ public class Mng_Audios : MonoBehaviour
 	int MaxAudioCount;
 	int CurrentAudioIndex;
 
+	void Awake()
+	{
+		InitPoolListOneShotAudio(4, 8);
+	}
+
 	
 	public void OneShotAudio( string TmpStr, bool KillFirstAudio )
 	{

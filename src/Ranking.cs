@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityHelp.Tools;
 
 
 //오브젝트의 의미가 없음. 유니티오브젝트와 관련된건 처리해주지 않고 있음.

@@ -1,0 +1,124 @@
+// The start: plays the engine's part and no more. It registers the scene table (scene index to the folder
+// under Resources/ that holds the prefabs of that scene's root objects, built in name order), loads the first scene (the first argument, 0 if none),
+// runs frames and reads commands from standard input, one a line:
+//   tap NAME      taps the active button of that name     touch X Y   one frame of touch at screen X, Y
+//   key NAME      one frame of a key (e.g. Escape)         wait SECONDS   runs frames
+//   screen        prints the active objects with their texts, values and animations
+//   quit          ends
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+public static class Program
+{
+	/// <summary>Scene index to the folder of prefabs of the objects that the scene holds at its start.</summary>
+	public static readonly Dictionary<int, string> Scenes = new Dictionary<int, string>
+	{
+		{ 0, "Scenes/0" },
+	};
+
+	/// <summary>What the screen shows of a component: these properties, where it has them.</summary>
+	static readonly string[] Shown = { "Text", "Value", "StateNum", "CurAnimName", "AnimationName" };
+
+	public static int Main(string[] args)
+	{
+		Start(args.Length > 0 ? int.Parse(args[0], CultureInfo.InvariantCulture) : 0);
+		string line;
+		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			try { Command(line.Trim(), Console.Out); }
+			catch (Exception e) { Console.WriteLine("! " + e.Message); }
+		}
+		PlayerPrefs.Save();
+		return 0;
+	}
+
+	/// <summary>Registers the scene table and loads the scene; one frame runs so that it is built.</summary>
+	public static void Start(int scene)
+	{
+		Engine.SceneBuilder = BuildScene;
+		Application.LoadLevel(scene);
+		Engine.Frame();
+	}
+
+	public static void BuildScene(int index)
+	{
+		string folder;
+		if (!Scenes.TryGetValue(index, out folder)) throw new ArgumentException("No scene " + index);
+		foreach (UnityEngine.Object template in Resources.LoadAll(folder, typeof(GameObject)))
+			UnityEngine.Object.Instantiate(template).name = template.name;
+	}
+
+	public static void Command(string line, TextWriter output)
+	{
+		string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return;
+		switch (words[0])
+		{
+			case "tap":
+				Tap(line.Substring(4).Trim());
+				Engine.Frame();
+				break;
+			case "touch":
+				Input.SetTouch(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
+				Engine.Frame();
+				Input.Clear();
+				break;
+			case "key":
+				Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+				Engine.Frame();
+				Input.Clear();
+				break;
+			case "wait":
+				Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+				break;
+			case "screen":
+				Screen(output);
+				break;
+			case "quit":
+				Application.Quit();
+				break;
+			default:
+				throw new ArgumentException("Unknown command: " + words[0]);
+		}
+	}
+
+	static void Tap(string name)
+	{
+		foreach (GameObject go in Engine.LiveObjects())
+		{
+			if (go.name != name || !go.activeInHierarchy) continue;
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				MethodInfo tap = c.GetType().GetMethod("Tap", Type.EmptyTypes);
+				if (tap != null) { tap.Invoke(c, null); return; }
+			}
+		}
+		throw new ArgumentException("No active button " + name);
+	}
+
+	static void Screen(TextWriter output)
+	{
+		foreach (GameObject go in Engine.LiveObjects())
+			if (go.transform.parent == null && go.activeInHierarchy) Print(go, 0, output);
+	}
+
+	static void Print(GameObject go, int depth, TextWriter output)
+	{
+		List<string> parts = new List<string>();
+		foreach (Component c in go.GetComponents<Component>())
+			foreach (string member in Shown)
+			{
+				PropertyInfo p = c.GetType().GetProperty(member, BindingFlags.Public | BindingFlags.Instance);
+				object v = p == null ? null : p.GetValue(c, null);
+				if (v != null && !(v is string && (string)v == string.Empty))
+					parts.Add(member + "=" + Convert.ToString(v, CultureInfo.InvariantCulture));
+			}
+		output.WriteLine(new string(' ', depth * 2) + go.name + (parts.Count > 0 ? "  [" + string.Join(", ", parts) + "]" : string.Empty));
+		foreach (Transform child in go.transform)
+			if (child.gameObject.activeSelf) Print(child.gameObject, depth + 1, output);
+	}
+}

@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// A protected int: the value is kept masked in memory, so a memory scanner does not find it as it is
+/// shown. get() and set() give and take the plain value.
+/// </summary>
+[Serializable]
+public class SInt
+{
+	static readonly System.Random maskSource = new System.Random();
+
+	[SerializeField] int mask = maskSource.Next();
+	[SerializeField] int masked;
+
+	public SInt() { set(0); }
+
+	public int get() { return masked ^ mask; }
+
+	public void set(int value) { masked = value ^ mask; }
+}

@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.WaitForFixedUpdate: resumes a coroutine after the next fixed step.
+namespace UnityEngine
+{
+	public sealed class WaitForFixedUpdate : YieldInstruction { }
+}
