@@ -18,6 +18,7 @@ public static class Program
 	public static readonly Dictionary<int, string> Scenes = new Dictionary<int, string>
 	{
 		{ 0, "Scenes/0" },
+		{ 3, "Scenes/3" },
 	};
 
 	/// <summary>What the screen shows of a component: these properties, where it has them.</summary>

@@ -863,7 +863,7 @@ public class EnemiesBaseAI : MonoBehaviour
 	/// Can be called more than once. Only the first call clears states and effects and schedules
 	/// OffActive after AnimTime.
 	/// </summary>
-	public void Die(float AnimTime)
+	public void Die(float AnimTime = 0.0f)
 	{
 		if(Dead)
 			return;

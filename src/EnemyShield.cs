@@ -26,8 +26,8 @@ public class EnemyShield : MonoBehaviour {
         // The shield trigger stays off during fade-in so no enemy is shielded too early.
         ShieldCollider.enabled = false;
 
-		int TmpLevel = CVEnemiesLevel.GetLevelOfEnemies(GameManager.MissionLevel, GameManager.EpisodeIndex, GameManager.StageIndex);
-		HealthTotal = CVEnemiesAbilities.GetEnemyShieldLife(GameManager.MissionLevel, TmpLevel);
+		int TmpLevel = CVEnemiesLevel.GetLevelOfEnemies(GameManager.MissionLevel.get(), GameManager.EpisodeIndex.get(), GameManager.StageIndex.get());
+		HealthTotal = CVEnemiesAbilities.GetEnemyShieldLife(GameManager.MissionLevel.get(), TmpLevel);
 		HealthCurrent = HealthTotal;
 		RenewPrgHealth();
 

@@ -302,7 +302,7 @@ public class Mng_Earth : MonoBehaviour {
 	public void OnDamage(float TmpDamage, float DecreasingRateOfDamage, Vector3 AttackPos) {
 		// Damage is ignored while any invincibility source is active, outside the Play state, or
 		// while a bot is running.
-		if(Invincible > 0 || GameManager.gameState != GameState.Play || GameManager.instance.OnBot.Value > 0) {
+		if(Invincible > 0 || GameManager.gameState != GameState.Play || GameManager.instance.OnBot.get() > 0) {
 			return;
 		}
 		

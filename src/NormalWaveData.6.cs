@@ -664,6 +664,19 @@ public partial class NormalWaveData : MonoBehaviour
 		fs.Close ();
 	}
 
+	/// <summary>
+	/// Sheets are written to the app's own data folder; backups go to its BackUp folder.
+	/// </summary>
+	public static string pathForDocumentsFile (string filename)
+	{
+		return Path.Combine (Application.persistentDataPath, filename);
+	}
+
+	public static string pathForDocumentsFileBackUp (string filename)
+	{
+		return Path.Combine (Directory.CreateDirectory (Path.Combine (Application.persistentDataPath, "BackUp")).FullName, filename);
+	}
+
 
 
 

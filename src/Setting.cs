@@ -7,4 +7,8 @@ using UnityEngine;
 public static class Setting
 {
 	public static bool isSound = PlayerPrefs.GetInt("IsSound", 0) == 0;
+	public static bool isBGM = PlayerPrefs.GetInt("IsBGM", 0) == 0;
+	public static bool isCartoonFirst;
+	public static int NextSceneFlag;
+	public static int MainSceneState;
 }

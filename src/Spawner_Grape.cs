@@ -25,7 +25,7 @@ public class Spawner_Grape : MonoBehaviour
 		// The egg prefab is cached on first load, so the choice between Normal and Hard follows
 		// the MissionLevel in effect at that moment.
 		if (Pf_AIGrapeEgg == null) {
-			if(GameManager.MissionLevel == 0){
+			if(GameManager.MissionLevel.get() == 0){
 				Pf_AIGrapeEgg = (Enemies_GrapeEgg)Resources.Load ("Prefabs/40_Play/Enemies/Normal/AI_GrapeEgg", typeof(Enemies_GrapeEgg));
 			}else{
 				Pf_AIGrapeEgg = (Enemies_GrapeEgg)Resources.Load ("Prefabs/40_Play/Enemies/Hard/AI_GrapeEgg", typeof(Enemies_GrapeEgg));
@@ -302,7 +302,7 @@ public class Spawner_Grape : MonoBehaviour
 		if ( cloneEnemies != null) {
 			cloneEnemies.Init (SpawnType.Normal, Level, SpawnPos, StopIndex);
 			cloneEnemies.SetTargetPos ( grapeType, SpawnPos, TargetPos );
-			cloneEnemies.skeletonEnemy.SetSkinGrapeEgg (grapeType, GameManager.EpisodeIndex, GameManager.StageIndex);
+			cloneEnemies.skeletonEnemy.SetSkinGrapeEgg (grapeType, GameManager.EpisodeIndex.get(), GameManager.StageIndex.get());
 
 			if( IgnoreScoreGold ){
 				cloneEnemies.BeIgnoreScoreGold(true, true);

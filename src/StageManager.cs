@@ -40,6 +40,8 @@ public class StageManager : MonoBehaviour
 		{
 			FADebug.Log( "****** You have to encrypt level sheet ******" );
 			FADebug.Log( MissionLevel +":"+ EpisodeIndex +":"+ StageIndex);
+			// As in GetStageInfo, a plain sheet is read as it is when the server does not demand encryption.
+			if( nSheet != null && !Mng_Server.Instance.OnEncrypt )	EncJson = nSheet.text;
 		}
 
 		// Normal is the fallback whenever the sheet cannot be read or carries no play options.

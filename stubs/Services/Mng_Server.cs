@@ -25,6 +25,8 @@ public class Mng_Server : MonoBehaviour
 	public OSType osType = Parse("GAME_OS", OSType.Android);
 	public CompanyType company = Parse("GAME_COMPANY", CompanyType.Fenrevio);
 	public ServerType serverType = ServerType.Live;
+	/// <summary>The server does not demand encrypted level sheets: plain ones are read.</summary>
+	public bool OnEncrypt = false;
 
 	void Awake()
 	{

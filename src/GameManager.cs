@@ -1,0 +1,112 @@
+using UnityEngine;
+
+/// <summary>
+/// Runs a play: which stage is played (mission level, episode, stage), the play state, and the steps
+/// that the loader calls in turn (Init, CheckCollection, ReadyGame). Started without the loader (the
+/// play scene opened on its own) it takes those steps itself.
+/// </summary>
+public class GameManager : MonoBehaviour
+{
+	private static GameManager s_Instance = null;
+	public static GameManager instance {
+		get {
+			if(s_Instance == null) {
+				s_Instance = FindObjectOfType(typeof(GameManager)) as GameManager;
+			}
+			return s_Instance;
+		}
+	}
+
+	public static GameState gameState = GameState.Ready;
+	public static SInt MissionLevel = new SInt();
+	public static SInt EpisodeIndex = new SInt();
+	public static SInt StageIndex = new SInt();
+	/// <summary>
+	/// Set by the loader, which then calls Init, CheckCollection and ReadyGame itself.
+	/// </summary>
+	public static bool LoadedByLoader;
+
+	/// <summary>
+	/// Above 0 the game plays itself (the demo).
+	/// </summary>
+	public SInt OnBot = new SInt();
+	/// <summary>
+	/// When On, the stage named here is played instead of the one chosen on the map.
+	/// </summary>
+	public TestPlay testPlay = new TestPlay();
+
+	void Awake()
+	{
+		gameState = GameState.Ready;
+	}
+
+	void Start()
+	{
+		if(!LoadedByLoader) {
+			Init();
+			CheckCollection();
+			ReadyGame();
+		}
+	}
+
+	/// <summary>
+	/// Reads the stage's sheet.
+	/// </summary>
+	public void Init()
+	{
+		if(testPlay.On) {
+			MissionLevel.set((int)testPlay.missionLevel);
+			EpisodeIndex.set(testPlay.Episode);
+			StageIndex.set(testPlay.Stage);
+		}
+		Mng_Wave.instance.LoadStage(MissionLevel.get(), EpisodeIndex.get(), StageIndex.get());
+	}
+
+	/// <summary>
+	/// Clears what a former play left in the counters of the wave.
+	/// </summary>
+	public void CheckCollection()
+	{
+		Mng_Wave.CountOfEnemies = 0;
+		Mng_Wave.CountOfBoss = 0;
+		Mng_Wave.ZLayer = 0;
+	}
+
+	public void ReadyGame()
+	{
+		gameState = GameState.Ready;
+		StartGame();
+	}
+
+	/// <summary>
+	/// Play begins: the clock starts from 0 and the wave schedule runs on it.
+	/// </summary>
+	public void StartGame()
+	{
+		gameState = GameState.Play;
+		Mng_Timer.StartTimer();
+	}
+
+	public void PauseOffGame()
+	{
+		if(gameState == GameState.Pause)
+			gameState = GameState.Play;
+	}
+
+	/// <summary>
+	/// Called when the earth has no health left or a boss got away: the play is lost.
+	/// </summary>
+	public void DecisionFinishGame()
+	{
+		FinishGame(false);
+	}
+
+	public void FinishGame(bool IsClear)
+	{
+		if(gameState == GameState.GameOver)
+			return;
+		gameState = GameState.GameOver;
+		Mng_Wave.instance.StopBGM();
+		FADebug.Log(IsClear ? "Stage Clear" : "Game Over");
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Reads the device shake for the shaker items; its sensitivity is the one the pause popup saves.
+/// </summary>
+public class Mng_Shaking : MonoBehaviour
+{
+	public float Sensitive = 0.5f;
+	
+	void Awake()
+	{
+		Sensitive = PlayerPrefs.GetFloat("SensitiveShaker", 0.5f);
+	}
+	
+	public void RenewSensitive(float TmpSensitive)
+	{
+		Sensitive = TmpSensitive;
+	}
+}

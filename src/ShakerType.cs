@@ -1,0 +1,4 @@
+/// <summary>
+/// Kind of shaker item.
+/// </summary>
+public enum ShakerType { Shower }

@@ -1,0 +1,36 @@
+/// <summary>
+/// Settings of banana waves, as a level sheet stores them.
+/// </summary>
+[System.Serializable]
+public class WaveOfBanana : WaveBase
+{
+	public float RateOfEasy;
+	public float RateOfNormal;
+	public float RateOfHard;
+	public SpawnType spawnType;
+	public float spawnposX = 0.5f;
+	public float spawnposY = 0.5f;
+	public int MinCount = 1;
+	public int MaxCount = 1;
+	public float SpawnPos = -1f;
+
+	public WaveOfBanana()
+	{
+	}
+
+	/// <summary>
+	/// A copy of the wave; its lists are copies too.
+	/// </summary>
+	public WaveOfBanana(WaveOfBanana wave) : base(wave)
+	{
+		RateOfEasy = wave.RateOfEasy;
+		RateOfNormal = wave.RateOfNormal;
+		RateOfHard = wave.RateOfHard;
+		spawnType = wave.spawnType;
+		spawnposX = wave.spawnposX;
+		spawnposY = wave.spawnposY;
+		MinCount = wave.MinCount;
+		MaxCount = wave.MaxCount;
+		SpawnPos = wave.SpawnPos;
+	}
+}

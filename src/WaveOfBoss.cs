@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Settings of a boss wave: which boss, and its schedule of spawns, as a level sheet stores them.
+/// </summary>
+[System.Serializable]
+public class WaveOfBoss : WaveBase
+{
+	public EnemiesType enemyType;
+	public List<WaveOfSpawnByBoss> spawns = new List<WaveOfSpawnByBoss>();
+
+	public WaveOfBoss()
+	{
+	}
+
+	/// <summary>
+	/// A copy of the wave with copies of its spawns.
+	/// </summary>
+	public WaveOfBoss(WaveOfBoss wave) : base(wave)
+	{
+		enemyType = wave.enemyType;
+		for (int i = 0; i < wave.spawns.Count; i++)
+			spawns.Add(new WaveOfSpawnByBoss(wave.spawns[i]));
+	}
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Settings of dragon fruit waves: groups that hop between points and fire missiles, as a level sheet stores them.
+/// </summary>
+[System.Serializable]
+public class WaveOfDragonFruit : WaveBase
+{
+	public float RateOfEasy;
+	public float RateOfNormal;
+	public float RateOfHard;
+	public SpawnType spawnType;
+	public float spawnposX = 0.5f;
+	public float spawnposY = 0.5f;
+	public int MinEnemyCount = 1;
+	public int MaxEnemyCount = 1;
+	public int MinMovingCount;
+	public int MaxMovingCount;
+	public float MinDelayTime;
+	public float MaxDelayTime;
+	public SpawnDirection spawnDirection;
+	public float PosRate = -1f;
+	public bool IsPattern;
+	public int PatternIndex;
+	public List<Vector2> listPath = new List<Vector2>();
+
+	public WaveOfDragonFruit()
+	{
+	}
+
+	/// <summary>
+	/// A copy of the wave; its lists are copies too.
+	/// </summary>
+	public WaveOfDragonFruit(WaveOfDragonFruit wave) : base(wave)
+	{
+		RateOfEasy = wave.RateOfEasy;
+		RateOfNormal = wave.RateOfNormal;
+		RateOfHard = wave.RateOfHard;
+		spawnType = wave.spawnType;
+		spawnposX = wave.spawnposX;
+		spawnposY = wave.spawnposY;
+		MinEnemyCount = wave.MinEnemyCount;
+		MaxEnemyCount = wave.MaxEnemyCount;
+		MinMovingCount = wave.MinMovingCount;
+		MaxMovingCount = wave.MaxMovingCount;
+		MinDelayTime = wave.MinDelayTime;
+		MaxDelayTime = wave.MaxDelayTime;
+		spawnDirection = wave.spawnDirection;
+		PosRate = wave.PosRate;
+		IsPattern = wave.IsPattern;
+		PatternIndex = wave.PatternIndex;
+		listPath = new List<Vector2>(wave.listPath);
+	}
+}
