@@ -87,6 +87,17 @@ public class GameManager : MonoBehaviour
 		Mng_Timer.StartTimer();
 	}
 
+	/// <summary>
+	/// The pause button: play stops and the pause popup opens; the popup freezes the time itself.
+	/// </summary>
+	public void PauseGame()
+	{
+		if(gameState != GameState.Play)
+			return;
+		gameState = GameState.Pause;
+		Instantiate(Resources.Load("Prefabs/40_Play/UI/Popup_Pause"));
+	}
+
 	public void PauseOffGame()
 	{
 		if(gameState == GameState.Pause)

@@ -18,4 +18,6 @@ public class SInt
 	public int get() { return masked ^ mask; }
 
 	public void set(int value) { masked = value ^ mask; }
+
+	public void Add(int value) { set(get() + value); }
 }

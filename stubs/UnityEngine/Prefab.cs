@@ -5,7 +5,8 @@
 //   Go_Frames[0]: X        element 0 of the root's array or list field Go_Frames
 //   Field = value          a serialized field value on the root's component (@path: another prefab or asset)
 //   Child/Path.Field = v   the same on that child's component that has the field
-// Then each serialized field of the root's components named as a child is set to that child or its component.
+// Then each serialized field of an object's components named as one of its descendants is set to that
+// descendant or its component.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -40,7 +41,13 @@ namespace UnityEngine
 				if (colon >= 0) AddComponents(child, line.Substring(colon + 1));
 				if (method != null) Wire(root, child, method);
 			}
-			foreach (Component c in root.components) BindChildren(c, all);
+			// Each object's fields bind to its own descendants, the root's to the whole tree.
+			all.Insert(0, root);
+			foreach (GameObject go in all)
+			{
+				List<GameObject> below = all.FindAll(d => d != go && d.transform.IsChildOf(go.transform));
+				foreach (Component c in go.components) BindChildren(c, below);
+			}
 			foreach (string line in values) SetValue(root, line);
 			return root;
 		}

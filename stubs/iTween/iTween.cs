@@ -1,3 +1,4 @@
+// Stand-in for the iTween tweening plug-in: the tweens the scripts start, eased on the object each frame.
 using UnityEngine;
 using System;
 using System.Collections;
