@@ -60,6 +60,11 @@ public class GameManager : MonoBehaviour
 			StageIndex.set(testPlay.Stage);
 		}
 		Mng_Wave.instance.LoadStage(MissionLevel.get(), EpisodeIndex.get(), StageIndex.get());
+		// The earth takes the stage's place and a new player's shield (level 0).
+		PlayOptionData option = Mng_Wave.instance.waveData.playoptionData;
+		Mng_Earth.instance.SetEarthPosition(Mng_Wave.playType, option.earthPosition, option.OceanHero_EarthMovingSpeed, 0f);
+		Mng_Earth.instance.InitHealth(0, 1f);
+		Mng_Earth.instance.InitEarth();
 	}
 
 	/// <summary>

@@ -64,6 +64,7 @@ public class Mng_Wave : MonoBehaviour
 			if(!Mng_Timer.HoldSpawner) {
 				NextCutLine++;
 				WaveLevel.set(WaveLevel.get() + 1);
+				Instantiate(Resources.Load("Prefabs/40_Play/Text/TextWaveNotice"));
 			}
 		}
 		if(Mng_Timer.SpawnerTime >= waveData.FinishTime && CountOfEnemies <= 0 && CountOfBoss <= 0)
