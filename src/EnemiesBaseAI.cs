@@ -430,7 +430,7 @@ public class EnemiesBaseAI : MonoBehaviour
 							specialState.TmpSlow = null;
 						}
 					}
-					else
+					else if(Rate>=MaxRate)
 					{
 						MaxRate = GetMaxSlowRate();
 						MovingSpeed-=OriginMovingSpeed*MaxRate;

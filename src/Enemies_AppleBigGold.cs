@@ -9,7 +9,7 @@ public class Enemies_AppleBigGold : EnemiesBaseAI
 
   void InitAudio()
   {
-    AS_Effect = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+    AS_Effect = (AudioSource)gameObject.AddComponent("AudioSource");
     // A pan level of zero makes the loop play as plain 2D sound, whatever the enemy's position.
     AS_Effect.panLevel = 0;
 

@@ -18,7 +18,7 @@ public class Enemies_Kiwano : EnemiesBaseAI
 
   void InitAudio()
   {
-    AS_Effect = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+    AS_Effect = (AudioSource)gameObject.AddComponent("AudioSource");
     AS_Effect.panLevel = 0;
 
     AS_Effect.clip = (AudioClip)Resources.Load("Sounds/40_Play/KiwanoLoop", typeof(AudioClip));	

@@ -14,11 +14,13 @@ public class Mng_Effect : MonoBehaviour
 	public SkeletonEnemyState[]		Pf_EnemyStates;			// GetEnemyState 1: 추가 데미지, 2: 슬로우, 3: 전기 데미지, 4: 실드 
 	public SkeletonEffectParent		Pf_EffectShield;
 	public AudioSource				AS_Weather;				// 날씨 배경음 
+	public EnemyMissile				Pf_EnemyMissile;
 	
 	public float EffectTime = 1.0f;							// 한 번 보이는 이펙트의 시간 
 	
 	private List<Effect_DangerAlarm>	listDangerAlarm	= new List<Effect_DangerAlarm>();
 	private List<Effect_EnemyIced>		listEnemyIced	= new List<Effect_EnemyIced>();
+	private List<EnemyMissile>			listMissile		= new List<EnemyMissile>();
 	private List<SkeletonEnemyState>[]	listEnemyStates;
 	
 	private static Mng_Effect s_Instance = null;
@@ -68,6 +70,14 @@ public class Mng_Effect : MonoBehaviour
 	/// <summary>
 	/// A hidden alarm is used again, else a new one is made; the caller places it and calls Appear.
 	/// </summary>
+	/// <summary>
+	/// A missile that an enemy fires at the earth, from the pool.
+	/// </summary>
+	public void SpawnMissile(EnemiesType enemyType, float Damage, Vector3 Pos)
+	{
+		GetPooled(listMissile, Pf_EnemyMissile).Init(Pos, Damage);
+	}
+
 	public Effect_DangerAlarm GetPooledEffectEffectDangerAlram()
 	{
 		return GetPooled(listDangerAlarm, Pf_EffectDangerAlarm);

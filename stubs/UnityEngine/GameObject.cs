@@ -64,6 +64,7 @@ namespace UnityEngine
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(string className) { return AddComponent(Prefab.FindType(className)); }
 		public Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
