@@ -147,10 +147,9 @@ public class EnemiesTests
 	public void DragonFruit_StopsAndFiresMissilesThatHitTheEarth()
 	{
 		Spawn<Enemies_DragonFruit>(EnemiesType.DragonFruit, new Vector3(0, 400, 0), 2);
-		Play.Run(8f);
-		EnemyMissile missile = Object.FindObjectsOfType<EnemyMissile>().First(m => m.gameObject.activeSelf);
 		float health = Mng_Earth.instance.CurrentHealth;
-		missile.AttackToEarth();
+		Play.Run(8f);
+		Assert.NotEmpty(Object.FindObjectsOfType<EnemyMissile>());
 		Assert.True(Mng_Earth.instance.CurrentHealth < health);
 	}
 }
