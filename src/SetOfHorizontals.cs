@@ -15,6 +15,5 @@ public class SetOfHorizontals : WaveBase
 	/// </summary>
 	public SetOfHorizontals(SetOfHorizontals wave) : base(wave)
 	{
-		waves = (WaveOfHorizontal[])wave.waves.Clone();
 	}
 }

@@ -1,3 +1,7 @@
+using System;
+using System.Collections;
+using System.Reflection;
+
 /// <summary>
 /// What every wave of a level sheet has: its name, when it runs (from StartTime for LastTime seconds,
 /// a spawn every MinIntervalTime to MaxIntervalTime seconds), how likely each spawn is, and the enemy level.
@@ -20,17 +24,19 @@ public class WaveBase
 	{
 	}
 
+	/// <summary>
+	/// A copy of the wave, whatever its kind: every field of it, and copies of its lists.
+	/// </summary>
 	public WaveBase(WaveBase wave)
 	{
-		WaveName = wave.WaveName;
-		RandomSpawn = wave.RandomSpawn;
-		RateOfSpawn = wave.RateOfSpawn;
-		RandomStartTime = wave.RandomStartTime;
-		PreventOverlap = wave.PreventOverlap;
-		StartTime = wave.StartTime;
-		LastTime = wave.LastTime;
-		MinIntervalTime = wave.MinIntervalTime;
-		MaxIntervalTime = wave.MaxIntervalTime;
-		Level = wave.Level;
+		foreach(FieldInfo field in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			object value = field.GetValue(wave);
+			if(value is Array)
+				value = ((Array)value).Clone();
+			else if(value is IList)
+				value = Activator.CreateInstance(field.FieldType, value);
+			field.SetValue(this, value);
+		}
 	}
 }

@@ -26,17 +26,5 @@ public class WaveOfAppleWatermelon : WaveBase
 	/// </summary>
 	public WaveOfAppleWatermelon(WaveOfAppleWatermelon wave) : base(wave)
 	{
-		RateOfEasy = wave.RateOfEasy;
-		RateOfNormal = wave.RateOfNormal;
-		RateOfHard = wave.RateOfHard;
-		spawnType = wave.spawnType;
-		spawnposX = wave.spawnposX;
-		spawnposY = wave.spawnposY;
-		RateOfPattern = wave.RateOfPattern;
-		RateOfSpecial = wave.RateOfSpecial;
-		RateOfCrowd = wave.RateOfCrowd;
-		Index = wave.Index;
-		SpawnPos = wave.SpawnPos;
-		enemyClass = wave.enemyClass;
 	}
 }

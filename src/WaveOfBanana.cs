@@ -23,14 +23,5 @@ public class WaveOfBanana : WaveBase
 	/// </summary>
 	public WaveOfBanana(WaveOfBanana wave) : base(wave)
 	{
-		RateOfEasy = wave.RateOfEasy;
-		RateOfNormal = wave.RateOfNormal;
-		RateOfHard = wave.RateOfHard;
-		spawnType = wave.spawnType;
-		spawnposX = wave.spawnposX;
-		spawnposY = wave.spawnposY;
-		MinCount = wave.MinCount;
-		MaxCount = wave.MaxCount;
-		SpawnPos = wave.SpawnPos;
 	}
 }

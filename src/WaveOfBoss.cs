@@ -18,8 +18,6 @@ public class WaveOfBoss : WaveBase
 	/// </summary>
 	public WaveOfBoss(WaveOfBoss wave) : base(wave)
 	{
-		enemyType = wave.enemyType;
-		for (int i = 0; i < wave.spawns.Count; i++)
-			spawns.Add(new WaveOfSpawnByBoss(wave.spawns[i]));
+		spawns = wave.spawns.ConvertAll(spawn => new WaveOfSpawnByBoss(spawn));
 	}
 }

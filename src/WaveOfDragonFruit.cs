@@ -34,22 +34,5 @@ public class WaveOfDragonFruit : WaveBase
 	/// </summary>
 	public WaveOfDragonFruit(WaveOfDragonFruit wave) : base(wave)
 	{
-		RateOfEasy = wave.RateOfEasy;
-		RateOfNormal = wave.RateOfNormal;
-		RateOfHard = wave.RateOfHard;
-		spawnType = wave.spawnType;
-		spawnposX = wave.spawnposX;
-		spawnposY = wave.spawnposY;
-		MinEnemyCount = wave.MinEnemyCount;
-		MaxEnemyCount = wave.MaxEnemyCount;
-		MinMovingCount = wave.MinMovingCount;
-		MaxMovingCount = wave.MaxMovingCount;
-		MinDelayTime = wave.MinDelayTime;
-		MaxDelayTime = wave.MaxDelayTime;
-		spawnDirection = wave.spawnDirection;
-		PosRate = wave.PosRate;
-		IsPattern = wave.IsPattern;
-		PatternIndex = wave.PatternIndex;
-		listPath = new List<Vector2>(wave.listPath);
 	}
 }

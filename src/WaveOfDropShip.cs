@@ -34,22 +34,5 @@ public class WaveOfDropShip : WaveBase
 	/// </summary>
 	public WaveOfDropShip(WaveOfDropShip wave) : base(wave)
 	{
-		enemyType = wave.enemyType;
-		MinCount = wave.MinCount;
-		MaxCount = wave.MaxCount;
-		MinTime = wave.MinTime;
-		MaxTime = wave.MaxTime;
-		DropEnemyLevel = wave.DropEnemyLevel;
-		spawnDirection = wave.spawnDirection;
-		MinTurn = wave.MinTurn;
-		MaxTurn = wave.MaxTurn;
-		MaxHeightRate = wave.MaxHeightRate;
-		MinHeightRate = wave.MinHeightRate;
-		Option1 = wave.Option1;
-		Option2 = wave.Option2;
-		listSpawnPosXRate = new List<float>(wave.listSpawnPosXRate);
-		IsPattern = wave.IsPattern;
-		PatternIndex = wave.PatternIndex;
-		listPath = new List<Vector2>(wave.listPath);
 	}
 }

@@ -32,20 +32,5 @@ public class WaveOfGrape : WaveBase
 	/// </summary>
 	public WaveOfGrape(WaveOfGrape wave) : base(wave)
 	{
-		spawnType = wave.spawnType;
-		spawnposX = wave.spawnposX;
-		spawnposY = wave.spawnposY;
-		SpawnPos = wave.SpawnPos;
-		grapeType = wave.grapeType;
-		FixRate = wave.FixRate;
-		MinRate = wave.MinRate;
-		MaxRate = wave.MaxRate;
-		LeftRate = wave.LeftRate;
-		RightRate = wave.RightRate;
-		BottomRate = wave.BottomRate;
-		TopRate = wave.TopRate;
-		MinCount = wave.MinCount;
-		MaxCount = wave.MaxCount;
-		listPos = new List<Vector2>(wave.listPos);
 	}
 }

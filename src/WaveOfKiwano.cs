@@ -25,16 +25,5 @@ public class WaveOfKiwano : WaveBase
 	/// </summary>
 	public WaveOfKiwano(WaveOfKiwano wave) : base(wave)
 	{
-		RateOfEasy = wave.RateOfEasy;
-		RateOfNormal = wave.RateOfNormal;
-		RateOfHard = wave.RateOfHard;
-		spawnType = wave.spawnType;
-		spawnposX = wave.spawnposX;
-		spawnposY = wave.spawnposY;
-		IsPattern = wave.IsPattern;
-		Index = wave.Index;
-		MinCount = wave.MinCount;
-		MaxCount = wave.MaxCount;
-		WaitingTime = wave.WaitingTime;
 	}
 }

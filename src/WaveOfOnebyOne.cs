@@ -27,18 +27,5 @@ public class WaveOfOnebyOne : WaveBase
 	/// </summary>
 	public WaveOfOnebyOne(WaveOfOnebyOne wave) : base(wave)
 	{
-		enemyType = wave.enemyType;
-		spawnType = wave.spawnType;
-		spawnposX = wave.spawnposX;
-		spawnposY = wave.spawnposY;
-		MinCount = wave.MinCount;
-		MaxCount = wave.MaxCount;
-		MinTime = wave.MinTime;
-		MaxTime = wave.MaxTime;
-		SpawnPos = wave.SpawnPos;
-		XMin = wave.XMin;
-		XMax = wave.XMax;
-		YMin = wave.YMin;
-		YMax = wave.YMax;
 	}
 }

@@ -28,16 +28,5 @@ public class WaveOfOrange : WaveBase
 	/// </summary>
 	public WaveOfOrange(WaveOfOrange wave) : base(wave)
 	{
-		RateOfEasy = wave.RateOfEasy;
-		RateOfNormal = wave.RateOfNormal;
-		RateOfHard = wave.RateOfHard;
-		spawnType = wave.spawnType;
-		spawnposX = wave.spawnposX;
-		spawnposY = wave.spawnposY;
-		MinCount = wave.MinCount;
-		MaxCount = wave.MaxCount;
-		spawnDirection = wave.spawnDirection;
-		PosRate = wave.PosRate;
-		listPath = new List<Vector2>(wave.listPath);
 	}
 }

@@ -30,21 +30,5 @@ public class WaveOfPeach : WaveBase
 	/// </summary>
 	public WaveOfPeach(WaveOfPeach wave) : base(wave)
 	{
-		RateOfEasy = wave.RateOfEasy;
-		RateOfNormal = wave.RateOfNormal;
-		RateOfHard = wave.RateOfHard;
-		spawnType = wave.spawnType;
-		spawnposX = wave.spawnposX;
-		spawnposY = wave.spawnposY;
-		RateOfPattern = wave.RateOfPattern;
-		RateOfSpecial = wave.RateOfSpecial;
-		RateOfCrowd = wave.RateOfCrowd;
-		Index = wave.Index;
-		SpawnPos = wave.SpawnPos;
-		SpawnDelay = wave.SpawnDelay;
-		StartDelay = wave.StartDelay;
-		HideTime = wave.HideTime;
-		AppearTime = wave.AppearTime;
-		SortType = wave.SortType;
 	}
 }

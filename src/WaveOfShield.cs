@@ -16,7 +16,5 @@ public class WaveOfShield : WaveBase
 	/// </summary>
 	public WaveOfShield(WaveOfShield wave) : base(wave)
 	{
-		spawnposX = wave.spawnposX;
-		spawnposY = wave.spawnposY;
 	}
 }

@@ -23,14 +23,5 @@ public class WaveOfShip : WaveBase
 	/// </summary>
 	public WaveOfShip(WaveOfShip wave) : base(wave)
 	{
-		RateOfEasy = wave.RateOfEasy;
-		RateOfNormal = wave.RateOfNormal;
-		RateOfHard = wave.RateOfHard;
-		spawnType = wave.spawnType;
-		spawnposX = wave.spawnposX;
-		spawnposY = wave.spawnposY;
-		IsPattern = wave.IsPattern;
-		PatternIndex = wave.PatternIndex;
-		SpawnPos = wave.SpawnPos;
 	}
 }

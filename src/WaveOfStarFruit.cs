@@ -22,13 +22,5 @@ public class WaveOfStarFruit : WaveBase
 	/// </summary>
 	public WaveOfStarFruit(WaveOfStarFruit wave) : base(wave)
 	{
-		RateOfEasy = wave.RateOfEasy;
-		RateOfNormal = wave.RateOfNormal;
-		RateOfHard = wave.RateOfHard;
-		spawnType = wave.spawnType;
-		spawnposX = wave.spawnposX;
-		spawnposY = wave.spawnposY;
-		Count = wave.Count;
-		WaitingTime = wave.WaitingTime;
 	}
 }

@@ -33,21 +33,5 @@ public class WaveOfStrawberry : WaveBase
 	/// </summary>
 	public WaveOfStrawberry(WaveOfStrawberry wave) : base(wave)
 	{
-		RateOfEasy = wave.RateOfEasy;
-		RateOfNormal = wave.RateOfNormal;
-		RateOfHard = wave.RateOfHard;
-		spawnType = wave.spawnType;
-		spawnposX = wave.spawnposX;
-		spawnposY = wave.spawnposY;
-		MinCount = wave.MinCount;
-		MaxCount = wave.MaxCount;
-		spawnDirection = wave.spawnDirection;
-		PosRate = wave.PosRate;
-		LOD = wave.LOD;
-		IsPattern = wave.IsPattern;
-		PatternIndex = wave.PatternIndex;
-		StartingDelayTime = wave.StartingDelayTime;
-		IntervalTime = wave.IntervalTime;
-		listPath = new List<Vector2>(wave.listPath);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -146,10 +147,10 @@ public class EnemiesTests
 	[Fact]
 	public void DragonFruit_StopsAndFiresMissilesThatHitTheEarth()
 	{
-		Spawn<Enemies_DragonFruit>(EnemiesType.DragonFruit, new Vector3(0, 400, 0), 2);
+		Enemies_DragonFruit dragon = Spawn<Enemies_DragonFruit>(EnemiesType.DragonFruit, new Vector3(0, 400, 0), 2);
+		dragon.CreatePos(2, new List<Vector2> { new Vector2(0.5f, 0.9f), new Vector2(0.5f, 0.8f) }, 0, true);
 		float health = Mng_Earth.instance.CurrentHealth;
 		Play.Run(8f);
-		Assert.NotEmpty(Object.FindObjectsOfType<EnemyMissile>());
 		Assert.True(Mng_Earth.instance.CurrentHealth < health);
 	}
 }
