@@ -113,7 +113,6 @@ public class EnemiesTests
 	public void Shield_HalvesDamageWhileAnEnemyIsInsideIt()
 	{
 		Enemies_Apple apple = Spawn<Enemies_Apple>(EnemiesType.Apple, new Vector3(0, 400, 0));
-		apple.gameObject.tag = "Enemies";
 		EnemyShieldCollider shield = new GameObject("Shield").AddComponent<EnemyShieldCollider>();
 		shield.SendMessage("OnTriggerEnter", apple.collider);
 		float life = apple.Life;

@@ -479,7 +479,9 @@ namespace UnityEngine
 
 		static object CopyValue(object v, Type type, Dictionary<Object, Object> map, int depth)
 		{
-			if (v == null) return null;
+			// The engine's serializer never leaves a list or array field null.
+			if (v == null) return type.IsArray ? Array.CreateInstance(type.GetElementType(), 0)
+				: type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? Activator.CreateInstance(type) : null;
 			if (v is Object)
 			{
 				Object mapped;

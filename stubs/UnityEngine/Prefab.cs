@@ -4,7 +4,7 @@
 //   Btn_Ok: UIButton -> M  a button child; a tap calls M on the root's script that has it
 //   Go_Frames[0]: X        element 0 of the root's array or list field Go_Frames
 //   Field = value          a serialized field value on the root's component (@path: another prefab or asset)
-//   Child/Path.Field = v   the same on that child's component that has the field
+//   Child/Path.Field = v   the same on that child's component that has the field ("tag": the object's tag)
 // Then each serialized field of an object's components named as one of its descendants is set to that
 // descendant or its component.
 using System;
@@ -169,6 +169,7 @@ namespace UnityEngine
 			GameObject target = root;
 			int dot = name.LastIndexOf('.');
 			if (dot >= 0) { target = root.transform.Find(name.Substring(0, dot)).gameObject; name = name.Substring(dot + 1); }
+			if (name == "tag") { target.tag = text; return; }
 			Component owner;
 			FieldInfo f = Field(target, name, out owner);
 			if (f == null) throw new FormatException("Prefab " + root.name + ": no serialized field " + name);
