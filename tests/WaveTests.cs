@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 using UnityEngine;
 using Xunit;
@@ -190,20 +191,30 @@ public class StageTests
 
 public class WaveScheduleTests
 {
-	[Fact]
-	public void PlayScene_ReadsTheStageSheetAndRunsThePlayClock()
+	static int Live<T>() where T : EnemiesBaseAI
 	{
-		if (!Program.Scenes.ContainsKey(3)) Program.Scenes[3] = "Scenes/3";	// until the host's table names the play scene
+		return UnityEngine.Object.FindObjectsOfType<T>().Count(e => !e.Dead);
+	}
+
+	[Fact]
+	public void PlayScene_HandsEachWaveOfTheSheetToItsSpawnerAtItsTime()
+	{
 		GameManager.EpisodeIndex.set(0);
 		GameManager.StageIndex.set(0);
 		Play.Start(3);
-		Play.Run(2f);
+		Mng_Earth.instance.SetInvincible(true);
+		Play.Run(0.5f);
 		Assert.Equal(GameState.Play, GameManager.gameState);
-		Assert.InRange(Mng_Timer.PlayTime, 1.5f, 2.5f);
-		NormalWaveData sheet = Mng_Wave.instance.waveData;
-		Assert.Equal(30f, sheet.FinishTime);
-		Assert.Single(sheet.listApple);
-		Assert.Single(sheet.listGrape);
-		Assert.Equal(PlayType.Normal, Mng_Wave.playType);
+		Assert.Equal(30f, Mng_Wave.instance.waveData.FinishTime);
+		Assert.Equal(0, Live<Enemies_Apple>());
+
+		Play.Run(3f);			// apples from 1 s
+		Assert.True(Live<Enemies_Apple>() > 0);
+		Assert.Equal(0, Live<Enemies_Watermelon>());
+		Play.Run(9f);			// watermelons from 10 s
+		Assert.True(Live<Enemies_Watermelon>() > 0);
+		Assert.Equal(0, Live<Enemies_Grape>());
+		Play.Run(9f);			// the grape at 20 s
+		Assert.True(Live<Enemies_Grape>() > 0);
 	}
 }
