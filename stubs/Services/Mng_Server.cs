@@ -1,5 +1,5 @@
 // Stand-in for the game server client: never opens a connection and answers from local state.
-// Platform and partner come from GAME_OS and GAME_COMPANY (enum names), Android and Fenrevio if unset.
+// Platform and partner come from GAME_OS and GAME_COMPANY (enum names), the first of each if unset.
 using System;
 using UnityEngine;
 
