@@ -47,13 +47,14 @@ public class EnemiesTests
 	[Fact]
 	public void Apple_ReachingTheEarthHurtsItAndLeavesTheCount()
 	{
-		Enemies_Apple apple = Spawn<Enemies_Apple>(EnemiesType.Apple, new Vector3(0, 400, 0));
+		Play.Start(3);
+		Play.Run(0.1f);
 		int count = Mng_Wave.CountOfEnemies;
 		float health = Mng_Earth.instance.CurrentHealth;
-		apple.AttackToEarth();		// as the earth's trigger calls it
-		Play.Run(0.1f);
+		EnemiesBaseAI apple = Spawner_Enemies.instance.SpawnEnemies(EnemiesType.Apple, 0, new Vector3(0, -420, 0), 0, 0, LevelOfDifficulty.Easy, null, -1);
+		Play.Run(0.1f);		// inside the earth's reach: the earth's trigger makes it attack
 		Assert.Equal(health - apple.Damage, Mng_Earth.instance.CurrentHealth, 3);
-		Assert.Equal(count - 1, Mng_Wave.CountOfEnemies);
+		Assert.Equal(count, Mng_Wave.CountOfEnemies);		// counted when it came, left when it hit
 		Assert.False(apple.gameObject.activeSelf);
 	}
 
