@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.PlayerPrefs: key-value storage kept in a file under Application.persistentDataPath.
+// Stand-in for UnityEngine.PlayerPrefs: key-value storage kept in a file under Application.persistentDataPath,
+// written by Save (the host saves when the player quits, as the engine does).
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -32,7 +33,6 @@ namespace UnityEngine
 		static void Put(string key, string type, string value)
 		{
 			Values[key] = new[] { type, value };
-			Save();
 		}
 
 		static string Get(string key, string type)
@@ -61,8 +61,8 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) { return Get(key, "s") ?? defaultValue; }
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
+		public static void DeleteKey(string key) { Values.Remove(key); }
+		public static void DeleteAll() { Values.Clear(); }
 
 		public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
 
