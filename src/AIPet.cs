@@ -6,5 +6,6 @@ using UnityEngine;
 public class AIPet : MonoBehaviour
 {
 	public int SlotIndex;
+	public Pet pet;		// 이 펫의 미니사티 정보 
 	public bool Inited;
 }

@@ -13,6 +13,10 @@ using UnityEngine;
 /// </summary>
 public class GameData : MonoBehaviour
 {
+    /// <summary>Scene indexes that the files load.</summary>
+    public enum SceneType { GamePlayScene = 3, GameIntroScene = 5, StageMapScene = 6 }
+    public enum EpisodeType { Episode_1, Episode_2, Episode_3, Episode_4 }
+
     public static Tutorial tutorial = new Tutorial();
     public static List<SATI> satis = new List<SATI>();
     public static List<Pet> pets = new List<Pet>();

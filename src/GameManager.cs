@@ -59,11 +59,13 @@ public class GameManager : MonoBehaviour
 			EpisodeIndex.set(testPlay.Episode);
 			StageIndex.set(testPlay.Stage);
 		}
+		// A play started on its own reads the save first.
+		if(!GameData.OnSuccessLoad) GameData.LoadGameData(PlayerPrefs.GetString("GameData", string.Empty));
 		Mng_Wave.instance.LoadStage(MissionLevel.get(), EpisodeIndex.get(), StageIndex.get());
-		// The earth takes the stage's place and a new player's shield (level 0).
+		// The earth takes the stage's place and the shield of the saved earth level (the test play's, when on).
 		PlayOptionData option = Mng_Wave.instance.waveData.playoptionData;
 		Mng_Earth.instance.SetEarthPosition(Mng_Wave.playType, option.earthPosition, option.OceanHero_EarthMovingSpeed, 0f);
-		Mng_Earth.instance.InitHealth(0, 1f);
+		Mng_Earth.instance.InitHealth(testPlay.On ? testPlay.EarthLevel : GameData.userinfo.EarthLevel.get(), 1f);
 		Mng_Earth.instance.InitEarth();
 	}
 

@@ -256,7 +256,7 @@ public class LIC_SaleStore : MonoBehaviour
         {
             // The price string comes from the store's product info, so it shows in the store's own
             // format and currency.
-            this.Fnt_SATIPrice.Text = StoreKitXFruitAttacks.GetProductInfo(this.CurrentStoreItemID).Price;
+            this.Fnt_SATIPrice.Text = StoreKitBilling.GetProductInfo(this.CurrentStoreItemID).Price;
         }
     }
 }

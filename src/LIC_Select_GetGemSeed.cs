@@ -138,19 +138,19 @@ public class LIC_Select_GetGemSeed : MonoBehaviour
             switch (this.StoreLevel)
             {
                 case 0:
-                    price = StoreKitXFruitAttacks.GetProductInfo(StoreItemID.TestGem10).Price;
+                    price = StoreKitBilling.GetProductInfo(StoreItemID.TestGem10).Price;
                     break;
                 case 1:
-                    price = StoreKitXFruitAttacks.GetProductInfo(StoreItemID.TestGem60).Price;
+                    price = StoreKitBilling.GetProductInfo(StoreItemID.TestGem60).Price;
                     break;
                 case 2:
-                    price = StoreKitXFruitAttacks.GetProductInfo(StoreItemID.TestGem120).Price;
+                    price = StoreKitBilling.GetProductInfo(StoreItemID.TestGem120).Price;
                     break;
                 case 3:
-                    price = StoreKitXFruitAttacks.GetProductInfo(StoreItemID.TestGem240).Price;
+                    price = StoreKitBilling.GetProductInfo(StoreItemID.TestGem240).Price;
                     break;
                 case 4:
-                    price = StoreKitXFruitAttacks.GetProductInfo(StoreItemID.TestGem600).Price;
+                    price = StoreKitBilling.GetProductInfo(StoreItemID.TestGem600).Price;
                     break;
             }
             return price;

@@ -23,7 +23,7 @@ public class MB_Select_GetGemSeed : MessageBoxParent
 	
 	void Start()
 	{
-		StoreKitXFruitAttacks.InitProductInfos();
+		StoreKitBilling.InitProductInfos();
 
 		UnityEngine.Object RsrcPrfab = Resources.Load("Prefabs/ListItem/LIC_Select_GetGemSeed", typeof(LIC_Select_GetGemSeed));
 		// One banner per gem pack; the index passed to Init picks which pack the banner shows.
@@ -63,7 +63,7 @@ public class MB_Select_GetGemSeed : MessageBoxParent
 	// Use this for initialization
 	public void Init( bool isAnimating )
 	{
-		StoreKitXFruitAttacks.InitProductInfos();
+		StoreKitBilling.InitProductInfos();
 		ScList_Obj.UpdateCamera();
 	}
 
@@ -191,7 +191,7 @@ public class MB_Select_GetGemSeed : MessageBoxParent
 	void Charge(StoreItemID ID)
 	{
 		FrequencyFunction.OneShotAudio("Sounds/UI/button_buy");
-		int resultAction = StoreKitXFruitAttacks.BeginPurchase(ID);
+		int resultAction = StoreKitBilling.BeginPurchase(ID);
 		// A result of 2 makes the purchase end here: the player is told, and the server's blocking
 		// state is ended.
 		if(resultAction == 2)

@@ -39,7 +39,7 @@ public class MessageBox_Advertise : MessageBoxParent
 			this.Go_RemoveAd.SetActive(true);
 			// The price text comes from the store product info so it matches the store's localized
 			// price.
-			Fnt_RemoveAdPrice.Text = StoreKitXFruitAttacks.GetProductInfo(StoreItemID.TestGem10).Price;
+			Fnt_RemoveAdPrice.Text = StoreKitBilling.GetProductInfo(StoreItemID.TestGem10).Price;
 		}
 		else
 		{
@@ -358,7 +358,7 @@ public class MessageBox_Advertise : MessageBoxParent
 		FrequencyFunction.OneShotAudio("Sounds/UI/button_click");
 
 		// The Yes box and BlockEnd run only when the request reports OK.
-		int result = StoreKitXFruitAttacks.BeginPurchase(StoreItemID.TestGem10);
+		int result = StoreKitBilling.BeginPurchase(StoreItemID.TestGem10);
 
 		if (result == (int)IErrorConst.ENetResult.NetIAPPurchaseRequestOK)
 		{

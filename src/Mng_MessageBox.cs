@@ -63,7 +63,7 @@ public class Mng_MessageBox : MonoBehaviour
 	private List<GameObject> listPopup = new List<GameObject>();
 	private List<MonoBehaviour> listScript = new List<MonoBehaviour>();
 	
-	public void PopupStart_BlackScreenPosition(GameObject mb, float alpha, MonoBehaviour script, bool IsNotAddedBackBtnStack)
+	public void PopupStart_BlackScreenPosition(GameObject mb, float alpha, MonoBehaviour script, bool IsNotAddedBackBtnStack = false)
 	{			
 		// Destroyed popups compare equal to null in Unity; pruning them first keeps both lists
 		// aligned and stops later z lookups from touching dead objects.
@@ -539,7 +539,7 @@ public class Mng_MessageBox : MonoBehaviour
 		}
 	}
 	
-	public void CreateMessageBox_Inventory(Vector3 createPoint, GameObject callbackObject, string baseFunction, int slotIndex, bool AnimationFlag)
+	public void CreateMessageBox_Inventory(Vector3 createPoint, GameObject callbackObject, string baseFunction, int slotIndex = -1, bool AnimationFlag = true)
 	{
 		GameObject messagebox = GetPooledObject("MessageBox_Inventory", createPoint);
 		MessageBox_Inventory mb = messagebox.GetComponent<MessageBox_Inventory>();
@@ -589,7 +589,7 @@ public class Mng_MessageBox : MonoBehaviour
 		}
 	}
 	
-	public void CreateMessageBox_Dictionary(Vector3 createPoint, int selectNumber, GameObject nowGameObject, bool AnimationFlag)
+	public void CreateMessageBox_Dictionary(Vector3 createPoint, int selectNumber, GameObject nowGameObject, bool AnimationFlag = true)
 	{
 		GameObject messagebox = GetPooledObject("MessageBox_Dictionary", createPoint);
 		MessageBox_Dictionary mb = messagebox.GetComponent<MessageBox_Dictionary>();

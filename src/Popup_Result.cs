@@ -615,7 +615,7 @@ public class Popup_Result : MonoBehaviour
 		GO_LevelUp.SetActive(false);
 		GO_ResultDefault.SetActive(true);
 		
-		int TmpSelectSATI			= Mng_Controller.SelectedSATIType.get();
+		int TmpSelectSATI			= (int)Mng_Controller.SelectedSATIType;
 				
 		SkeletonSATI TmpSkeletonSATI 	= (SkeletonSATI)Instantiate(Resources.Load(Mng_Text.CombineString(new string[]{"Prefabs/40_Play/SATIs/SATI",TmpSelectSATI.ToString()}),typeof(SkeletonSATI)), Tf_SATI.position, Quaternion.identity);
 		TmpSkeletonSATI.transform.parent = Tf_SATI;

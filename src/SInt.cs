@@ -20,4 +20,7 @@ public class SInt
 	public void set(int value) { masked = value ^ mask; }
 
 	public void Add(int value) { set(get() + value); }
+
+	/// <summary>Read as its plain value where the scripts use it as an int.</summary>
+	public static implicit operator int(SInt value) { return value.get(); }
 }

@@ -1,0 +1,10 @@
+/// <summary>
+/// Result codes of the network and in-app purchase calls.
+/// </summary>
+public static class IErrorConst
+{
+	/// <summary>
+	/// What a purchase request answers at once: OK means the store took the request.
+	/// </summary>
+	public enum ENetResult { NetIAPPurchaseRequestOK }
+}

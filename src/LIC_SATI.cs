@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// One SATI in a SATI list: its picture, name and level. In the SATI choice box a tap picks it
+/// through the box's SelectSATI&lt;type&gt; handler.
+/// </summary>
+public class LIC_SATI : MonoBehaviour
+{
+	public PackedSprite Ps_SATI;
+	public SpriteText Fnt_Name;
+	public SpriteText Fnt_Level;
+	public GameObject Go_Selected;
+	public GameObject Go_Lock;
+	public UIButton Btn_Select;
+
+	/// <summary>
+	/// Fills the item for SATI type in the choice box. A locked item shows its lock and cannot be
+	/// picked.
+	/// </summary>
+	public void MiniBoxRefresh(MiniBox_SATI box, int type, bool isLock)
+	{
+		Ps_SATI.PlayAnim(type);
+		Fnt_Name.Text = GameData.SetSATIName(type);
+
+		Fnt_Level.Text = string.Empty;
+		for (int i = 0; i < GameData.satis.Count; i++)
+		{
+			if (GameData.satis[i].Type.get() == type)
+			{
+				Fnt_Level.Text = string.Format(Localization.instance.Get("ShowLevel"), GameData.satis[i].Level.get() + 1);
+				break;
+			}
+		}
+
+		Go_Selected.SetActive(type == GameData.GetSelectedSATIType);
+		Go_Lock.SetActive(isLock);
+
+		Btn_Select.scriptWithMethodToInvoke = box;
+		Btn_Select.methodToInvoke = isLock ? string.Empty : Mng_Text.CombineString("SelectSATI", type.ToString());
+	}
+}

@@ -1,0 +1,59 @@
+using UnityEngine;
+
+/// <summary>
+/// The refrigerator: the juice bottles that the killed fruits fill, each opening a bronze, silver
+/// or gold cube. It hides the box that opened it until it closes.
+/// </summary>
+public class MessageBox_Refrigerator : MessageBoxParent
+{
+	private static MessageBox_Refrigerator s_Instance = null;
+	public static MessageBox_Refrigerator Instance
+	{
+		get
+		{
+			if(s_Instance == null)
+			{
+				s_Instance = FindObjectOfType(typeof(MessageBox_Refrigerator)) as MessageBox_Refrigerator;
+			}
+			return s_Instance;
+		}
+	}
+
+	private GameObject temp;
+
+	public void Init(GameObject messagebox)
+	{
+		if (messagebox != null) temp = messagebox;
+		if (temp != null) temp.SetActive(false);
+
+		Show(this, BoxSize.Long);
+		Anim_Show();
+	}
+
+	/// <summary>
+	/// A bottle's three cube buttons show the cube of their grade.
+	/// </summary>
+	public void CubeValueSetting(PackedSprite bronze, PackedSprite silver, PackedSprite gold)
+	{
+		bronze.PlayAnim((int)CV.CUBE.BRONZE);
+		silver.PlayAnim((int)CV.CUBE.SILVER);
+		gold.PlayAnim((int)CV.CUBE.GOLD);
+	}
+
+	public override void DieListener()
+	{
+		FrequencyFunction.OneShotAudio("Sounds/UI/button_quit");
+
+		if (temp != null)
+		{
+			temp.SetActive(true);
+			temp = null;
+			gameObject.SetActive(false);
+		}
+		else
+		{
+			if (Mng_Main.Instance != null) Mng_Main.Instance.ViewSetting();
+			if (Mng_UIMoving.Instance != null) Mng_UIMoving.Instance.UIMove_ScaleDown(gameObject, false, Go_BackgroundImage);
+		}
+	}
+}

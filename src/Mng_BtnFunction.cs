@@ -1,0 +1,59 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Boxes that buttons open on behalf of other boxes: the free reward timer, and an OK or OK/cancel
+/// message a moment after the tap (e.g. "not enough cash", whose OK goes to the shop).
+/// </summary>
+public class Mng_BtnFunction : MonoBehaviour
+{
+	private static Mng_BtnFunction s_Instance = null;
+	public static Mng_BtnFunction Instance
+	{
+		get
+		{
+			if(s_Instance == null)
+			{
+				s_Instance = FindObjectOfType(typeof(Mng_BtnFunction)) as Mng_BtnFunction;
+			}
+			return s_Instance;
+		}
+	}
+	
+	private const float MessageZPos = -150f;		// 지연 메시지 박스의 z (다른 박스들 앞) 
+	
+	public void CreateMessageBox_Timer(Vector3 createPoint)
+	{
+		Mng_MessageBox.instance.CreateMessageBox_Timer(createPoint);
+	}
+	
+	/// <summary>
+	/// An OK box with the message after DelayTime.
+	/// </summary>
+	public void DelayOkayBtn(string message, float DelayTime)
+	{
+		StartCoroutine(DelayOkayBtnCoroutine(message, DelayTime));
+	}
+	
+	private IEnumerator DelayOkayBtnCoroutine(string message, float DelayTime)
+	{
+		yield return new WaitForSeconds(DelayTime);
+		Mng_MessageBox.instance.CreateMessageBox_Yes(new Vector3(0f, 0f, MessageZPos), message);
+	}
+	
+	/// <summary>
+	/// An OK/cancel box with the message after DelayTime, in front of the calling box; OK calls
+	/// CallbackFunction on CallbackObject. packedState is the yes/no box's (1 gold, 2 cash short).
+	/// </summary>
+	public void DelayOkayCancelBtn(int packedState, string message, float DelayTime, GameObject CallbackObject, string CallbackFunction)
+	{
+		StartCoroutine(DelayOkayCancelBtnCoroutine(packedState, message, DelayTime, CallbackObject, CallbackFunction));
+	}
+	
+	private IEnumerator DelayOkayCancelBtnCoroutine(int packedState, string message, float DelayTime, GameObject CallbackObject, string CallbackFunction)
+	{
+		yield return new WaitForSeconds(DelayTime);
+		Vector3 Pos = new Vector3(0f, 0f, CallbackObject.transform.position.z - 20f);
+		Mng_MessageBox.instance.CreateMessageBox_YesNo(Pos, message, CallbackObject, CallbackFunction, packedState);
+	}
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// The home screen: it shows the chosen SATI and the mini-SATIs of the two pet slots, starts the
+/// gift popup, and starts the game over from a fresh save.
+/// </summary>
+public class Mng_Main : MonoBehaviour
+{
+	private static Mng_Main s_Instance = null;
+	public static Mng_Main Instance
+	{
+		get
+		{
+			if(s_Instance == null)
+			{
+				s_Instance = FindObjectOfType(typeof(Mng_Main)) as Mng_Main;
+			}
+			return s_Instance;
+		}
+	}
+	
+	public GameObject Spine_SATI;			// 선택된 SATI 
+	public GameObject Spine_MiniSATI0;		// 첫 번째 슬롯의 미니사티 
+	public GameObject Spine_MiniSATI1;		// 두 번째 슬롯의 미니사티 
+	
+	/// <summary>
+	/// Shows on the home screen what the player has chosen now (after a box changed it).
+	/// </summary>
+	public void ViewSetting()
+	{
+		Mng_CharacterSetting.Instance.View_SATISetting(Spine_SATI);
+		Mng_CharacterSetting.Instance.View_MiniSATISetting(0, Spine_MiniSATI0);
+		Mng_CharacterSetting.Instance.View_MiniSATISetting(1, Spine_MiniSATI1);
+	}
+	
+	/// <summary>
+	/// The daily gift popup opens after DelayTime.
+	/// </summary>
+	public void DelayGiftPopup(float DelayTime)
+	{
+		StartCoroutine(DelayGiftPopupCoroutine(DelayTime));
+	}
+	
+	private IEnumerator DelayGiftPopupCoroutine(float DelayTime)
+	{
+		yield return new WaitForSeconds(DelayTime);
+		if(Mng_DailyGift.instance != null)
+		{
+			Mng_DailyGift.instance.Init();
+		}
+	}
+	
+	/// <summary>
+	/// Throws the save away for a new one and starts the game again from the boot scene.
+	/// </summary>
+	public void ResetGame()
+	{
+		GameData.LoadGameData(string.Empty);
+		Application.LoadLevel(0);
+	}
+}

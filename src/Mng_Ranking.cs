@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// The rows of a stage's ranking lists, made from the player's own records of the stage
+/// (StageRecord.GetLocalRankList): one row a ranker with its place, name and score. The player's own
+/// row (StageRecord.MyRankerName) shows the player's name from the string table.
+/// </summary>
+public class Mng_Ranking : MonoBehaviour
+{
+	private static Mng_Ranking s_Instance = null;
+	public static Mng_Ranking Instance
+	{
+		get
+		{
+			if(s_Instance == null)
+			{
+				s_Instance = FindObjectOfType(typeof(Mng_Ranking)) as Mng_Ranking;
+			}
+			return s_Instance;
+		}
+	}
+
+	/// <summary>
+	/// Adds the row of the ranker at index (place index + 1) to the list; the ready box's rows
+	/// (isReadyBox) and the result popup's come from their own item prefabs, with the labels
+	/// Lbl_Rank, Lbl_UserName and Lbl_Score.
+	/// </summary>
+	public void RankBotInfo(int index, string name, int score, UIScrollList list, bool isReadyBox)
+	{
+		string path = isReadyBox ? "Prefabs/ListItem/ListItem_Rank_Ready" : "Prefabs/ListItem/ListItem_Rank";
+		GameObject item = Instantiate(Resources.Load(path, typeof(GameObject))) as GameObject;
+
+		if (name == StageRecord.MyRankerName)
+		{
+			name = Localization.instance.Get("RankMyName");
+		}
+
+		SetLabel(item, "Lbl_Rank", (index + 1).ToString());
+		SetLabel(item, "Lbl_UserName", name);
+		SetLabel(item, "Lbl_Score", score.ToString("N0"));
+
+		list.AddItem(item);
+	}
+
+	void SetLabel(GameObject item, string childName, string text)
+	{
+		Transform child = item.transform.Find(childName);
+		if (child != null)
+		{
+			child.GetComponent<SpriteText>().Text = text;
+		}
+	}
+}
