@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// A fresh start of the player for each test: an empty save folder, a cleared engine, and the scene built
+/// A fresh start of the player for each test: an empty save folder, no save loaded, a cleared engine, and the scene built
 /// by the host's own scene table.
 /// </summary>
 public static class Play
@@ -16,6 +16,7 @@ public static class Play
 		string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", data);
 		PlayerPrefs.Reload();
+		GameData.ResetGameData();
 		Engine.Reset();
 		Program.Start(scene);
 	}
