@@ -18,7 +18,11 @@ public static class Program
 	public static readonly Dictionary<int, string> Scenes = new Dictionary<int, string>
 	{
 		{ 0, "Scenes/0" },
+		{ 2, "Scenes/2" },
 		{ 3, "Scenes/3" },
+		{ 4, "Scenes/4" },
+		{ 5, "Scenes/5" },
+		{ 6, "Scenes/6" },
 	};
 
 	/// <summary>What the screen shows of a component: these properties, where it has them.</summary>

@@ -13,8 +13,9 @@ using UnityEngine;
 /// </summary>
 public class GameData : MonoBehaviour
 {
-    /// <summary>Scene indexes that the files load.</summary>
-    public enum SceneType { GamePlayScene = 3, GameIntroScene = 5, StageMapScene = 6 }
+    /// <summary>Scene indexes that the files load: a play is entered through the loading scene (4), which
+    /// reads NextSceneFlag 0 and then loads the play itself (3).</summary>
+    public enum SceneType { GamePlayScene = 4, GameIntroScene = 5, StageMapScene = 6 }
     public enum EpisodeType { Episode_1, Episode_2, Episode_3, Episode_4 }
 
     public static Tutorial tutorial = new Tutorial();

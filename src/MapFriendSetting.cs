@@ -25,7 +25,7 @@ public class MapFriendSetting : MonoBehaviour
 			{
 				// Only the first matching marker gets the picture; with no match it stays where it
 				// was created.
-				if(checkStage[i].myEpisode == episode && checkStage[i].myStage == stage)
+				if((int)checkStage[i].myEpisode == episode && (int)checkStage[i].myStage == stage)
 				{
 					transform.parent = checkStage[i].transform;
 					checkStage[i].FBPictureLocation(this.gameObject);

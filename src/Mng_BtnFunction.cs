@@ -22,6 +22,26 @@ public class Mng_BtnFunction : MonoBehaviour
 	
 	private const float MessageZPos = -150f;		// 지연 메시지 박스의 z (다른 박스들 앞) 
 	
+	public bool ModeChangeWaitDelayFlag;			// 모드 변경 중: 스테이지 버튼을 막는다 
+	
+	#region 홈과 맵의 버튼 
+	private static readonly Vector3 BoxPos = new Vector3(0f, 0f, -50f);
+	
+	void Click_Map()			{ Setting.NextSceneFlag = 3; Application.LoadLevel(4); }
+	void Click_Home()			{ Setting.NextSceneFlag = 2; Application.LoadLevel(4); }
+	void Click_Character()		{ Mng_MessageBox.instance.CreateMessageBox_SATI_MINISATI(BoxPos, CV.POPUP.SATI); }
+	void Click_Dictionary()		{ Mng_MessageBox.instance.CreateMessageBox_Dictionary(BoxPos, 0, null); }
+	void Click_Option()			{ Mng_MessageBox.instance.CreateMessageBox_Option(BoxPos, MessageBox_Option.STATE.Main); }
+	void Click_DailyMission()	{ Mng_MessageBox.instance.CreateMessageBox_DailyMission(BoxPos); }
+	void Click_Shop()			{ Mng_MessageBox.instance.CreateMessageBox_SaleStore(BoxPos); }
+	void Click_Refrigerator()	{ Mng_MessageBox.instance.CreateMessageBox_Refrigerator(BoxPos, null); }
+	void Click_Furniture()		{ Mng_MessageBox.instance.CreateMessageBox_SelectFurnitureList(BoxPos); }
+	void Click_Ranking()		{ Mng_MessageBox.instance.CreateMessageBox_GCRanking(BoxPos, LeaderboardType.Score); }
+	void Click_Invite()			{ Mng_MessageBox.instance.CreateMessageBox_Invite(BoxPos); }
+	void Click_Advertise()		{ Mng_MessageBox.instance.CreateMessageBox_Advertise(BoxPos, false); }
+	void Click_State()			{ Mng_MessageBox.instance.CreateMessageBox_State(BoxPos); }
+	#endregion
+	
 	public void CreateMessageBox_Timer(Vector3 createPoint)
 	{
 		Mng_MessageBox.instance.CreateMessageBox_Timer(createPoint);

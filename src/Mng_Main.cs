@@ -25,6 +25,17 @@ public class Mng_Main : MonoBehaviour
 	public GameObject Spine_MiniSATI1;		// 두 번째 슬롯의 미니사티 
 	
 	/// <summary>
+	/// Home is ready: input comes back (the loading scene leaves it locked for home), the chosen team
+	/// shows, and the notice (or else the day's gift) opens.
+	/// </summary>
+	void Start()
+	{
+		UIManager.instance.UnlockInput();
+		ViewSetting();
+		Mng_MessageBox.instance.CreateMessageBox_Notice(new Vector3(0f, 0f, -200f));
+	}
+	
+	/// <summary>
 	/// Shows on the home screen what the player has chosen now (after a box changed it).
 	/// </summary>
 	public void ViewSetting()

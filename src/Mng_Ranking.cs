@@ -20,6 +20,27 @@ public class Mng_Ranking : MonoBehaviour
 		}
 	}
 
+	// 스테이지별 내 순위 ("mission_episode_stage" 키) 
+	private System.Collections.Generic.Dictionary<string, int> dicMedalRank = new System.Collections.Generic.Dictionary<string, int>();
+	
+	/// <summary>
+	/// Keeps the player's place in a stage's ranking under its key "mission_episode_stage".
+	/// </summary>
+	public void MedalRankDicRefresh(string key, int rank)
+	{
+		dicMedalRank[key] = rank;
+	}
+	
+	/// <summary>
+	/// The player's kept place in the stage's ranking; 0 when the player has none there.
+	/// </summary>
+	public int CheckAndReturnMyRank(int missionLevel, int episode, int stage)
+	{
+		int rank;
+		dicMedalRank.TryGetValue(string.Format("{0}_{1}_{2}", missionLevel, episode, stage), out rank);
+		return rank;
+	}
+	
 	/// <summary>
 	/// Adds the row of the ranker at index (place index + 1) to the list; the ready box's rows
 	/// (isReadyBox) and the result popup's come from their own item prefabs, with the labels

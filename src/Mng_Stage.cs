@@ -23,6 +23,27 @@ public class Mng_Stage : MonoBehaviour
 	public GameObject Go_NewMission;		// 미션 탭 스티커 
 	public GameObject Go_NewBlueprint;		// 도안 스티커 
 	
+	private System.Collections.Generic.List<int> listLoadedEpisode = new System.Collections.Generic.List<int>();
+	
+	/// <summary>
+	/// The stage buttons of an episode show their state (once, when the episode first comes into view).
+	/// </summary>
+	public void EpisodeLoad(int episode)
+	{
+		if(listLoadedEpisode.Contains(episode))
+		{
+			return;
+		}
+		listLoadedEpisode.Add(episode);
+		foreach(CheckStage stage in GetComponentsInChildren<CheckStage>(true))
+		{
+			if((int)stage.myEpisode == episode)
+			{
+				stage.LoadInformation();
+			}
+		}
+	}
+	
 	/// <summary>
 	/// The coupon sticker shows while a new coupon waits.
 	/// </summary>

@@ -10,8 +10,10 @@ public static class Setting
 	public static bool isSound = PlayerPrefs.GetInt("IsSound", 0) == 0;
 	public static bool isBGM = PlayerPrefs.GetInt("IsBGM", 0) == 0;
 	public static bool isCartoonFirst;
+	public static bool FirstCartoonReplayFlag;		// 첫 만화 다시 보기 (끝나면 홈으로) 
 	public static int NextSceneFlag;
 	public static int MainSceneState;
+	public static bool IsOutGame;					// 실패하고 홈으로 나옴 
 	
 	public static bool AudioSpeedUpFlag;			// 효과음 2배속 (빨리 감기 중) 
 	public static int GoAdvertiseCount;				// 광고 권유 뒤 지난 판 수 

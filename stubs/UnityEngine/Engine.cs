@@ -45,6 +45,8 @@ namespace UnityEngine
 				mb.started = true;
 				object r = Call(mb, "Start");
 				if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r, "Start");
+				// There is no renderer: an object is in view from its first frame.
+				Call(mb, "OnBecameVisible");
 			}
 
 			fixedTime += Time.FrameStep * Time.timeScale;

@@ -1,0 +1,75 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The start and the scene flow: boot, the first cartoon, loading, home, the stage map and back.
+/// </summary>
+public class SceneFlowTests
+{
+	/// <summary>Runs frames until the level is loaded (or the time is up).</summary>
+	static void RunUntilLevel(int level, float seconds)
+	{
+		for (float t = 0f; t < seconds && Application.loadedLevel != level; t += Time.FrameStep) Engine.Frame();
+		Assert.Equal(level, Application.loadedLevel);
+	}
+
+	static void Tap(string name)
+	{
+		GameObject.Find(name).GetComponent<UIButton>().Tap();
+		Engine.Frame();
+	}
+
+	[Fact]
+	public void AReturningPlayerGoesThroughLoadingToHomeWithTheSavedWallet()
+	{
+		Play.Start(0);
+		RunUntilLevel(5, 2f);
+		GameData.userinfo.Gold.set(2500);
+		GameData.userinfo.Cash.set(40);
+		GameData.SaveGameData();
+		PlayerPrefs.Save();
+		PlayerPrefs.Reload();
+		GameData.ResetGameData();
+		Engine.Reset();
+		Program.Start(0);
+
+		RunUntilLevel(4, 2f);
+		Mng_Loading loading = Object.FindObjectOfType<Mng_Loading>();
+		float bar = 0f;
+		UIProgressBar loadingBar = loading.PgBar_Loading;
+		while (loading != null) { Engine.Frame(); bar = loadingBar.Value; }
+		Assert.Equal(1f, bar);
+		Assert.Equal(2, Application.loadedLevel);
+		Play.Run(0.5f);
+		Assert.Equal("2,500", Mng_Wallet.Instance.Fnt_Gold.Text);
+		Assert.Equal("40", Mng_Wallet.Instance.Fnt_Cash.Text);
+		Assert.False(UIManager.instance.InputLocked);
+	}
+
+	[Fact]
+	public void TheMapShowsEachStageFromTheRecordsAndGoesBackHome()
+	{
+		Play.Start(0);
+		RunUntilLevel(5, 2f);
+		GameData.userinfo.ClearRound.set(2);
+		StageRecord record = StageManager.GetStageRecord(0, 0, 0);
+		record.AddPlayResult(true, 99999, 10, StageManager.GetStageInfo(0, 0, 0));
+		StageManager.SetStageRecord(record);
+		Engine.Reset();
+		Program.Start(2);
+
+		Tap("Btn_Map");
+		RunUntilLevel(6, 2f);
+		Play.Run(0.2f);
+		CheckStage first = GameObject.Find("Stage_01").GetComponent<CheckStage>();
+		Assert.True(first.Ps_Star.gameObject.activeSelf);
+		Assert.Equal(StageManager.GetStarScoreLevel(0, 0, 0), first.Ps_Star.CurAnimIndex);
+		Assert.Equal("StartPossible", first.GetComponent<UIButton>().methodToInvoke);
+		Assert.False(GameObject.Find("Stage_03").GetComponent<CheckStage>().Ps_Star.gameObject.activeSelf);
+		Assert.Equal("StartImpossible", GameObject.Find("Stage_04").GetComponent<UIButton>().methodToInvoke);
+
+		Tap("Btn_Home");
+		RunUntilLevel(2, 2f);
+	}
+}
