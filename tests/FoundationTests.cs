@@ -12,7 +12,7 @@ public class FoundationTests
 	[Fact]
 	public void AudioManagerPlaysAOneShotClipAndTakesTheSlotBack()
 	{
-		Play.Start(0);
+		Play.With("Scenes/0/Mng_Audios");
 		Mng_Audios.instance.OneShotAudio("Sounds/UI/button_click", true);
 
 		OneShot_Audio slot = Assert.Single(Playing());
@@ -94,7 +94,7 @@ public class FoundationTests
 	[Fact]
 	public void BackgroundObjectIsPlacedOnceWithinItsScreenRates()
 	{
-		Play.Start(0);
+		Play.With();
 		GameObject star = new GameObject("Star");
 		InitBGObject init = star.AddComponent<InitBGObject>();
 		init.MinWidthRate = init.MaxWidthRate = 0.75f;
@@ -113,7 +113,7 @@ public class FoundationTests
 	[Fact]
 	public void TiltMovesTheObjectTowardsItsSettledPosition()
 	{
-		Play.Start(0);
+		Play.With();
 		GameObject bg = new GameObject("BG");
 		MoveIt move = bg.AddComponent<MoveIt>();
 		move.freezeY = true;

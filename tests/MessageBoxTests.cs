@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The message-box core (Mng_MessageBox, MessageBoxParent, the back button and the popup queue) in the
-/// boot scene, where the managers that boxes need are kept.
+/// The message-box core (Mng_MessageBox, MessageBoxParent, the back button and the popup queue) on the
+/// home screen, where the game opens most boxes.
 /// </summary>
 public class MessageBoxTests
 {
@@ -30,7 +30,7 @@ public class MessageBoxTests
 	[Fact]
 	public void YesNoShowsItsTextYesAnswersAndNoOrBackOnlyClose()
 	{
-		Play.Start(0);
+		Play.Start(2);
 		Opener opener = new GameObject("Opener").AddComponent<Opener>();
 		Mng_MessageBox boxes = Mng_MessageBox.instance;
 
@@ -62,7 +62,7 @@ public class MessageBoxTests
 	[Fact]
 	public void TheBackButtonClosesOnlyTheTopBox()
 	{
-		Play.Start(0);
+		Play.Start(2);
 		Mng_MessageBox.instance.CreateMessageBox_Yes(new Vector3(0, 0, -50), "First");
 		MessageBox_Yes first = Open<MessageBox_Yes>();
 		Mng_MessageBox.instance.CreateMessageBox_Yes(new Vector3(0, 0, -60), "Second");
@@ -79,7 +79,7 @@ public class MessageBoxTests
 	[Fact]
 	public void QueuedPopupsShowOneAfterAnother()
 	{
-		Play.Start(0);
+		Play.Start(2);
 		Mng_MessageBoxStack stack = Mng_MessageBoxStack.Instance;
 		stack.AddPopup(() => Mng_MessageBox.instance.CreateMessageBox_Yes(new Vector3(0, 0, -50), "Gift"));
 		stack.AddPopup(() => Mng_MessageBox.instance.CreateMessageBox_Yes(new Vector3(0, 0, -50), "Mission"));
