@@ -120,11 +120,9 @@ public class EarthTests
 	}
 
 	[Fact]
-	public void LeavingAsksFirstThenLoadsTheMapScene()
+	public void LeavingAsksFirstThenGoesThroughLoadingToHome()
 	{
 		StartPlay();
-		int requested = -1;
-		Engine.SceneBuilder = index => requested = index;
 		Object.Instantiate(Resources.Load("Prefabs/40_Play/UI/Popup_Pause"));
 		Play.Run(0.1f);
 
@@ -132,13 +130,16 @@ public class EarthTests
 		Assert.Equal("Stop the game and go back to the map?", Object.FindObjectOfType<Popup_YesNo>().Fnt_Message.Text);
 		Tap("Btn_No");
 		Assert.Null(Object.FindObjectOfType<Popup_YesNo>());
-		Assert.Equal(-1, requested);
+		Assert.Equal(3, Application.loadedLevel);
 
 		Tap("Btn_GoToMain");
 		Tap("Btn_Yes");
-		Assert.Equal(4, requested);
+		Assert.Equal(4, Application.loadedLevel);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(1, Setting.NextSceneFlag);
+		Play.Run(2f);
+		Assert.Equal(2, Application.loadedLevel);
+		Assert.NotNull(Mng_Main.Instance);
 	}
 
 	[Fact]
