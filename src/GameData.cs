@@ -713,13 +713,14 @@ public class GameData : MonoBehaviour
         TimeGapWithServerTime = DateTime.Now - serverUTCTime;
     }
     /// <summary>
-    /// This returns the local clock, and every day and timer check in this class runs on it.
+    /// The server's clock: the local clock less the gap that SetServerTime measured (none until it
+    /// is called). Every day and timer check runs on it.
     /// </summary>
     public static DateTime GetCurrentServerTime
     {
         get
         {
-            DateTime result = DateTime.Now;
+            DateTime result = DateTime.Now - TimeGapWithServerTime;
             return result;
         }
     }

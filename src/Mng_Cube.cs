@@ -104,6 +104,15 @@ public class Mng_Cube : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Opens a cube of the grade won at location (e.g. "Refrigerator"), which analytics is told.
+	/// </summary>
+	public void Create(CV.CUBE grade, string location)
+	{
+		Create(grade);
+		AnalyticsManager.Event_GetCube(location, grade.ToString());
+	}
+
 	CubeReward DrawReward(int grade)
 	{
 		int roll = Random.Range(0, 100);

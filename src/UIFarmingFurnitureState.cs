@@ -7,7 +7,7 @@ public class UIFarmingFurnitureState : MonoBehaviour {
 		
 		// Grants nothing unless the manager exists and allows looting.
 		if(Mng_FarmingHome.Instance != null && Mng_FarmingHome.Instance.IsAvailableLootAction()) {
-			// Reward count is stored under the furniture type's name, defaulting to 0.
+			// The kind's placed piece is kept under the kind's name (0 if none).
 			int getNum = PlayerPrefs.GetInt(whatKind.ToString(), 0);	
 			Mng_FarmingHome.Instance.GetReward(whatKind, getNum);
 		}

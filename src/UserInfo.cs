@@ -100,6 +100,27 @@ public class UserInfo
 	}
 
 	/// <summary>
+	/// The juice type's bottle goes up a level (after its cube is taken), so it takes more kills to fill.
+	/// </summary>
+	public void BottleLevelUp(JuiceType type)
+	{
+		switch (type)
+		{
+		case JuiceType.Apple:		BottleLevel_Apple.Add(1);		break;
+		case JuiceType.BigApple:	BottleLevel_BigApple.Add(1);	break;
+		case JuiceType.Pear:		BottleLevel_Pear.Add(1);		break;
+		case JuiceType.Orange:		BottleLevel_Orange.Add(1);		break;
+		case JuiceType.Strawberry:	BottleLevel_Strawberry.Add(1);	break;
+		case JuiceType.Pineapple:	BottleLevel_Pineapple.Add(1);	break;
+		case JuiceType.Watermelon:	BottleLevel_Watermelon.Add(1);	break;
+		case JuiceType.Banana:		BottleLevel_Banana.Add(1);		break;
+		case JuiceType.DragonFruit:	BottleLevel_DragonFruit.Add(1);	break;
+		case JuiceType.Grape:		BottleLevel_Grape.Add(1);		break;
+		}
+		GameData.SaveGameData();
+	}
+
+	/// <summary>
 	/// True once the Facebook login reward has been taken.
 	/// </summary>
 	public bool IsGetFBReward()
