@@ -1,0 +1,150 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The home screen's recurring rewards (daily gift, daily missions, cat, refrigerator, farming
+/// furniture), opened through their own entry points in the boot scene with the home's managers.
+/// Days and waits pass through the server time that the code reads.
+/// </summary>
+public class HomeRewardTests
+{
+	const int SeedWithFurniture = 1;
+	static readonly DateTime Monday = new DateTime(2026, 3, 2, 10, 0, 0);
+
+	static void StartHome()
+	{
+		Play.Start(0);
+		GameData.SetServerTime(Monday);
+		GameData.LoadGameData(string.Empty);
+		GameObject home = new GameObject("Home");
+		home.AddComponent<Mng_Wallet>();
+		home.AddComponent<Mng_MainTutorial>();
+		home.AddComponent<Mng_DailyGift>();
+		home.AddComponent<Mng_Cube>();
+		home.AddComponent<Mng_Fatigability>();
+		home.AddComponent<Mng_BtnFunction>();
+		home.AddComponent<Mng_DailyMission>();
+		Play.Run(0.1f);
+	}
+
+	static T Open<T>() where T : Component
+	{
+		Play.Run(0.8f);
+		return UnityEngine.Object.FindObjectsOfType<T>().Single(b => b.gameObject.activeInHierarchy);
+	}
+
+	static void Tap(Component box, string button)
+	{
+		box.transform.Find(button).GetComponent<UIButton>().Tap();
+		Play.Run(1f);
+	}
+
+	static bool IsOpen<T>() where T : Component
+	{
+		return UnityEngine.Object.FindObjectsOfType<T>().Any(b => b.gameObject.activeInHierarchy);
+	}
+
+	[Fact]
+	public void TheDailyGiftPaysTodayOnceAndTheNextDayMovesOn()
+	{
+		StartHome();
+		Mng_DailyGift.instance.Init();
+		MessageBox_DailyGift gift = Open<MessageBox_DailyGift>();
+		Assert.False(gift.Go_Stamps[0].activeSelf);
+		Tap(gift, "Btn_Action");
+		Assert.True(gift.Go_Stamps[0].activeSelf);
+		MiniBox_DailyGift mini = Open<MiniBox_DailyGift>();
+		Assert.Equal("5", mini.Fnt_Count.Text);
+		Assert.Equal(5, GameData.userinfo.Cash.get());
+		Tap(mini, "Btn_Ok");
+		Play.Run(1f);
+		Assert.False(IsOpen<MessageBox_DailyGift>());
+
+		GameData.SetServerTime(Monday.AddHours(8));
+		Mng_DailyGift.instance.Init();
+		Play.Run(1f);
+		Assert.False(IsOpen<MessageBox_DailyGift>());
+		Assert.Equal(5, GameData.userinfo.Cash.get());
+
+		GameData.SetServerTime(Monday.AddDays(1));
+		Mng_DailyGift.instance.Init();
+		gift = Open<MessageBox_DailyGift>();
+		Assert.True(gift.Go_Stamps[0].activeSelf);
+		Assert.False(gift.Go_Stamps[1].activeSelf);
+		Tap(gift, "Btn_Action");
+		Tap(Open<MiniBox_DailyGift>(), "Btn_Ok");
+		Assert.Equal(2, GameData.userinfo.DailyGiftCount.get());
+		Assert.Contains("UIBronzeCube", Open<MessageBox_Yes>().Fnt_Message.Text);
+	}
+
+	[Fact]
+	public void KillsFillTheDaysMissionsEachPaysOnceAndAllClearedPaysTheFurniture()
+	{
+		StartHome();
+		UnityEngine.Random.InitState(SeedWithFurniture);
+		Mng_DailyMission missions = Mng_DailyMission.Instance;
+		DailyMission first = missions.GetMission()[0];
+		missions.AddValue(first.mKind, 1);
+		Mng_MessageBox.instance.CreateMessageBox_DailyMission(new Vector3(0, 0, -50));
+		MessageBox_DailyMission box = Open<MessageBox_DailyMission>();
+		Assert.Equal("1/" + first.GoalCount.get(), box.MB_Dm[0].PgBar.Text);
+		Assert.Equal("0/3", box.PgBar_AllClear.Text);
+		Assert.True(box.Go_Furnitures.activeSelf);
+		Tap(box, "Btn_Exit");
+
+		foreach (DailyMission mission in missions.GetMission())
+			missions.AddValue(mission.mKind, mission.GoalCount.get());
+		missions.AddValue(first.mKind, 1);
+		Assert.Equal(first.GoalCount.get(), first.Count.get());
+		Mng_MessageBox.instance.CreateMessageBox_DailyMission(new Vector3(0, 0, -50));
+		box = Open<MessageBox_DailyMission>();
+		Assert.True(box.Btn_GetAllClearReward.gameObject.activeSelf);
+		int gold = GameData.userinfo.Gold.get();
+		Tap(box, "MB_Dm[0]/Btn_GetReward");
+		Assert.Equal(1, first.GetRewardFlag.get());
+		Assert.True(box.MB_Dm[0].Go_Complete.activeSelf);
+		Assert.False(box.MB_Dm[0].Btn_GetReward.gameObject.activeSelf);
+		Assert.Equal(MissionReward.Gold, first.mReward);
+		Assert.Equal(gold + first.RewardCount.get(), GameData.userinfo.Gold.get());
+		MessageBox_DailyMissionReward told = Open<MessageBox_DailyMissionReward>();
+		Tap(told, "Btn_Ok");
+		missions.GetReward(0);
+		Assert.Equal(gold + first.RewardCount.get(), GameData.userinfo.Gold.get());
+
+		AllClearRewadInfo allClear = missions.GetAllClearReward();
+		Tap(box, "Btn_GetAllClearReward");
+		Assert.True(box.Go_AllClearComplete.activeSelf);
+		Assert.Single(GameData.furniture, f => f.Number == allClear.FurnitureType.get() && f.Index == allClear.FurnitureIndex.get());
+		Assert.Contains("CubeGetFurniture", Open<MessageBox_DailyMissionReward>().Fnt_Name.Text);
+		Assert.False(missions.IsValidAllClearGetReward());
+	}
+
+	[Fact]
+	public void TheCatCountsDownToItsReturnAndThenPaysOnce()
+	{
+		StartHome();
+		GameData.tutorial.GetCat = 1;
+		GameData.furniture.Add(new FURNITURE((int)CV.furniture.CAT, 0, 0));
+		GameData.SetCatRuturnTime(0);
+		Mng_MessageBox.instance.CreateMessageBox_CatRemainTimer(new Vector3(0, 0, -50));
+		MessageBox_CatReward box = Open<MessageBox_CatReward>();
+		Assert.True(box.Go_Timer.activeSelf);
+		Assert.Equal("29:59", box.Fnt_Timer.Text);
+		Assert.Equal(0, GameData.userinfo.Gold.get() + GameData.userinfo.Cash.get());
+
+		GameData.SetServerTime(Monday.AddMinutes(31));
+		Play.Run(0.5f);
+		Assert.True(box.Go_Reward.activeSelf);
+		int paid = GameData.userinfo.Gold.get() + GameData.userinfo.Cash.get();
+		GameObject shown = box.Reward_Gold.activeSelf ? box.Reward_Gold : box.Reward_Cash;
+		Assert.Equal(paid.ToString(), shown.GetComponentInChildren<SpriteText>().Text);
+		Assert.True(paid > 0);
+		Assert.Equal(Monday.AddMinutes(61), GameData.userinfo.CatReturnTime, TimeSpan.FromSeconds(5));
+		Play.Run(2f);
+		Tap(box, "Btn_Die");
+		Assert.True(box == null);
+		Assert.Equal(paid, GameData.userinfo.Gold.get() + GameData.userinfo.Cash.get());
+	}
+}
