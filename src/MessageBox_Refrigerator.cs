@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// The refrigerator: the juice bottles that the killed fruits fill, each opening a bronze, silver
@@ -19,6 +20,8 @@ public class MessageBox_Refrigerator : MessageBoxParent
 		}
 	}
 
+	public List<MB_Refrigerator> MB_Juices = new List<MB_Refrigerator>();		// 쥬스 병, JuiceType 순 
+
 	private GameObject temp;
 
 	public void Init(GameObject messagebox)
@@ -27,6 +30,15 @@ public class MessageBox_Refrigerator : MessageBoxParent
 		if (temp != null) temp.SetActive(false);
 
 		Show(this, BoxSize.Long);
+
+		// 병마다 종류를 정하고 처치 수를 채운다 ("new" 표시는 병 위에)
+		for (int i = 0; i < MB_Juices.Count; i++)
+		{
+			MB_Juices[i].SetMyType((JuiceType)i);
+			MB_Juices[i].BottleSetting();
+			MB_Juices[i].Init(MB_Juices[i].gameObject);
+		}
+
 		Anim_Show();
 	}
 

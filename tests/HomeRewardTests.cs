@@ -10,7 +10,8 @@ using Xunit;
 /// </summary>
 public class HomeRewardTests
 {
-	const int SeedWithFurniture = 1;
+	const int SeedWithFurniture = 1;		// the day's missions it draws: a gold one first and a furniture for all of them
+	const int SeedWithoutPackage = 1;		// its first draw offers no limited package in place of a yes/no box
 	static readonly DateTime Monday = new DateTime(2026, 3, 2, 10, 0, 0);
 
 	static void StartHome()
@@ -26,6 +27,8 @@ public class HomeRewardTests
 		home.AddComponent<Mng_Fatigability>();
 		home.AddComponent<Mng_BtnFunction>();
 		home.AddComponent<Mng_DailyMission>();
+		home.AddComponent<Mng_MainJuice>();
+		home.AddComponent<Mng_FarmingHome>();
 		Play.Run(0.1f);
 	}
 
@@ -76,7 +79,7 @@ public class HomeRewardTests
 		Tap(gift, "Btn_Action");
 		Tap(Open<MiniBox_DailyGift>(), "Btn_Ok");
 		Assert.Equal(2, GameData.userinfo.DailyGiftCount.get());
-		Assert.Contains("UIBronzeCube", Open<MessageBox_Yes>().Fnt_Message.Text);
+		Assert.Contains("Bronze cube", Open<MessageBox_Yes>().Fnt_Message.Text);
 	}
 
 	[Fact]
@@ -117,7 +120,7 @@ public class HomeRewardTests
 		Tap(box, "Btn_GetAllClearReward");
 		Assert.True(box.Go_AllClearComplete.activeSelf);
 		Assert.Single(GameData.furniture, f => f.Number == allClear.FurnitureType.get() && f.Index == allClear.FurnitureIndex.get());
-		Assert.Contains("CubeGetFurniture", Open<MessageBox_DailyMissionReward>().Fnt_Name.Text);
+		Assert.Contains("New furniture", Open<MessageBox_DailyMissionReward>().Fnt_Name.Text);
 		Assert.False(missions.IsValidAllClearGetReward());
 	}
 
@@ -146,5 +149,75 @@ public class HomeRewardTests
 		Tap(box, "Btn_Die");
 		Assert.True(box == null);
 		Assert.Equal(paid, GameData.userinfo.Gold.get() + GameData.userinfo.Cash.get());
+	}
+
+	static MB_Refrigerator Bottle(JuiceType type)
+	{
+		Mng_MessageBox.instance.CreateMessageBox_Refrigerator(new Vector3(0, 0, -50), null);
+		return Open<MessageBox_Refrigerator>().MB_Juices[(int)type];
+	}
+
+	[Fact]
+	public void AFullBottleOpensItsGoldCubeAndStartsOverOneLevelUp()
+	{
+		StartHome();
+		GameData.userinfo.KillAppleCount.set(100);
+		MB_Refrigerator apple = Bottle(JuiceType.Apple);
+		Assert.Equal("100/100", apple.Fnt_Count.Text);
+		Assert.False(apple.Btn_Bronze.gameObject.activeSelf);
+		Assert.False(apple.Btn_Silver.gameObject.activeSelf);
+
+		Tap(apple, "Btn_Gold");
+		Assert.Equal(0, GameData.userinfo.KillAppleCount.get());
+		Assert.Equal(1, GameData.userinfo.BottleLevel_Apple.get());
+		Assert.Equal("0/200", apple.Fnt_Count.Text);
+		Assert.True(apple.Btn_Bronze.gameObject.activeSelf);
+		Assert.StartsWith("Gold cube", Open<MessageBox_Yes>().Fnt_Message.Text);
+	}
+
+	[Fact]
+	public void ABottleShortOfKillsOpensForTheLackingGoldOrAsksForTheChargingPage()
+	{
+		StartHome();
+		GameData.userinfo.KillOrangeCount.set(10);
+		GameData.userinfo.Gold.set(60);
+		MB_Refrigerator orange = Bottle(JuiceType.Orange);
+		Tap(orange, "Btn_Bronze");
+		MessageBox_YesNo ask = Open<MessageBox_YesNo>();
+		Assert.Equal("6 more kills are needed. Open it now for 60 gold?", ask.Fnt_Message2.Text);
+		Tap(ask, "Btn_Ok");
+		Assert.Equal(60, RecordManager.GetRecord().CountConsumeGold);
+		Assert.Equal(0, GameData.userinfo.KillOrangeCount.get());
+		Assert.Equal(1, GameData.userinfo.BottleLevel_Orange.get());
+		Tap(Open<MessageBox_Yes>(), "Btn_Ok");
+
+		GameData.userinfo.KillOrangeCount.set(10);
+		GameData.userinfo.Gold.set(0);
+		Tap(orange, "Btn_Bronze");
+		Tap(Open<MessageBox_YesNo>(), "Btn_Ok");
+		UnityEngine.Random.InitState(SeedWithoutPackage);
+		Play.Run(0.5f);
+		Assert.Equal("Not enough gold. Go to the gold shop?", Open<MessageBox_YesNo>().Fnt_Message.Text);
+		Assert.Equal(10, GameData.userinfo.KillOrangeCount.get());
+	}
+
+	[Fact]
+	public void AFurnitureWithItsLootReadyPaysAndWaitsAgain()
+	{
+		StartHome();
+		PlayerPrefs.SetInt(CV.furniture.TV.ToString(), 1);
+		UIFarmingFurnitureState tv = new GameObject("TV").AddComponent<UIFarmingFurnitureState>();
+		tv.whatKind = CV.furniture.TV;
+		tv.GetReward();
+		int loot = GameData.userinfo.Gold.get();
+		Assert.Equal(Mng_FarmingHome.LootGold * 2, loot);
+		tv.GetReward();
+		Tap(Open<MessageBox_Yes>(), "Btn_Ok");
+		tv.GetReward();
+		Assert.Equal(loot, GameData.userinfo.Gold.get());
+
+		GameData.SetServerTime(Monday.AddMinutes(Mng_FarmingHome.LootWaitMinutes + 1));
+		tv.GetReward();
+		Assert.Equal(loot * 2, GameData.userinfo.Gold.get());
 	}
 }
