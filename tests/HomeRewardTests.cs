@@ -83,6 +83,22 @@ public class HomeRewardTests
 	}
 
 	[Fact]
+	public void TheDayAfterTheSeventhGiftTheCalendarStartsOver()
+	{
+		StartHome();
+		GameData.userinfo.DailyGiftCount.set(6);
+		GameData.userinfo.DailyGiftDayChecker.set(7);
+		Mng_DailyGift.instance.SaveCurrentCheckInTime();
+		GameData.SetServerTime(Monday.AddDays(1));
+		Mng_DailyGift.instance.Init();
+		MessageBox_DailyGift gift = Open<MessageBox_DailyGift>();
+		Assert.All(gift.Go_Stamps, stamp => Assert.False(stamp.activeSelf));
+		Tap(gift, "Btn_Action");
+		Assert.Equal(5, GameData.userinfo.Cash.get());
+		Assert.Equal(1, GameData.userinfo.DailyGiftDayChecker.get());
+	}
+
+	[Fact]
 	public void KillsFillTheDaysMissionsEachPaysOnceAndAllClearedPaysTheFurniture()
 	{
 		StartHome();
