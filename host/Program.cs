@@ -45,6 +45,8 @@ public static class Program
 	public static void Start(int scene)
 	{
 		Engine.SceneBuilder = BuildScene;
+		// A start past the boot scene gets the message boxes that the boot keeps for the whole run.
+		if (scene != 0) UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load("Scenes/0/Mng_MessageBox")));
 		Application.LoadLevel(scene);
 		Engine.Frame();
 	}

@@ -40,6 +40,8 @@ public class Mng_BtnFunction : MonoBehaviour
 	void Click_Invite()			{ Mng_MessageBox.instance.CreateMessageBox_Invite(BoxPos); }
 	void Click_Advertise()		{ Mng_MessageBox.instance.CreateMessageBox_Advertise(BoxPos, false); }
 	void Click_State()			{ Mng_MessageBox.instance.CreateMessageBox_State(BoxPos); }
+	void Click_Calendar()		{ Mng_MessageBox.instance.CreateMessageBox_DailyGift(new Vector3(0f, 0f, -200f), false); }
+	void Click_Cat()			{ Mng_MessageBox.instance.CreateMessageBox_CatRemainTimer(BoxPos); }
 	#endregion
 	
 	public void CreateMessageBox_Timer(Vector3 createPoint)

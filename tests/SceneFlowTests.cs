@@ -21,7 +21,7 @@ public class SceneFlowTests
 	}
 
 	[Fact]
-	public void AReturningPlayerGoesThroughLoadingToHomeWithTheSavedWallet()
+	public void AReturningPlayerGoesThroughLoadingToHomeWithTheSavedWalletAndTheDaysGift()
 	{
 		Play.Start(0);
 		RunUntilLevel(5, 2f);
@@ -44,7 +44,7 @@ public class SceneFlowTests
 		Play.Run(0.5f);
 		Assert.Equal("2,500", Mng_Wallet.Instance.Fnt_Gold.Text);
 		Assert.Equal("40", Mng_Wallet.Instance.Fnt_Cash.Text);
-		Assert.False(UIManager.instance.InputLocked);
+		Assert.True(Object.FindObjectOfType<MessageBox_DailyGift>().gameObject.activeInHierarchy);
 	}
 
 	[Fact]

@@ -21,7 +21,11 @@ public class Mng_Server : MonoBehaviour
 			{
 				instance = FindObjectOfType(typeof(Mng_Server)) as Mng_Server;
 				if (instance == null)
+				{
+					// The client lives for the whole run, as the game's network manager does.
 					instance = new GameObject("Mng_Server").AddComponent<Mng_Server>();
+					DontDestroyOnLoad(instance.gameObject);
+				}
 			}
 			return instance;
 		}
