@@ -33,4 +33,49 @@ public static class BookManager
 		}
 		return false;
 	}
+	
+	/// <summary>
+	/// Puts the index into the kind's collection (once), in the form IsExistPetInCollect reads.
+	/// </summary>
+	public static void AddObjectToCollection(string kind, int index)
+	{
+		if(IsExistPetInCollect(kind, index))
+		{
+			return;
+		}
+		
+		string key = "collection_" + kind;
+		Hashtable htData = JSON.JsonDecode(Encryptor.GetDecryptString(PlayerPrefs.GetString(key, string.Empty), false)) as Hashtable;
+		if(htData == null || !(htData[key] is ArrayList))
+		{
+			htData = new Hashtable();
+			htData[key] = new ArrayList();
+		}
+		((ArrayList)htData[key]).Add(index);
+		PlayerPrefs.SetString(key, Encryptor.GetEncryptString(JSON.JsonEncode(htData), false));
+	}
+	
+	/// <summary>
+	/// The fruits' book entry of a boss as it looks in the stage: the boss's first entry plus its
+	/// look there (CVSkeleton's skin "1" to "3" is the entry n, n + 1 or n + 2). Not a boss: Apple.
+	/// </summary>
+	public static DictionaryEnemyType GetDictionaryEnemyType(EnemiesType eType, int EpisodeIndex, int StageIndex)
+	{
+		DictionaryEnemyType first;
+		switch(eType)
+		{
+			case EnemiesType.BossApple:			first = DictionaryEnemyType.Boss_Apple;			break;
+			case EnemiesType.BossPear:			first = DictionaryEnemyType.Boss_Pear;			break;
+			case EnemiesType.BossAppleHard:		first = DictionaryEnemyType.Boss_BigApple;		break;
+			case EnemiesType.BossOrange:		first = DictionaryEnemyType.Boss_Orange;		break;
+			case EnemiesType.BossStrawberry:	first = DictionaryEnemyType.Boss_Strawberry;	break;
+			case EnemiesType.BossPineapple:		first = DictionaryEnemyType.Boss_Pineapple;		break;
+			case EnemiesType.BossWatermelon:	first = DictionaryEnemyType.Boss_Watermelon;	break;
+			case EnemiesType.BossDragonFruit:	first = DictionaryEnemyType.Boss_DragonFruit;	break;
+			case EnemiesType.BossGrape:			first = DictionaryEnemyType.Boss_Grape;			break;
+			default:							return DictionaryEnemyType.Apple;
+		}
+		int look = int.Parse(CVSkeleton.GetSkinName(eType, EpisodeIndex, StageIndex)) - 1;
+		return (DictionaryEnemyType)((int)first + look);
+	}
 }

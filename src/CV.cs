@@ -48,6 +48,31 @@ public static class CV
 	public static readonly int[] LimitedPackage_Probability = { 50, 50, 50, 50 };
 
 	/// <summary>
+	/// The sale store's packs bought with cash: [0] the electric pack, [1] the item pack; [0] how many
+	/// (batteries, or each of the bomb, revival and chance items), [1] gold given with them, [2] the
+	/// price in cash.
+	/// </summary>
+	public static readonly int[,] SaleStoreItem =
+	{
+		{ 10, 1000, 20 },
+		{  3, 1000, 30 },
+	};
+
+	/// <summary>
+	/// What a limited package holds, [package, itemSet, reward]: package 0 the gold pack, 1 to 4 the
+	/// SATI4 to SATI7 packs; itemSet 0 when the player has the pack's SATI already, 1 when not;
+	/// reward [0] gems, [1] gold, [2] tickets.
+	/// </summary>
+	public static readonly int[,,] LimitedPackageItem =
+	{
+		{ { 100, 50000,  0 }, { 100, 50000,  0 } },
+		{ {  60, 20000, 10 }, {  30, 10000,  5 } },
+		{ {  80, 30000, 15 }, {  40, 15000,  8 } },
+		{ { 100, 40000, 20 }, {  50, 20000, 10 } },
+		{ { 120, 50000, 25 }, {  60, 25000, 12 } },
+	};
+
+	/// <summary>
 	/// The cats (the CAT furniture index 0 to 7): [0] least gold, [1] gold bound (not reached),
 	/// [2] cash, [3] chance in percent that the cat brings gold, [4] minutes until it comes back.
 	/// [7, 2] is the most cash any cat brings, below every gold amount.

@@ -42,6 +42,14 @@ public class Effect_Fade : MonoBehaviour
 		StartCoroutine(FadeCoroutine(time, alpha, alpha <= 0f));
 	}
 	
+	/// <summary>
+	/// Puts the black screen at depth z, e.g. just in front of a box.
+	/// </summary>
+	public void JustZPositionSetting(float z)
+	{
+		transform.position = new Vector3(transform.position.x, transform.position.y, z);
+	}
+	
 	public void SetScript(MonoBehaviour script)
 	{
 		Btn_Fade.scriptWithMethodToInvoke = script;

@@ -12,7 +12,7 @@ public class FURNITURE
 	public int Index;
 	public int IsNew;
 
-	public FURNITURE(int number, int index, int isNew)
+	public FURNITURE(int number, int index, int isNew = 0)
 	{
 		Number = number;
 		Index = index;

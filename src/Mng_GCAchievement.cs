@@ -103,6 +103,38 @@ public class Mng_GCAchievement : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Counts the pieces of furniture owned, cats aside ("CollectFurniture"), and saves.
+	/// </summary>
+	public void CheckFurniture()
+	{
+		int count = 0;
+		for (int i = 0; i < GameData.furniture.Count; i++)
+		{
+			if (GameData.furniture[i].Number != (int)CV.furniture.CAT)
+				count++;
+		}
+
+		RenewMax("CollectFurniture", count);
+		SaveAchievement();
+	}
+
+	/// <summary>
+	/// Counts the cats owned ("CollectCat") and saves.
+	/// </summary>
+	public void CheckAllCat()
+	{
+		int count = 0;
+		for (int i = 0; i < GameData.furniture.Count; i++)
+		{
+			if (GameData.furniture[i].Number == (int)CV.furniture.CAT)
+				count++;
+		}
+
+		RenewMax("CollectCat", count);
+		SaveAchievement();
+	}
+
+	/// <summary>
 	/// Called when the furthest stage is cleared, before the round moves on: clearing the last round
 	/// of an episode counts that episode as cleared in its mode ("ClearEpisode", "ClearHardEpisode")
 	/// and saves.

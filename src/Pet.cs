@@ -28,6 +28,18 @@ public class Pet
 	}
 
 	/// <summary>
+	/// A pet made as it is given (the cheat panel's): its type, level and rate, and a fresh code. The
+	/// third value is one that the pet does not keep.
+	/// </summary>
+	public Pet(int type, int level, int unused, float bonusRate)
+	{
+		Type.set(type);
+		Level.set(level);
+		Code = Guid.NewGuid().ToString("N");
+		BonusRate = bonusRate;
+	}
+
+	/// <summary>
 	/// An empty pet that the load fills in.
 	/// </summary>
 	public Pet()
