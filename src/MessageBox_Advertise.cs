@@ -294,11 +294,12 @@ public class MessageBox_Advertise : MessageBoxParent
 				int trial = 3;
 				bool FixedItem = false;
 				// Tries up to eight times (trial 3 through 10) to give a capsule the player has
-				// unlocked but currently has none of.
+				// unlocked but currently has none of: 0 to 32 the bomb, 33 to 65 the revival, 66 to
+				// 99 the chance capsule.
 				while (trial <= 10 && !FixedItem)
 				{
 					int itemIndex = UnityEngine.Random.Range(0, 100);
-					if (itemIndex >= 0)
+					if (itemIndex < 33)
 					{
 						if (GameData.tutorial.GetItem_BombCapsule > 0 && GameData.items.BoomItemCount.get() == 0)
 						{
@@ -307,7 +308,7 @@ public class MessageBox_Advertise : MessageBoxParent
 							break;
 						}
 					}
-					else if (itemIndex >= 33)
+					else if (itemIndex < 66)
 					{
 						if (GameData.tutorial.GetItem_RevivalCapsule > 0 && GameData.items.RevivalItemCount.get() == 0)
 						{

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Asks the player to log in to the social network; it closes once the login holds.
+/// Asks the player to log in to the social network; it closes once the login holds, and says so
+/// when the login fails.
 /// </summary>
 public class MessageBox_SocialLogin : MessageBoxParent
 {
@@ -24,6 +25,10 @@ public class MessageBox_SocialLogin : MessageBoxParent
 		if (Android_Facebook.Instance.FB_IsLogin())
 		{
 			Die();
+		}
+		else
+		{
+			Fnt_Message.Text = Localization.instance.Get("SocialLoginFailed");
 		}
 	}
 

@@ -1,10 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's ads: a rewarded video for a free reward (free gem, free battery, free random item) and
-/// the interstitial after a cleared stage. There is no ad network here, so no ad is ever ready: a
-/// video that cannot be shown reports back to the player as not shown and gives no reward, and an
-/// interstitial is skipped.
+/// The game's ads: a rewarded video for a free reward (free gem, free battery, free random item),
+/// played by the ad network (AdColony), and the interstitial after a cleared stage, which is skipped.
 /// </summary>
 public class Mng_Advertise : MonoBehaviour
 {
@@ -22,19 +20,33 @@ public class Mng_Advertise : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Asks for the rewarded video of the placement for the box at callbackTarget (null for a box
-	/// found by its type). No video loads, so the player is told to check the network, in front of
-	/// that box, and the box stays as it was.
+	/// Plays the rewarded video of the placement for the box at callbackTarget (null for the ad box,
+	/// found by its type). A video watched to the end tells that box (Callback_EndMotion), which then
+	/// pays; one not shown tells the player to check the network, in front of that box, and the box
+	/// stays as it was.
 	/// </summary>
 	public void ShowAd(Transform callbackTarget, string placement)
 	{
-		Debug.Log("Ad not shown (no ad network): " + placement);
-
-		float z = callbackTarget != null ? callbackTarget.position.z - 10f : -130f;
-		if (Mng_MessageBox.instance != null)
+		if (callbackTarget == null)
 		{
-			Mng_MessageBox.instance.CreateMessageBox_Yes(new Vector3(0f, 0f, z), Localization.instance.Get("CheckNetwork"));
+			MessageBox_Advertise box = FindObjectOfType(typeof(MessageBox_Advertise)) as MessageBox_Advertise;
+			if (box != null) callbackTarget = box.transform;
 		}
+
+		AdColony.ShowVideoAd(placement, delegate(bool watched)
+		{
+			if (watched)
+			{
+				if (callbackTarget != null) callbackTarget.SendMessage("Callback_EndMotion", SendMessageOptions.DontRequireReceiver);
+				return;
+			}
+
+			float z = callbackTarget != null ? callbackTarget.position.z - 10f : -130f;
+			if (Mng_MessageBox.instance != null)
+			{
+				Mng_MessageBox.instance.CreateMessageBox_Yes(new Vector3(0f, 0f, z), Localization.instance.Get("CheckNetwork"));
+			}
+		});
 	}
 
 	/// <summary>

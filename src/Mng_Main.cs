@@ -52,9 +52,17 @@ public class Mng_Main : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Throws the save away for a new one and starts the game again from the boot scene.
+	/// Asks whether to throw the save away; yes (ResetGameYes) does.
 	/// </summary>
 	public void ResetGame()
+	{
+		Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, -130), Localization.instance.Get("QResetGame"), gameObject, "ResetGameYes", 0);
+	}
+	
+	/// <summary>
+	/// Throws the save away for a new one and starts the game again from the boot scene.
+	/// </summary>
+	void ResetGameYes()
 	{
 		GameData.LoadGameData(string.Empty);
 		Application.LoadLevel(0);

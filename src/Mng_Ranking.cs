@@ -22,8 +22,7 @@ public class Mng_Ranking : MonoBehaviour
 
 	/// <summary>
 	/// Adds the row of the ranker at index (place index + 1) to the list; the ready box's rows
-	/// (isReadyBox) and the result popup's come from their own item prefabs, with the labels
-	/// Lbl_Rank, Lbl_UserName and Lbl_Score.
+	/// (isReadyBox) and the result popup's come from their own item prefabs, each a ListItem_Rank.
 	/// </summary>
 	public void RankBotInfo(int index, string name, int score, UIScrollList list, bool isReadyBox)
 	{
@@ -35,19 +34,8 @@ public class Mng_Ranking : MonoBehaviour
 			name = Localization.instance.Get("RankMyName");
 		}
 
-		SetLabel(item, "Lbl_Rank", (index + 1).ToString());
-		SetLabel(item, "Lbl_UserName", name);
-		SetLabel(item, "Lbl_Score", score.ToString("N0"));
+		item.GetComponent<ListItem_Rank>().SetValues(index + 1, name, score.ToString("N0"));
 
 		list.AddItem(item);
-	}
-
-	void SetLabel(GameObject item, string childName, string text)
-	{
-		Transform child = item.transform.Find(childName);
-		if (child != null)
-		{
-			child.GetComponent<SpriteText>().Text = text;
-		}
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Facebook plugin (social login, invites, profile pictures): no social network is
 // reached, the player is never logged in and a login attempt fails.
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -41,9 +42,22 @@ public class Android_Facebook : MonoBehaviour
 		isLogin = false;
 	}
 
-	/// <summary>Invites friends with the message. An invite needs a login, so none goes out.</summary>
+	/// <summary>
+	/// Invites friends with the message. An invite needs a login: the player is asked for one (the
+	/// game's social login box, the next frame, as the network's own screen would come), and as a
+	/// login fails, no invite goes out.
+	/// </summary>
 	public void FB_AppRequest(string message)
 	{
+		if (!isLogin)
+			StartCoroutine(AskLogin());
+	}
+
+	IEnumerator AskLogin()
+	{
+		yield return null;
+		if (Mng_MessageBox.instance != null)
+			Mng_MessageBox.instance.CreateMessageBox_SocialLogin(new Vector3(0f, 0f, -130f));
 	}
 
 	/// <summary>
