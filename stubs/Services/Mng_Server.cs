@@ -1,6 +1,7 @@
 // Stand-in for the game server client: never opens a connection and answers from local state.
 // Platform and partner come from GAME_OS and GAME_COMPANY (enum names), the first of each if unset.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -97,10 +98,16 @@ public class Mng_Server : MonoBehaviour
 
 	/// <summary>
 	/// Checks a coupon for the user. The server knows no coupon, so every one is refused and the
-	/// player is told.
+	/// player is told, the next frame, as a reply would come (after the coupon box has closed).
 	/// </summary>
 	public void UseCoupon(string userID, string coupon)
 	{
+		StartCoroutine(RefuseCoupon());
+	}
+
+	IEnumerator RefuseCoupon()
+	{
+		yield return null;
 		if (Mng_MessageBox.instance != null)
 			Mng_MessageBox.instance.CreateMessageBox_Yes(new Vector3(0f, 0f, -140f), Localization.instance.Get("CuponRefused"));
 	}
