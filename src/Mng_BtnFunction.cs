@@ -41,6 +41,7 @@ public class Mng_BtnFunction : MonoBehaviour
 	void Click_Advertise()		{ Mng_MessageBox.instance.CreateMessageBox_Advertise(BoxPos, false); }
 	void Click_State()			{ Mng_MessageBox.instance.CreateMessageBox_State(BoxPos); }
 	void Click_Calendar()		{ Mng_MessageBox.instance.CreateMessageBox_DailyGift(new Vector3(0f, 0f, -200f), false); }
+	void Click_AppRating()		{ Mng_MessageBox.instance.CreateMessageBox_AppRating(BoxPos); }
 	void Click_Cat()			{ Mng_MessageBox.instance.CreateMessageBox_CatRemainTimer(BoxPos); }
 	#endregion
 	
