@@ -2,6 +2,7 @@
 // under Resources/ that holds the prefabs of that scene's root objects, built in name order), loads the first scene (the first argument, 0 if none),
 // runs frames and reads commands from standard input, one a line:
 //   tap NAME      taps the active button of that name     touch X Y   one frame of touch at screen X, Y
+//   touch X Y SECONDS   a touch held that long, then released     shake   one frame of a shaken device
 //   key NAME      one frame of a key (e.g. Escape)         wait SECONDS   runs frames
 //   screen        prints the active objects with their texts, values and animations
 //   quit          ends
@@ -18,6 +19,7 @@ public static class Program
 	public static readonly Dictionary<int, string> Scenes = new Dictionary<int, string>
 	{
 		{ 0, "Scenes/0" },
+		{ 1, "Scenes/1" },
 		{ 3, "Scenes/3" },
 	};
 
@@ -65,8 +67,15 @@ public static class Program
 				break;
 			case "touch":
 				Input.SetTouch(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
-				Engine.Frame();
+				if (words.Length > 3) Engine.Run(float.Parse(words[3], CultureInfo.InvariantCulture));
+				else Engine.Frame();
 				Input.Clear();
+				Engine.Frame();
+				break;
+			case "shake":
+				Input.acceleration = new Vector3(0f, 0f, -3f);
+				Engine.Frame();
+				Input.acceleration = Vector3.zero;
 				break;
 			case "key":
 				Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));

@@ -79,10 +79,23 @@ public class GameManager : MonoBehaviour
 		Mng_Wave.ZLayer = 0;
 	}
 
+	/// <summary>
+	/// The tutorial play runs its own steps (the sheet's waves held); any other stage first shows its
+	/// dialogue, which starts the game after its last line (at once when it has none).
+	/// </summary>
 	public void ReadyGame()
 	{
 		gameState = GameState.Ready;
-		StartGame();
+		Mng_Tutorial tutorial = FindObjectOfType(typeof(Mng_Tutorial)) as Mng_Tutorial;
+		Mng_Dialogue dialogue = FindObjectOfType(typeof(Mng_Dialogue)) as Mng_Dialogue;
+		if(tutorial != null) {
+			tutorial.StartTutorial(StageIndex.get());
+			Mng_Timer.HoldSpawner = true;
+		}
+		else if(dialogue != null)
+			dialogue.IsThereDialogue(StageManager.GetStageInfo(MissionLevel.get(), EpisodeIndex.get(), StageIndex.get()), MissionLevel.get(), EpisodeIndex.get(), StageIndex.get());
+		else
+			StartGame();
 	}
 
 	/// <summary>

@@ -35,7 +35,7 @@ public class Mng_Audios : MonoBehaviour
 	}
 
 	
-	public void OneShotAudio( string TmpStr, bool KillFirstAudio )
+	public void OneShotAudio( string TmpStr, bool KillFirstAudio = false )
 	{
 		if ( Setting.isSound == false )
 			return;

@@ -19,6 +19,7 @@ public class Mng_Score : MonoBehaviour
 	}
 	
 	public SpriteText		Lbl_Score;				// 점수 표시 
+	public SpriteText		Lbl_Seed;				// 수확한 씨앗 표시 
 	public AudioSource		AS_DoubleScoreLoop;		// 2배 점수 루프 음향 
 	public AudioSource		AS_GoldBonusRate;		// 골드 보너스 음향 
 	public TextDoubleScore	Pf_TextDoubleScore;		// 위험 지역 처치 2배 점수 텍스트 
@@ -88,6 +89,11 @@ public class Mng_Score : MonoBehaviour
 	public float GetTotalScore()
 	{
 		return DestroyScore + ComboScore + ShakerScore + DangerScore + EtcScore;
+	}
+	
+	public void RenewSeedUI()
+	{
+		Lbl_Seed.Text = ((int)GettingSeed).ToString("N0");
 	}
 	
 	public void Update_Score()

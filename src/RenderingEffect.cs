@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Fades sprites in and out over time (their colour's alpha), for the play's texts.
+/// Fades sprites and texts in and out over time (their colour's alpha), for the play's texts.
 /// </summary>
 public class RenderingEffect : MonoBehaviour
 {
@@ -19,36 +19,46 @@ public class RenderingEffect : MonoBehaviour
 		}
 	}
 	
-	public void FadeIn(PackedSprite Sprite, float FadeTime, float TargetAlpha)
+	public void FadeIn(UISpriteBase Sprite, float FadeTime, float TargetAlpha)
 	{
-		StartCoroutine(FadeCoroutine(Sprite, FadeTime, TargetAlpha));
+		StartCoroutine(FadeCoroutine(() => Sprite.Color, c => Sprite.Color = c, FadeTime, TargetAlpha));
+	}
+	
+	public void FadeIn(SpriteText Text, float FadeTime, float TargetAlpha)
+	{
+		StartCoroutine(FadeCoroutine(() => Text.Color, c => Text.Color = c, FadeTime, TargetAlpha));
 	}
 	
 	/// <summary>
 	/// Ends at alpha 0 exactly, which the texts wait for before they go.
 	/// </summary>
-	public void FadeOut(PackedSprite Sprite, float FadeTime)
+	public void FadeOut(UISpriteBase Sprite, float FadeTime)
 	{
-		StartCoroutine(FadeCoroutine(Sprite, FadeTime, 0f));
+		StartCoroutine(FadeCoroutine(() => Sprite.Color, c => Sprite.Color = c, FadeTime, 0f));
 	}
 	
-	private IEnumerator FadeCoroutine(PackedSprite Sprite, float FadeTime, float TargetAlpha)
+	public void FadeOut(SpriteText Text, float FadeTime)
 	{
-		float StartAlpha = Sprite.Color.a;
+		StartCoroutine(FadeCoroutine(() => Text.Color, c => Text.Color = c, FadeTime, 0f));
+	}
+	
+	private IEnumerator FadeCoroutine(System.Func<Color> GetColor, System.Action<Color> SetColor, float FadeTime, float TargetAlpha)
+	{
+		float StartAlpha = GetColor().a;
 		float Elapsed = 0f;
 		while(Elapsed < FadeTime)
 		{
 			Elapsed += Time.deltaTime;
-			SetAlpha(Sprite, Mathf.Lerp(StartAlpha, TargetAlpha, Elapsed / FadeTime));
+			SetAlpha(GetColor, SetColor, Mathf.Lerp(StartAlpha, TargetAlpha, Elapsed / FadeTime));
 			yield return null;
 		}
-		SetAlpha(Sprite, TargetAlpha);
+		SetAlpha(GetColor, SetColor, TargetAlpha);
 	}
 	
-	private void SetAlpha(PackedSprite Sprite, float Alpha)
+	private void SetAlpha(System.Func<Color> GetColor, System.Action<Color> SetColor, float Alpha)
 	{
-		Color TmpColor = Sprite.Color;
+		Color TmpColor = GetColor();
 		TmpColor.a = Alpha;
-		Sprite.Color = TmpColor;
+		SetColor(TmpColor);
 	}
 }

@@ -10,6 +10,8 @@ public class SATIController : MonoBehaviour
 	
 	public AIPet[] aiPets;
 	
+	public SkeletonSATI skeletonSATI;
+	
 	private static SATIController s_Instance = null;
 	public static SATIController instance
 	{
@@ -26,5 +28,13 @@ public class SATIController : MonoBehaviour
 	void Awake()
 	{
 		Tf_SATI = transform;
+	}
+	
+	/// <summary>
+	/// The SATI readies its sound ball for a shot.
+	/// </summary>
+	public void PlayAnim_AttackReady()
+	{
+		skeletonSATI.AttackReady();
 	}
 }

@@ -17,6 +17,11 @@ public class SInt
 
 	public int get() { return masked ^ mask; }
 
+	/// <summary>The plain value, as some scripts read it.</summary>
+	public int Get() { return get(); }
+
+	public int Value { get { return get(); } }
+
 	public void set(int value) { masked = value ^ mask; }
 
 	public void Add(int value) { set(get() + value); }

@@ -10,6 +10,10 @@ public class SkeletonSATI : MonoBehaviour
 	/// Spine component whose track 0 the methods here drive.
 	/// </summary>
 	public SkeletonAnimation anim;
+	/// <summary>
+	/// Where the SATI holds its sound ball.
+	/// </summary>
+	public Transform Tf_SoundBall;
 
 	/// <summary>
 	/// Plays the idle animation in a loop, from its start.
@@ -17,5 +21,18 @@ public class SkeletonSATI : MonoBehaviour
 	public void Idle()
 	{
 		anim.state.SetAnimation(0, "idle", true);
+	}
+
+	/// <summary>
+	/// Plays the ready-to-shoot animation in a loop, from its start.
+	/// </summary>
+	public void AttackReady()
+	{
+		anim.state.SetAnimation(0, "attack_ready", true);
+	}
+
+	public Vector3 GetSoundBallPos()
+	{
+		return Tf_SoundBall.position;
 	}
 }

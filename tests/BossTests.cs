@@ -13,7 +13,8 @@ public class BossTests
 	static BossBaseAI StartBossStage()
 	{
 		GameManager.StageIndex.set(9);
-		try { Play.Start(3); Play.Run(2.5f); }
+		// The boss stage opens with its line: a tap starts the play.
+		try { Play.Start(3); Play.Run(0.5f); Program.Command("touch 320 480", System.IO.TextWriter.Null); Play.Run(2.5f); }
 		finally { GameManager.StageIndex.set(0); }
 		return UnityEngine.Object.FindObjectOfType<BossBaseAI>();
 	}
