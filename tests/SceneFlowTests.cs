@@ -21,6 +21,24 @@ public class SceneFlowTests
 	}
 
 	[Fact]
+	public void ANewPlayerBootsIntoTheFirstCartoonWhichGoesOnToTheTutorial()
+	{
+		Play.Start(0);
+		RunUntilLevel(5, 2f);
+		Assert.NotNull(Object.FindObjectOfType<Mng_Cartoon>());
+		Assert.True(Setting.isCartoonFirst);
+		Assert.Single(GameData.satis);
+
+		Input.SetKey(KeyCode.Space);
+		Engine.Frame();
+		Input.Clear();
+		RunUntilLevel(1, 1f);
+		Program.Command("quit", TextWriter.Null);
+		PlayerPrefs.Save();
+		Assert.NotEqual(string.Empty, PlayerPrefs.GetString("GameData", string.Empty));
+	}
+
+	[Fact]
 	public void AReturningPlayerGoesThroughLoadingToHomeWithTheSavedWalletAndTheDaysGift()
 	{
 		Play.Start(0);
