@@ -9,6 +9,26 @@ using Procurios.Public;
 /// </summary>
 public static class BookManager
 {
+	/// <summary>
+	/// Enters index in the book of the kind; one already there is not entered twice.
+	/// </summary>
+	public static void AddObjectToCollection(string kind, int index)
+	{
+		if(IsExistPetInCollect(kind, index))
+		{
+			return;
+		}
+		string key = "collection_" + kind;
+		Hashtable htData = JSON.JsonDecode(Encryptor.GetDecryptString(PlayerPrefs.GetString(key, string.Empty), false)) as Hashtable;
+		if(htData == null || !(htData[key] is ArrayList))
+		{
+			htData = new Hashtable();
+			htData[key] = new ArrayList();
+		}
+		((ArrayList)htData[key]).Add(index);
+		PlayerPrefs.SetString(key, Encryptor.GetEncryptString(JSON.JsonEncode(htData), false));
+	}
+
 	public static bool IsExistPetInCollect(string kind, int index)
 	{
 		string key = "collection_" + kind;

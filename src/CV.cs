@@ -77,6 +77,20 @@ public static class CV
 		{ { 5, 5, 4000, 2000 }, { 5, 6, 4500, 2000 }, { 10, 6, 5000, 2000 } },
 	};
 
+	/// <summary>
+	/// Where the blueprints of SATI type 1 to 6 are first won (ClearReward), by type - 1: [0] the
+	/// episode, [1] the first act, [2] the last act.
+	/// </summary>
+	public static readonly int[,] SATI_GetEpisode =
+	{
+		{ 0, 0, 2 },
+		{ 1, 0, 2 },
+		{ 1, 1, 1 },
+		{ 2, 1, 2 },
+		{ 3, 0, 0 },
+		{ 3, 1, 2 },
+	};
+
 	/// <summary>ClearReward for the hard mission.</summary>
 	public static readonly int[,,] ClearReward_Hard =
 	{

@@ -52,6 +52,9 @@ public class Effect_MiniSATIPickUp : MonoBehaviour
 		Fnt_Name.Text = GameData.SetMiniSATIName(type);
 		Fnt_Count.Text = string.Format("{0}/{1}", n + 1, Gachas.Count);
 		Go_NewIcon.SetActive(!Gachas[n].IsHave);
+		// A pet shown as new enters the mini-SATI book.
+		if (!Gachas[n].IsHave)
+			BookManager.AddObjectToCollection("MINISATI", type);
 	}
 
 	void Next()

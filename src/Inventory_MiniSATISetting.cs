@@ -42,14 +42,22 @@ public class Inventory_MiniSATISetting : MonoBehaviour
 	int PetIndex = -1;
 
 	/// <summary>
-	/// Empties the slot: no pet, no cover, a tap does nothing.
+	/// Set by SettingBuySlot: the slot stays the buy-storage slot.
+	/// </summary>
+	bool IsBuySlot = false;
+
+	/// <summary>
+	/// Empties the slot: no pet, no cover, a tap does nothing. The buy-storage slot stays as it is,
+	/// as the inventory empties all its slots before it fills them.
 	/// </summary>
 	public void Init()
 	{
 		PetIndex = -1;
 		SetOnOffItems(false);
 		Go_Dummy.SetActive(false);
-		Go_BuySlot.SetActive(false);
+		Go_BuySlot.SetActive(IsBuySlot);
+		if (IsBuySlot)
+			return;
 		Btn_Slot.scriptWithMethodToInvoke = this;
 		Btn_Slot.methodToInvoke = string.Empty;
 	}
@@ -82,6 +90,7 @@ public class Inventory_MiniSATISetting : MonoBehaviour
 	/// </summary>
 	public void SettingBuySlot(MonoBehaviour target, string method)
 	{
+		IsBuySlot = true;
 		PetIndex = -1;
 		SetOnOffItems(false);
 		Go_Dummy.SetActive(false);

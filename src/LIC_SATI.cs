@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// One SATI in a SATI list: its picture, name and level. In the SATI choice box a tap picks it
-/// through the box's SelectSATI&lt;type&gt; handler.
+/// One SATI in a SATI list: its picture, name and level. In the SATI choice box and on the
+/// character screen's SATI tab a tap picks it through the box's SelectSATI&lt;type&gt; handler.
 /// </summary>
 public class LIC_SATI : MonoBehaviour
 {
@@ -37,5 +37,37 @@ public class LIC_SATI : MonoBehaviour
 
 		Btn_Select.scriptWithMethodToInvoke = box;
 		Btn_Select.methodToInvoke = isLock ? string.Empty : Mng_Text.CombineString("SelectSATI", type.ToString());
+	}
+
+	/// <summary>
+	/// Fills the item for SATI type on the character screen's SATI tab: the first fill (isRefresh
+	/// false) points its button at the tab; a SATI not owned yet shows its lock and can still be
+	/// picked to see its blueprints.
+	/// </summary>
+	public void InfoBoxRefresh(MB_Select_SATI box, int type, bool isRefresh)
+	{
+		if (!isRefresh)
+		{
+			Btn_Select.scriptWithMethodToInvoke = box;
+			Btn_Select.methodToInvoke = Mng_Text.CombineString("SelectSATI", type.ToString());
+		}
+
+		Ps_SATI.PlayAnim(type);
+		Fnt_Name.Text = GameData.SetSATIName(type);
+
+		bool isOwned = false;
+		Fnt_Level.Text = string.Empty;
+		for (int i = 0; i < GameData.satis.Count; i++)
+		{
+			if (GameData.satis[i].Type.get() == type)
+			{
+				isOwned = true;
+				Fnt_Level.Text = string.Format(Localization.instance.Get("ShowLevel"), GameData.satis[i].Level.get() + 1);
+				break;
+			}
+		}
+
+		Go_Selected.SetActive(type == GameData.GetSelectedSATIType);
+		Go_Lock.SetActive(!isOwned);
 	}
 }

@@ -63,7 +63,7 @@ public class MB_Select_GetSeed : MessageBoxParent
 		}
 		else
 		{
-			Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, this.transform.position.z-20), Localization.instance.Get("noCash"), gameObject, "OpenCashChargingPage");
+			Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, this.transform.position.z-20), Localization.instance.Get("noCash"), gameObject, "OpenCashChargingPage", 2);
 		}
 	}
 	
@@ -82,7 +82,7 @@ public class MB_Select_GetSeed : MessageBoxParent
 		}
 		else
 		{
-			Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, this.transform.position.z-20), Localization.instance.Get("noCash"), gameObject, "OpenCashChargingPage");
+			Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, this.transform.position.z-20), Localization.instance.Get("noCash"), gameObject, "OpenCashChargingPage", 2);
 		}
 	}
 	
@@ -101,7 +101,7 @@ public class MB_Select_GetSeed : MessageBoxParent
 		}
 		else
 		{
-			Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, this.transform.position.z-20), Localization.instance.Get("noCash"), gameObject, "OpenCashChargingPage");
+			Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, this.transform.position.z-20), Localization.instance.Get("noCash"), gameObject, "OpenCashChargingPage", 2);
 		}
 	}
 	
@@ -120,7 +120,7 @@ public class MB_Select_GetSeed : MessageBoxParent
 		}
 		else
 		{
-			Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, this.transform.position.z-20), Localization.instance.Get("noCash"), gameObject, "OpenCashChargingPage");
+			Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, this.transform.position.z-20), Localization.instance.Get("noCash"), gameObject, "OpenCashChargingPage", 2);
 		}
 	}
 	
@@ -139,7 +139,7 @@ public class MB_Select_GetSeed : MessageBoxParent
 		}
 		else
 		{
-			Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, this.transform.position.z-20), Localization.instance.Get("noCash"), gameObject, "OpenCashChargingPage");
+			Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, this.transform.position.z-20), Localization.instance.Get("noCash"), gameObject, "OpenCashChargingPage", 2);
 		}
 	}
 	

@@ -703,14 +703,14 @@ public class MessageBox_PowerPlaying : MessageBoxParent
                 string evt_data_name = string.Format("Buy SATI {0}", GameData.SetSATIName(type));
                 AnalyticsManager.Event_SpendCash(evt_data_name, num);
                 PurchaseRefresh();
-                // Sets the matching blueprint's count to the value returned by
-                // SATIPieceRemainCount. The loop stops at the first entry of this type.
+                // Adds the parts that SATIPieceRemainCount says are missing to the matching
+                // blueprint, which is then complete. The loop stops at the first entry of this type.
                 int num2 = Mng_CharacterSetting.Instance.SATIPieceRemainCount(type);
                 for (int i = 0; i < GameData.blueprint.Count; i++)
                 {
                     if (GameData.blueprint[i].SATIType.get() == type)
                     {
-                        GameData.blueprint[i].CurrentCount.set(num2);
+                        GameData.blueprint[i].CurrentCount.Add(num2);
                         break;
                     }
                 }

@@ -17,9 +17,10 @@ public class MessageBox_Select : MessageBoxParent
 
 	/// <summary>
 	/// selectNumber is the page to open (eMESSAGEBOX_SELECT). A null box keeps the box hidden
-	/// earlier, which is the one given back on close.
+	/// earlier, which is the one given back on close. A page asked for from inside the open box
+	/// (without ShowAnim) shows without the opening animation.
 	/// </summary>
-	public void Init(int selectNumber, GameObject messagebox, bool ShowAnim)
+	public void Init(int selectNumber, GameObject messagebox, bool ShowAnim = false)
 	{
 		if (messagebox != null) temp = messagebox;
 		if (temp != null) temp.SetActive(false);

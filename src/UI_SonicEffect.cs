@@ -31,6 +31,17 @@ public class UI_SonicEffect : MonoBehaviour
 		sonic.state.SetAnimation(0, "sonic", isLoop);
 	}
 
+	/// <summary>
+	/// The burst of an upgrade: the wave shown plays once more from its start.
+	/// </summary>
+	public void PlayParticleEffect()
+	{
+		if (sonic != null)
+		{
+			sonic.state.SetAnimation(0, "sonic", sonic.loop);
+		}
+	}
+
 	public void DestroiedSonic()
 	{
 		if (sonic != null)

@@ -10,7 +10,8 @@ using UnityEngine;
 /// </summary>
 public class Mng_Server : MonoBehaviour
 {
-	public enum ServerType { Live, China, Test }
+	/// <summary>The server the client is built for; the default (first) one is the test server, whose draws need no confirmation.</summary>
+	public enum ServerType { Test, Live, China }
 
 	static Mng_Server instance;
 	public static Mng_Server Instance
