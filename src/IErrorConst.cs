@@ -4,7 +4,8 @@
 public static class IErrorConst
 {
 	/// <summary>
-	/// What a purchase request answers at once: OK means the store took the request.
+	/// What a purchase request answers at once: OK (2, as the gem page compares it) means the store
+	/// took the request.
 	/// </summary>
-	public enum ENetResult { NetIAPPurchaseRequestOK }
+	public enum ENetResult { NetIAPPurchaseRequestOK = 2 }
 }

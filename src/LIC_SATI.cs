@@ -19,20 +19,7 @@ public class LIC_SATI : MonoBehaviour
 	/// </summary>
 	public void MiniBoxRefresh(MiniBox_SATI box, int type, bool isLock)
 	{
-		Ps_SATI.PlayAnim(type);
-		Fnt_Name.Text = GameData.SetSATIName(type);
-
-		Fnt_Level.Text = string.Empty;
-		for (int i = 0; i < GameData.satis.Count; i++)
-		{
-			if (GameData.satis[i].Type.get() == type)
-			{
-				Fnt_Level.Text = string.Format(Localization.instance.Get("ShowLevel"), GameData.satis[i].Level.get() + 1);
-				break;
-			}
-		}
-
-		Go_Selected.SetActive(type == GameData.GetSelectedSATIType);
+		Show(type);
 		Go_Lock.SetActive(isLock);
 
 		Btn_Select.scriptWithMethodToInvoke = box;
@@ -52,6 +39,15 @@ public class LIC_SATI : MonoBehaviour
 			Btn_Select.methodToInvoke = Mng_Text.CombineString("SelectSATI", type.ToString());
 		}
 
+		Go_Lock.SetActive(!Show(type));
+	}
+
+	/// <summary>
+	/// The SATI's picture, name, level (none when not owned) and selected mark; answers whether it
+	/// is owned.
+	/// </summary>
+	bool Show(int type)
+	{
 		Ps_SATI.PlayAnim(type);
 		Fnt_Name.Text = GameData.SetSATIName(type);
 
@@ -68,6 +64,6 @@ public class LIC_SATI : MonoBehaviour
 		}
 
 		Go_Selected.SetActive(type == GameData.GetSelectedSATIType);
-		Go_Lock.SetActive(!isOwned);
+		return isOwned;
 	}
 }

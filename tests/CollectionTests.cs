@@ -261,5 +261,11 @@ public class CollectionTests
 		Tap(select.GetComponentsInChildren<LIC_Select_GetGemSeed>()[0], "Btn_Action");
 		Assert.Equal(0, GameData.userinfo.Cash.get());
 		Assert.Equal("0", select.Fnt_Cash.Text);
+
+		// A request the store takes is only said to be under way: the gems come with the store's answer.
+		StoreKitBilling.MarkPaid(StoreItemID.TestGem10);
+		Tap(select.GetComponentsInChildren<LIC_Select_GetGemSeed>()[0], "Btn_Action");
+		Assert.Equal(Localization.instance.Get("YouWillBeDead_Purchase"), Open<MessageBox_Yes>().Fnt_Message.Text);
+		Assert.Equal(0, GameData.userinfo.Cash.get());
 	}
 }
