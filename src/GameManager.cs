@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// Runs a play: which stage is played (mission level, episode, stage), the play state, and the steps
@@ -126,5 +127,19 @@ public class GameManager : MonoBehaviour
 		gameState = GameState.GameOver;
 		Mng_Wave.instance.StopBGM();
 		FADebug.Log(IsClear ? "Stage Clear" : "Game Over");
+		StartCoroutine(ShowResult(IsClear));
+	}
+
+	/// <summary>
+	/// The result popup opens and, once started, takes the play's result; a clear earns the stars
+	/// that its score reaches on the stage's limits.
+	/// </summary>
+	IEnumerator ShowResult(bool IsClear)
+	{
+		if(IsClear)
+			Mng_Score.instance.ScoreLevel.set(StageRecord.GetScoreLevel((int)Mng_Score.instance.GetTotalScore(), StageManager.GetStageInfo(MissionLevel.get(), EpisodeIndex.get(), StageIndex.get())));
+		GameObject result = Instantiate(Resources.Load("Prefabs/40_Play/UI/Popup_Result")) as GameObject;
+		yield return null;
+		result.GetComponent<Popup_Result>().Init(IsClear);
 	}
 }

@@ -597,6 +597,9 @@ public class MB_Ready_Start : MonoBehaviour
         PlayerPrefs.SetInt("currentMissionLevel", CurrentMissionLevel);
         PlayerPrefs.SetInt("currentEpisode", CurrentEpisode);
         PlayerPrefs.SetInt("currentStage", CurrentStage);
+        GameManager.MissionLevel.set(CurrentMissionLevel);
+        GameManager.EpisodeIndex.set(CurrentEpisode);
+        GameManager.StageIndex.set(CurrentStage);
 
         MessageBox_Ready.instance.ClearList();
 

@@ -67,7 +67,7 @@ public class StageRecord
 	/// The star level of a score: 3 from ScoreLimit3, 2 from ScoreLimit2, 1 from ScoreLimit1,
 	/// else 0.
 	/// </summary>
-	static int GetScoreLevel(int Score, StageInfo stageInfo)
+	public static int GetScoreLevel(int Score, StageInfo stageInfo)
 	{
 		if (Score >= stageInfo.ScoreLimit3) return 3;
 		if (Score >= stageInfo.ScoreLimit2) return 2;

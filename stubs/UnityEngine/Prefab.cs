@@ -1,7 +1,7 @@
 // Not a Unity type: builds a prefab template from its text file under Resources/ (the format is in DESIGN.md).
 //   first line             the root object's components, comma-separated
 //   Child/Path: A, B       a child (by path) and its components
-//   Btn_Ok: UIButton -> M  a button child; a tap calls M on the root's script that has it
+//   Btn_Ok: UIButton -> M  a button child; a tap calls M on the nearest script above it (up to the root) that has it
 //   Go_Frames[0]: X        element 0 of the root's array or list field Go_Frames
 //   Field = value          a serialized field value on the root's component (@path: another prefab or asset)
 //   Child/Path.Field = v   the same on that child's component that has the field ("tag": the object's tag)
@@ -83,8 +83,9 @@ namespace UnityEngine
 		static void Wire(GameObject root, GameObject button, string method)
 		{
 			Component script = null;
-			foreach (Component c in root.components)
-				if (c.GetType().GetMethod(method, AnyInstance) != null) { script = c; break; }
+			for (Transform t = button.transform.parent; t != null && script == null; t = t.parent)
+				foreach (Component c in t.gameObject.components)
+					if (c.GetType().GetMethod(method, AnyInstance) != null) { script = c; break; }
 			foreach (Component c in button.components)
 			{
 				FieldInfo target = c.GetType().GetField("scriptWithMethodToInvoke", AnyInstance);
