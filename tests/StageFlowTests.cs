@@ -19,6 +19,14 @@ public class StageFlowTests
 		Play.Run(0.5f);
 	}
 
+	/// <summary>The play scene started, the save read and the earth unhurt, so that the play does not end under the boxes.</summary>
+	static void StartPlayScene()
+	{
+		Play.Start(3);
+		Play.Run(0.1f);
+		Mng_Earth.instance.SetInvincible(true);
+	}
+
 	/// <summary>The ready box of episode 1's boss stage (0-0-9), opened in the play scene (as the result's retry does).</summary>
 	static MessageBox_Ready OpenReady()
 	{
@@ -31,7 +39,7 @@ public class StageFlowTests
 	[Fact]
 	public void ReadyShowsTheStageAndStartSpendsItsBatteryAndLoadsThePlay()
 	{
-		Play.Start(3);
+		StartPlayScene();
 		StageRecord record = StageManager.GetStageRecord(0, 0, 9);
 		record.AddPlayResult(true, 4200, 30, StageManager.GetStageInfo(0, 0, 9));
 		StageManager.SetStageRecord(record);
@@ -129,5 +137,71 @@ public class StageFlowTests
 		Tap(result, "GO_ResultDefault/Btn_ReGame");
 		Assert.Equal("Stage 1-10", Shown<MessageBox_Ready>().fnt_Title.Text);
 		GameManager.StageIndex.set(0);
+	}
+
+	[Fact]
+	public void StartWithTooLittleChargeOpensTheBatteryBoxWhoseCashRefillNeedsTheWallet()
+	{
+		StartPlayScene();
+		GameData.userinfo.Fatigability.set(0);
+		GameData.userinfo.FatigabilityLastChargingTime = System.DateTime.Now;
+		MessageBox_Ready ready = OpenReady();
+		Tap(ready, "_Ready/Btn_Ready");
+		Tap(ready, "_Start/Btn_GameStart");
+		Play.Run(1.5f);
+		Assert.Equal(3, Application.loadedLevel);
+		Assert.False(ready == null);
+		MessageBox_BuyBattery battery = Shown<MessageBox_BuyBattery>();
+		Assert.Equal("1", battery.Fnt_Price.Text);
+		Assert.Equal("0/5", battery.Fnt_Count.Text);
+
+		GameData.userinfo.IsCheckPurchaseLimitedPackage_gold.set(1);	// no limited-package offer in place of the question
+		Tap(battery, "Btn_FullCharged");
+		Assert.Equal(0, GameData.userinfo.Fatigability.get());
+		MessageBox_YesNo toShop = Shown<MessageBox_YesNo>();
+		Assert.Equal("Not enough gems. Go to the gem shop?", toShop.Fnt_Message.Text);
+		toShop.Die();
+		Play.Run(0.5f);
+
+		GameData.userinfo.Cash.set(3);
+		Tap(battery, "Btn_FullCharged");
+		Assert.Equal(5, GameData.userinfo.Fatigability.get());
+		Assert.Equal(2, GameData.userinfo.Cash.get());
+		Assert.Equal("5/5", ready.fnt_ElecCount.Text);
+		Play.Run(1f);
+		Assert.True(battery == null);
+	}
+
+	[Fact]
+	public void TheBatteryChargesOneUnitEachTenMinutesUpToFive()
+	{
+		StartPlayScene();
+		GameData.userinfo.Fatigability.set(1);
+		GameData.userinfo.FatigabilityLastChargingTime = System.DateTime.Now.AddMinutes(-25);
+		Mng_MessageBox.instance.CreateMessageBox_BuyBattery(new Vector3(0, 0, -95));
+		MessageBox_BuyBattery battery = Shown<MessageBox_BuyBattery>();
+		Assert.Equal("3/5", battery.Fnt_Count.Text);
+		Assert.StartsWith("04:", battery.Fnt_Timer.Text);
+
+		GameData.userinfo.FatigabilityLastChargingTime = System.DateTime.Now.AddHours(-1);
+		Play.Run(1.1f);
+		Assert.Equal(5, GameData.userinfo.Fatigability.get());
+		Assert.Equal("5/5", battery.Fnt_Count.Text);
+		Assert.Equal(string.Empty, battery.Fnt_Timer.Text);
+	}
+
+	[Fact]
+	public void TheFreeChargeBeforeItsTimeOpensTheTimerBoxUntilThatTime()
+	{
+		StartPlayScene();
+		GameData.userinfo.Fatigability.set(0);
+		GameData.userinfo.FatigabilityLastChargingTime = System.DateTime.Now;
+		Mng_Reward.Instance.SaveTimePlayerprefs("AdcolonyOpenTime1", 3725);
+		Mng_MessageBox.instance.CreateMessageBox_BuyBattery(new Vector3(0, 0, -95));
+		Play.Run(1f);
+		Tap(Shown<MessageBox_BuyBattery>(), "Btn_FreeCharged");
+		MessageBox_Timer timer = Shown<MessageBox_Timer>();
+		Assert.Equal("1", timer.Fnt_Hour.Text);
+		Assert.Equal("02", timer.Fnt_Minute.Text);
 	}
 }
