@@ -47,8 +47,10 @@ public static class Program
 	public static void Start(int scene)
 	{
 		Engine.SceneBuilder = BuildScene;
-		// A start past the boot scene gets the message boxes that the boot keeps for the whole run.
-		if (scene != 0) UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load("Scenes/0/Mng_MessageBox")));
+		// A start past the boot scene gets what the boot keeps for the whole run: the message boxes and the sound.
+		if (scene != 0)
+			foreach (string kept in new[] { "Mng_MessageBox", "Mng_Audios", "Mng_Sound" })
+				UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load("Scenes/0/" + kept)));
 		Application.LoadLevel(scene);
 		Engine.Frame();
 	}

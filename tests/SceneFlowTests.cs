@@ -90,4 +90,38 @@ public class SceneFlowTests
 		Tap("Btn_Home");
 		RunUntilLevel(2, 2f);
 	}
+
+	[Fact]
+	public void AnEpisodesFirstStageGoesThroughItsCartoonOnToThePlay()
+	{
+		Play.Start(6);
+		GameData.LoadGameData(string.Empty);
+		GameData.userinfo.ClearEpisode.set(1);
+		Play.Run(0.2f);
+		Mng_MessageBox.instance.CreateMessageBox_Ready(new Vector3(0, 0, -50), 0, 1, 0, Vector3.zero);
+		Play.Run(0.5f);
+		MessageBox_Ready box = Object.FindObjectOfType<MessageBox_Ready>();
+		box.transform.Find("_Ready/Btn_Ready").GetComponent<UIButton>().Tap();
+		Play.Run(0.5f);
+		box.transform.Find("_Start/Btn_GameStart").GetComponent<UIButton>().Tap();
+
+		try
+		{
+			RunUntilLevel(5, 2f);
+			Engine.Frame();
+			Assert.Contains(Object.FindObjectsOfType<SkeletonAnimation>(), a => a.AnimationName == "cartoon2_op");
+			RunUntilLevel(3, 10f);
+			Play.Run(1.5f);
+			for (int i = 0; i < 10 && Object.FindObjectOfType<Popup_Dialogue>() != null; i++)	// the stage's opening lines
+			{
+				Program.Command("touch 320 480", System.IO.TextWriter.Null);
+				Play.Run(0.5f);
+			}
+			Play.Run(4f);
+			Assert.Equal(1, GameManager.EpisodeIndex.get());
+			Assert.Equal(0, PlayerPrefs.GetInt("Cartoon"));
+			Assert.NotNull(Object.FindObjectOfType<Enemies_Apple>());
+		}
+		finally { GameManager.EpisodeIndex.set(0); }
+	}
 }
