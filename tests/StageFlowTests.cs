@@ -210,4 +210,20 @@ public class StageFlowTests
 		Assert.Equal("1", timer.Fnt_Hour.Text);
 		Assert.Equal("02", timer.Fnt_Minute.Text);
 	}
+
+	[Fact]
+	public void ACapsulePrizeComesFromItsTableAndAnItemNotYetMetTurnsIntoGold()
+	{
+		Play.With();
+		GameData.LoadGameData(string.Empty);
+		ItemIn3Capsule prize = new ItemIn3Capsule();
+		prize.SetItem(ItemTypeIn3Capsule.Cash_B);
+		Assert.Equal(ItemIconIn3Capsule.Cash, prize.itemIcon);
+		Assert.InRange(prize.Value, CV3Capsule.Cash_B_Min, CV3Capsule.Cash_B_Max);
+
+		// A new player has met none of the three items in the tutorial: the prize is gold instead.
+		prize.SetItem(ItemTypeIn3Capsule.Item_A);
+		Assert.Equal(ItemIconIn3Capsule.Gold, prize.itemIcon);
+		Assert.True(prize.Value > 0);
+	}
 }
