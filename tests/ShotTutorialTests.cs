@@ -122,6 +122,13 @@ public class ShotTutorialTests
 		Assert.Equal(3, drills);
 		Assert.Equal(9, Mng_Score.instance.CountKillEnemies.get());
 		Assert.Equal(GameState.GameOver, GameManager.gameState);
+
+		// The cleared tutorial stage is the first round cleared, in the save: a later start goes home.
+		Play.Run(3f);
+		Assert.True(Object.FindObjectOfType<Popup_Result>().GO_ResultClear.activeSelf);
+		GameData.ResetGameData();
+		GameData.LoadGameData(PlayerPrefs.GetString("GameData", string.Empty));
+		Assert.Equal(1, GameData.userinfo.ClearRound.get());
 	}
 
 	[Fact]
