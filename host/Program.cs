@@ -4,6 +4,7 @@
 //   tap NAME      taps the active button of that name     touch X Y   one frame of touch at screen X, Y
 //   touch X Y SECONDS   a touch held that long, then released     shake   one frame of a shaken device
 //   key NAME      one frame of a key (e.g. Escape)         wait SECONDS   runs frames
+//   type NAME TEXT   the text typed into the active text field of that name
 //   screen        prints the active objects with their texts, values and animations
 //   quit          ends
 using System;
@@ -78,6 +79,11 @@ public static class Program
 				if (words.Length > 3) Engine.Run(float.Parse(words[3], CultureInfo.InvariantCulture));
 				else Engine.Frame();
 				Input.Clear();
+				Engine.Frame();
+				break;
+			case "type":
+				// The text typed into the active text field of that name, as the device keyboard would.
+				Engine.LiveObjects().Find(go => go.name == words[1] && go.activeInHierarchy).GetComponent<UITextField>().Text = string.Join(" ", words, 2, words.Length - 2);
 				Engine.Frame();
 				break;
 			case "shake":
