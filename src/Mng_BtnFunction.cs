@@ -42,6 +42,8 @@ public class Mng_BtnFunction : MonoBehaviour
 	void Click_State()			{ Mng_MessageBox.instance.CreateMessageBox_State(BoxPos); }
 	void Click_Calendar()		{ Mng_MessageBox.instance.CreateMessageBox_DailyGift(new Vector3(0f, 0f, -200f), false); }
 	void Click_AppRating()		{ Mng_MessageBox.instance.CreateMessageBox_AppRating(BoxPos); }
+	void Click_GoldPage()		{ Mng_MessageBox.instance.CreateMessageBox_Select(BoxPos, eMESSAGEBOX_SELECT.CHARGING_PAGE_GOLD, null); }
+	void Click_CashPage()		{ Mng_MessageBox.instance.CreateMessageBox_Select(BoxPos, eMESSAGEBOX_SELECT.CHARGING_PAGE_CASH, null); }
 	void Click_Cat()			{ Mng_MessageBox.instance.CreateMessageBox_CatRemainTimer(BoxPos); }
 	#endregion
 	
