@@ -1,7 +1,8 @@
 // The start: plays the engine's part and no more. It registers the scene table (scene index to the folder
 // under Resources/ that holds the prefabs of that scene's root objects, built in name order), loads the first scene (the first argument, 0 if none),
 // runs frames and reads commands from standard input, one a line:
-//   tap NAME      taps the active button of that name     touch X Y   one frame of touch at screen X, Y
+//   tap NAME [N]  taps the N-th active button of that name (from 1, in the order screen lists them; the first if none)
+//   touch X Y     one frame of touch at screen X, Y
 //   touch X Y SECONDS   a touch held that long, then released     shake   one frame of a shaken device
 //   key NAME      one frame of a key (e.g. Escape)         wait SECONDS   runs frames
 //   type NAME TEXT   the text typed into the active text field of that name
@@ -71,7 +72,7 @@ public static class Program
 		switch (words[0])
 		{
 			case "tap":
-				Tap(line.Substring(4).Trim());
+				Tap(words[1], words.Length > 2 ? int.Parse(words[2], CultureInfo.InvariantCulture) : 1);
 				Engine.Frame();
 				break;
 			case "touch":
@@ -110,27 +111,44 @@ public static class Program
 		}
 	}
 
-	static void Tap(string name)
+	static void Tap(string name, int n)
 	{
-		foreach (GameObject go in Engine.LiveObjects())
+		foreach (GameObject go in Active())
 		{
-			if (go.name != name || !go.activeInHierarchy) continue;
+			if (go.name != name) continue;
 			foreach (Component c in go.GetComponents<Component>())
 			{
 				MethodInfo tap = c.GetType().GetMethod("Tap", Type.EmptyTypes);
-				if (tap != null) { tap.Invoke(c, null); return; }
+				if (tap == null) continue;
+				if (--n == 0) { tap.Invoke(c, null); return; }
+				break;
 			}
 		}
 		throw new ArgumentException("No active button " + name);
 	}
 
-	static void Screen(TextWriter output)
+	/// <summary>The active objects in the order the screen lists them: each root, then its active children in depth.</summary>
+	static IEnumerable<GameObject> Active()
 	{
 		foreach (GameObject go in Engine.LiveObjects())
-			if (go.transform.parent == null && go.activeInHierarchy) Print(go, 0, output);
+			if (go.transform.parent == null && go.activeInHierarchy)
+				foreach (GameObject shown in Below(go)) yield return shown;
 	}
 
-	static void Print(GameObject go, int depth, TextWriter output)
+	static IEnumerable<GameObject> Below(GameObject go)
+	{
+		yield return go;
+		foreach (Transform child in go.transform)
+			if (child.gameObject.activeSelf)
+				foreach (GameObject shown in Below(child.gameObject)) yield return shown;
+	}
+
+	static void Screen(TextWriter output)
+	{
+		foreach (GameObject go in Active()) Print(go, output);
+	}
+
+	static void Print(GameObject go, TextWriter output)
 	{
 		List<string> parts = new List<string>();
 		foreach (Component c in go.GetComponents<Component>())
@@ -141,8 +159,8 @@ public static class Program
 				if (v != null && !(v is string && (string)v == string.Empty))
 					parts.Add(member + "=" + Convert.ToString(v, CultureInfo.InvariantCulture));
 			}
+		int depth = 0;
+		for (Transform t = go.transform.parent; t != null; t = t.parent) depth++;
 		output.WriteLine(new string(' ', depth * 2) + go.name + (parts.Count > 0 ? "  [" + string.Join(", ", parts) + "]" : string.Empty));
-		foreach (Transform child in go.transform)
-			if (child.gameObject.activeSelf) Print(child.gameObject, depth + 1, output);
 	}
 }
