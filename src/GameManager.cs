@@ -39,6 +39,11 @@ public class GameManager : MonoBehaviour
 	void Awake()
 	{
 		gameState = GameState.Ready;
+		// The first entry of the tutorial play, straight from the first cartoon, is the demo; its own reload is not.
+		if(Setting.isCartoonFirst) {
+			Setting.isCartoonFirst = false;
+			OnBot.set(1);
+		}
 	}
 
 	void Start()
@@ -82,19 +87,25 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The tutorial play runs its own steps (the sheet's waves held); any other stage first shows its
-	/// dialogue, which starts the game after its last line (at once when it has none).
+	/// A tutorial stage runs the tutorial's own steps (the sheet's waves held): the tutorial play (the
+	/// scene without stage dialogue) and stages 2 and 4 of the first episode in normal mode. Any other
+	/// stage lets the tutorial go and first shows its dialogue, which starts the game after its last
+	/// line (at once when it has none).
 	/// </summary>
 	public void ReadyGame()
 	{
 		gameState = GameState.Ready;
 		Mng_Tutorial tutorial = FindObjectOfType(typeof(Mng_Tutorial)) as Mng_Tutorial;
 		Mng_Dialogue dialogue = FindObjectOfType(typeof(Mng_Dialogue)) as Mng_Dialogue;
-		if(tutorial != null) {
+		bool tutorialStage = dialogue == null || (MissionLevel.get() == 0 && EpisodeIndex.get() == 0 && (StageIndex.get() == 2 || StageIndex.get() == 4));
+		if(tutorial != null && tutorialStage) {
 			tutorial.StartTutorial(StageIndex.get());
 			Mng_Timer.HoldSpawner = true;
+			return;
 		}
-		else if(dialogue != null)
+		if(tutorial != null)
+			tutorial.Die();
+		if(dialogue != null)
 			dialogue.IsThereDialogue(StageManager.GetStageInfo(MissionLevel.get(), EpisodeIndex.get(), StageIndex.get()), MissionLevel.get(), EpisodeIndex.get(), StageIndex.get());
 		else
 			StartGame();

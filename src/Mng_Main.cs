@@ -30,6 +30,14 @@ public class Mng_Main : MonoBehaviour
 	/// </summary>
 	void Start()
 	{
+		// Back from a play to the map (the pause's way out, the result's home or next: 1, or 3 when a new round opened): on through loading to the map.
+		if(Setting.MainSceneState == 1 || Setting.MainSceneState == 3)
+		{
+			Setting.MainSceneState = 0;
+			Setting.NextSceneFlag = 3;
+			Application.LoadLevel(4);
+			return;
+		}
 		UIManager.instance.UnlockInput();
 		ViewSetting();
 		Mng_MessageBox.instance.CreateMessageBox_Notice(new Vector3(0f, 0f, -200f));

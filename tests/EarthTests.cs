@@ -120,7 +120,7 @@ public class EarthTests
 	}
 
 	[Fact]
-	public void LeavingAsksFirstThenGoesThroughLoadingToHome()
+	public void LeavingAsksFirstThenGoesThroughLoadingAndHomeToTheMap()
 	{
 		StartPlay();
 		Object.Instantiate(Resources.Load("Prefabs/40_Play/UI/Popup_Pause"));
@@ -137,9 +137,9 @@ public class EarthTests
 		Assert.Equal(4, Application.loadedLevel);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(1, Setting.NextSceneFlag);
-		Play.Run(2f);
-		Assert.Equal(2, Application.loadedLevel);
-		Assert.NotNull(Mng_Main.Instance);
+		Play.Run(4f);
+		Assert.Equal(6, Application.loadedLevel);
+		Assert.NotNull(Mng_Stage.Instance);
 	}
 
 	[Fact]

@@ -21,6 +21,7 @@ public static class Play
 		GameManager.LoadedByLoader = false;
 		Setting.isCartoonFirst = false;
 		Setting.NextSceneFlag = 0;
+		Setting.MainSceneState = 0;
 		GameData.SetServerTime(DateTime.Now);
 		((System.Collections.IDictionary)typeof(StageManager).GetField("dicStageRecords", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
 		Engine.Reset();

@@ -124,4 +124,24 @@ public class SceneFlowTests
 		}
 		finally { GameManager.EpisodeIndex.set(0); }
 	}
+
+	[Fact]
+	public void AfterAClearNextGoesThroughHomeOnToTheMapWithTheNextStageOpen()
+	{
+		Play.Start(3);
+		Play.Run(0.1f);
+		Mng_Earth.instance.SetInvincible(true);
+		for (int i = 0; i < 120 && GameManager.gameState != GameState.GameOver; i++) Play.Run(0.5f);
+		Play.Run(12f);
+		Popup_Result result = Object.FindObjectOfType<Popup_Result>();
+		Assert.True(result.GO_ResultClear.activeSelf);
+		result.transform.Find("GO_ResultDefault/Btn_GoToNextStage").GetComponent<UIButton>().Tap();
+		RunUntilLevel(2, 3f);
+		RunUntilLevel(6, 3f);
+		Play.Run(0.5f);
+		Assert.Equal(1, GameData.userinfo.ClearRound.get());
+		Assert.Equal("StartPossible", GameObject.Find("Stage_02").GetComponent<UIButton>().methodToInvoke);
+		Assert.Equal("StartImpossible", GameObject.Find("Stage_03").GetComponent<UIButton>().methodToInvoke);
+		Assert.Equal(0, Setting.MainSceneState);
+	}
 }
