@@ -30,6 +30,8 @@ public class MessageBox_SATI_MINISATI : MessageBoxParent
 		Go_SATI.SetActive(popup == CV.POPUP.SATI);
 		Select_MiniSATI.gameObject.SetActive(popup == CV.POPUP.MINISATI);
 
+		if (popup == CV.POPUP.SATI)
+			Go_SATI.GetComponent<MB_Select_SATI>().Init();
 		if (popup == CV.POPUP.MINISATI)
 		{
 			Select_MiniSATI.DuplicateFlag = false;

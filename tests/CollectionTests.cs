@@ -73,6 +73,8 @@ public class CollectionTests
 		Home(4000, 0);
 		Mng_MessageBox.instance.CreateMessageBox_MiniSATIPickUp(new Vector3(0, 0, -75), null);
 		MessageBox_MiniSATIPickUp pickUp = Open<MessageBox_MiniSATIPickUp>();
+		// No pet event runs: its draw is not offered.
+		Assert.DoesNotContain(pickUp.GetComponentsInChildren<UIButton>(), b => b.name == "Btn_Event");
 		Tap(pickUp, "Btn_Normal");
 		Yes();
 
@@ -167,7 +169,8 @@ public class CollectionTests
 		Tap(lab, "Btn_Fusion");
 		Tap(Open<MessageBox_MinisatiState>(), "Btn_Shot");
 		Assert.Equal(0, GameData.userinfo.Cash.get());
-		Assert.Equal(1, Assert.Single(GameData.pets).GetClass());
+		Pet fused = Assert.Single(GameData.pets);
+		Assert.Equal(1, fused.GetClass());
 	}
 
 	[Fact]
@@ -177,6 +180,8 @@ public class CollectionTests
 		Mng_MessageBox.instance.CreateMessageBox_SATI_MINISATI(new Vector3(0, 0, -60), CV.POPUP.SATI);
 		MessageBox_SATI_MINISATI screen = Open<MessageBox_SATI_MINISATI>();
 		MB_Select_SATI tab = screen.GetComponentInChildren<MB_Select_SATI>();
+		Assert.Equal(GameData.SetSATIName(0), tab.Fnt_SATIName.Text);
+		Assert.False(tab.mIsNotPurchaseSATI.gameObject.activeSelf);
 		LIC_SATI[] items = tab.GetComponentsInChildren<LIC_SATI>();
 		Assert.Equal(7, items.Length);
 		Assert.False(items[0].Go_Lock.activeSelf);
@@ -208,6 +213,30 @@ public class CollectionTests
 		Tap(tab.mIsPurchaseSATI, "Btn_Upgrade");
 		Assert.Equal(Mng_Upgrade.SATIMaxLevel, GameData.satis[1].Level.get());
 		Assert.Equal(100000, GameData.userinfo.Gold.get());
+	}
+
+	[Fact]
+	public void AnEmptyFirstSlotShowsTheGuideArrowAndTheStateBoxOpensFromHomeWithItsLabels()
+	{
+		Home(0, 0);
+		GameData.CreatePet(0, false);
+		Mng_MessageBox.instance.CreateMessageBox_MiniSATIInfo(new Vector3(0, 0, -85), 0);
+		MessageBox_MiniSATIInfo info = Open<MessageBox_MiniSATIInfo>();
+		Tap(info, "Btn_Equip");
+		info.Off();
+		Assert.Equal(-1, GameData.GetSelectedPetIndex(0));
+		Mng_MessageBox.instance.CreateMessageBox_SATI_MINISATI(new Vector3(0, 0, -60), CV.POPUP.MINISATI);
+		MB_Select_MiniSATI pets = Open<MessageBox_SATI_MINISATI>().GetComponentInChildren<MB_Select_MiniSATI>();
+		Assert.NotNull(pets.Info0.transform.Find("Pet/PetGuideArrow(Clone)"));
+		Assert.Null(pets.Info1.transform.Find("Pet/PetGuideArrow(Clone)"));
+		pets.GetComponentInParent<MessageBox_SATI_MINISATI>().Off();
+
+		Tap(Mng_Main.Instance, "Btn_State");
+		MessageBox_State state = Open<MessageBox_State>();
+		Assert.Equal(12, state.Fnt_State_Common.Text.Split('\n').Length);
+		Assert.DoesNotContain("UIMs_", state.Fnt_State_Common.Text + state.Fnt_State_Record.Text + state.Fnt_State_SATI.Text);
+		Assert.DoesNotContain("FruitName", state.Fnt_State_AlienCount.Text);
+		Assert.DoesNotContain("Counting", state.Fnt_State_Common_Value.Text + state.Fnt_State_Record_Value.Text);
 	}
 
 	[Fact]
