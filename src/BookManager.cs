@@ -78,4 +78,50 @@ public static class BookManager
 		int look = int.Parse(CVSkeleton.GetSkinName(eType, EpisodeIndex, StageIndex)) - 1;
 		return (DictionaryEnemyType)((int)first + look);
 	}
+
+	/// <summary>
+	/// An enemy met in a play enters the fruits' book as it looks in this stage: a fruit with three
+	/// looks by the stage's third (0-9, 10-19, 20 on, the bands CVSkeleton gives its skins; a grape
+	/// egg's looks are 150, 160 and 170), a boss by its skin. Kinds without an entry (rocks, golden
+	/// fruits...) are not kept.
+	/// </summary>
+	public static void MeetEnemy(EnemiesType eType, int EpisodeIndex, int StageIndex)
+	{
+		int look = StageIndex < 10 ? 0 : (StageIndex < 20 ? 1 : 2);
+		int entry;
+		switch(eType)
+		{
+			case EnemiesType.TutorialApple0:	entry = (int)DictionaryEnemyType.TutorialApple;	break;
+			case EnemiesType.Apple:
+			case EnemiesType.TutorialApple1:	entry = (int)DictionaryEnemyType.Apple + look;		break;
+			case EnemiesType.AppleHard:
+			case EnemiesType.TutorialApple2:	entry = (int)DictionaryEnemyType.BigApple + look;	break;
+			case EnemiesType.Pear:				entry = (int)DictionaryEnemyType.Pear + look;		break;
+			case EnemiesType.Orange:			entry = (int)DictionaryEnemyType.Orange + look;		break;
+			case EnemiesType.Strawberry:		entry = (int)DictionaryEnemyType.Strawberry + look;	break;
+			case EnemiesType.Pineapple:			entry = (int)DictionaryEnemyType.Pineapple + look;	break;
+			case EnemiesType.Watermelon:		entry = (int)DictionaryEnemyType.Watermelon + look;	break;
+			case EnemiesType.DragonFruit:		entry = (int)DictionaryEnemyType.DragonFruit + look;	break;
+			case EnemiesType.Grape:				entry = (int)DictionaryEnemyType.Grape + look;		break;
+			case EnemiesType.GrapeEgg:			entry = 150 + look * 10;							break;
+			case EnemiesType.Banana:			entry = (int)DictionaryEnemyType.Banana;			break;
+			case EnemiesType.StarFruit:			entry = (int)DictionaryEnemyType.StarFruit;			break;
+			case EnemiesType.DropShipApple:		entry = (int)DictionaryEnemyType.Ship_Apple;		break;
+			case EnemiesType.DropShipOrange:	entry = (int)DictionaryEnemyType.Ship_Orange;		break;
+			case EnemiesType.DropShipStrawberry:	entry = (int)DictionaryEnemyType.Ship_Strawberry;	break;
+			case EnemiesType.DropShipPineapple:	entry = (int)DictionaryEnemyType.Ship_Pineapple;	break;
+			case EnemiesType.DropShipWatermelon:	entry = (int)DictionaryEnemyType.Ship_Watermelon;	break;
+			case EnemiesType.BossApple:
+			case EnemiesType.BossAppleHard:
+			case EnemiesType.BossPear:
+			case EnemiesType.BossOrange:
+			case EnemiesType.BossStrawberry:
+			case EnemiesType.BossPineapple:
+			case EnemiesType.BossWatermelon:
+			case EnemiesType.BossDragonFruit:
+			case EnemiesType.BossGrape:			entry = (int)GetDictionaryEnemyType(eType, EpisodeIndex, StageIndex);	break;
+			default:							return;
+		}
+		AddObjectToCollection("Enemies", entry);
+	}
 }

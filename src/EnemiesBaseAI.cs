@@ -143,6 +143,7 @@ public class EnemiesBaseAI : MonoBehaviour
 		// Grapes keep their own skin, so SetSkin is not called for them.
 		if(enemyType!=EnemiesType.Grape && enemyType!=EnemiesType.GrapeEgg)
 			skeletonEnemy.SetSkin(enemyType, TmpLevel, TmpStage);
+		BookManager.MeetEnemy(enemyType, TmpLevel, TmpStage);
 	}
 
 	/// <summary>

@@ -513,6 +513,7 @@ public class GameData : MonoBehaviour
     public static void CreateSATI(int type)
     {
         satis.Add(new SATI(type, 0, 0));
+        BookManager.AddObjectToCollection("SATI", type);
         PlayerPrefs.SetInt("Selected_SATI", type);
         GameData.SaveAllyState();
         GameData.SaveGameData();
@@ -2852,6 +2853,7 @@ public class GameData : MonoBehaviour
         userinfo.Exp.set(0);
         // A new state owns only SATI type 0, which matches the Selected_SATI of 0 set below.
         satis.Add(new SATI(0, 0, 0));
+        BookManager.AddObjectToCollection("SATI", 0);
         userinfo.Gold.set(0);
         userinfo.Cash.set(0);
 

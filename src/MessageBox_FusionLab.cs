@@ -516,6 +516,7 @@ public class MessageBox_FusionLab : MessageBoxParent
 			if(FusionSuccess)
 			{
 				GameData.CreatePet(MyType, false);
+				BookManager.AddObjectToCollection("MINISATI", MyType);
 
 				AnalyticsManager.Event_GetPet("Fusion", MyType);
 				AnalyticsManager.Event_PetFusion();

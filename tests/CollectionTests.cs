@@ -171,6 +171,7 @@ public class CollectionTests
 		Assert.Equal(0, GameData.userinfo.Cash.get());
 		Pet fused = Assert.Single(GameData.pets);
 		Assert.Equal(1, fused.GetClass());
+		Assert.True(BookManager.IsExistPetInCollect("MINISATI", fused.Type.get()));
 	}
 
 	[Fact]
@@ -196,6 +197,7 @@ public class CollectionTests
 		Play.Run(2f);
 		Assert.Equal(0, GameData.userinfo.Cash.get());
 		Assert.Equal(new[] { 0, 1 }, GameData.satis.Select(s => s.Type.get()));
+		Assert.True(BookManager.IsExistPetInCollect("SATI", 1));
 		Assert.Equal(1, GameData.GetSelectedSATIType);
 		Assert.True(tab.mIsPurchaseSATI.gameObject.activeSelf);
 

@@ -79,8 +79,8 @@ public class HomeBoxesTests
 
 		Tap(box, "Rbtns[0]");
 		Assert.Equal(7, book.Go_Frames.Count(f => f.activeSelf));
-		Assert.Equal(Color.black, book.Go_Frames[0].transform.Find("Satis").GetComponent<PackedSprite>().Color);
-		Tap(book.Go_Frames[0].transform, "Btn_LeftUpper");
+		Assert.Equal(Color.black, book.Go_Frames[1].transform.Find("Satis").GetComponent<PackedSprite>().Color);
+		Tap(book.Go_Frames[1].transform, "Btn_MiddleUpper");
 		info = Open<MiniBox_Dictionary>();
 		Assert.True(info._SATI.activeSelf);
 		Assert.Equal(Color.black, info._SATI.GetComponent<MiniDictionary_SATI>().Ps_SATI.Color);
