@@ -78,7 +78,7 @@ public class MessageBox_Furniture : MessageBoxParent
 
 	/// <summary>
 	/// The shown piece becomes the kind's placed piece (kept under the kind's name, as the home
-	/// reads it) and the home view is drawn again.
+	/// reads it) and the home's furniture is drawn again.
 	/// </summary>
 	void Click_Place()
 	{
@@ -88,7 +88,7 @@ public class MessageBox_Furniture : MessageBoxParent
 		PlayerPrefs.SetInt(Kind.ToString(), Owned[Cursor].Index);
 		PlayerPrefs.Save();
 
-		if (Mng_Main.Instance != null) Mng_Main.Instance.ViewSetting();
+		if (Mng_FarmingHome.Instance != null) Mng_FarmingHome.Instance.ViewFurnitures();
 
 		Die();
 	}

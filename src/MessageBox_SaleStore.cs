@@ -41,7 +41,8 @@ public class MessageBox_SaleStore : MessageBoxParent
 
 	/// <summary>
 	/// Pays the pack's price in cash and gives its batteries (row 0) or its bomb, revival and chance
-	/// items (row 1), with its gold. Without the cash nothing changes and the player is told.
+	/// items (row 1), with its gold. Without the cash nothing changes and the player is asked to go to
+	/// the cash page.
 	/// </summary>
 	void BuyPackage(int row)
 	{
@@ -54,7 +55,7 @@ public class MessageBox_SaleStore : MessageBoxParent
 			FrequencyFunction.OneShotAudio("Sounds/UI/button_click");
 			if (Mng_MessageBox.instance != null)
 			{
-				Mng_MessageBox.instance.CreateMessageBox_Yes(new Vector3(0, 0, transform.position.z - 5), Localization.instance.Get("noCash"));
+				Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, transform.position.z - 5), Localization.instance.Get("noCash"), gameObject, "OpenCashChargingPage", 2);
 			}
 			return;
 		}
@@ -76,6 +77,14 @@ public class MessageBox_SaleStore : MessageBoxParent
 		Mng_Wallet.Instance.GetGold(gold);
 		Mng_Wallet.Instance.RenewGoldCash(Fnt_Gold, Fnt_Cash);
 		AnalyticsManager.Event_SpendCash(row == 0 ? "Buy Electric Pack" : "Buy Item Pack", price);
+	}
+
+	void OpenCashChargingPage()
+	{
+		if (Mng_MessageBox.instance != null)
+		{
+			Mng_MessageBox.instance.CreateMessageBox_Select(new Vector3(0, 0, transform.position.z - 5), eMESSAGEBOX_SELECT.CHARGING_PAGE_CASH, gameObject);
+		}
 	}
 
 	// Package types as the package box takes them: 0 the gold pack, 3 to 6 the SATI4 to SATI7 packs.

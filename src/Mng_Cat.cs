@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The home screen's cat: it goes out for its cat's time (GameData.SetCatRuturnTime) and, once back,
-/// has a reward ready, shown by Go_RewardReady over it until its reward box closes.
+/// has a reward ready, shown by Go_RewardReady over it until its reward box closes. Its button
+/// (Btn_Cat) is there only while the player has a cat.
 /// </summary>
 public class Mng_Cat : MonoBehaviour
 {
@@ -20,6 +21,7 @@ public class Mng_Cat : MonoBehaviour
 	}
 
 	public GameObject Go_RewardReady;
+	public GameObject Btn_Cat;
 
 	private bool IsReadyReward = false;
 	private float checkTime = 0f;
@@ -27,22 +29,33 @@ public class Mng_Cat : MonoBehaviour
 	void Start()
 	{
 		SetReadyRewardState(false);
+		ShowButton();
 	}
 
 	void Update()
 	{
-		if (IsReadyReward)
-			return;
-
 		// 고양이가 돌아왔는지 1초마다 확인
 		checkTime += Time.deltaTime;
 		if (checkTime < 1f)
 			return;
 		checkTime = 0f;
+		ShowButton();
+
+		if (IsReadyReward)
+			return;
 
 		if (GameData.AvailableCatIndex >= 0 && GameData.GetRaminTimeOfCat >= 0)
 		{
 			SetReadyRewardState(true);
+		}
+	}
+
+	// 고양이가 있을 때만 고양이 버튼
+	void ShowButton()
+	{
+		if (Btn_Cat != null)
+		{
+			Btn_Cat.SetActive(GameData.AvailableCatIndex >= 0);
 		}
 	}
 

@@ -44,10 +44,15 @@ public class Mng_Cube : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Opens a cube of the grade: gives its reward and tells it.
+	/// Opens a cube of the grade: gives its reward and tells it. An ad's cube comes in place of the
+	/// ad box, which leaves itself open for it: that box closes first.
 	/// </summary>
 	public void Create(CV.CUBE grade)
 	{
+		MessageBox_Advertise adBox = FindObjectOfType(typeof(MessageBox_Advertise)) as MessageBox_Advertise;
+		if (adBox != null)
+			adBox.Off();
+
 		int g = (int)grade;
 		CubeReward reward = DrawReward(g);
 		string note = string.Empty;

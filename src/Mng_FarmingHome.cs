@@ -6,7 +6,8 @@ using UnityEngine;
 /// The furniture that pays out on the home's farm: a placed furniture's loot is ready once its wait
 /// has passed; taking it pays gold (more for a later piece of the kind) and starts the wait again.
 /// The time of each kind's next loot is kept in PlayerPrefs ("Farming" + the kind's name). One loot
-/// is told at a time: the next waits until that box is closed.
+/// is told at a time: the next waits until that box is closed. Each furniture of the home (its
+/// UIFarmingFurnitureState, whose button takes the loot) shows the piece of its kind placed now.
 /// </summary>
 public class Mng_FarmingHome : MonoBehaviour
 {
@@ -28,6 +29,20 @@ public class Mng_FarmingHome : MonoBehaviour
 	const string TimeFormat = "yyyyMMddHHmmss";
 
 	private GameObject openedBox;
+
+	void Start()
+	{
+		ViewFurnitures();
+	}
+
+	/// <summary>
+	/// Each furniture of the home shows the name of its kind's placed piece.
+	/// </summary>
+	public void ViewFurnitures()
+	{
+		foreach (UIFarmingFurnitureState furniture in GetComponentsInChildren<UIFarmingFurnitureState>(true))
+			furniture.GetComponentInChildren<UIButton>(true).Text = GameData.GetCurrentFurnitureName(furniture.whatKind);
+	}
 
 	/// <summary>
 	/// False while the box of the last loot is still up.

@@ -31,6 +31,10 @@ public class Mng_Main : MonoBehaviour
 	void Start()
 	{
 		UIManager.instance.UnlockInput();
+		if(Setting.isBGM && Mng_Sound.Instance != null)
+		{
+			Mng_Sound.Instance.PlayContinue();		// 로딩이 끈 배경음 
+		}
 		ViewSetting();
 		Mng_MessageBox.instance.CreateMessageBox_Notice(new Vector3(0f, 0f, -200f));
 	}
@@ -71,11 +75,16 @@ public class Mng_Main : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Throws the save away for a new one and starts the game again from the boot scene.
+	/// Throws the save away for a new one and starts the game again from the boot scene, as a fresh
+	/// launch: no play set up by the loader, and the boot builds and keeps its own message boxes and sound.
 	/// </summary>
 	void ResetGameYes()
 	{
 		GameData.LoadGameData(string.Empty);
+		GameManager.LoadedByLoader = false;
+		Destroy(Mng_MessageBox.instance.gameObject);
+		Destroy(Mng_Audios.instance.gameObject);
+		Destroy(Mng_Sound.Instance.gameObject);
 		Application.LoadLevel(0);
 	}
 }

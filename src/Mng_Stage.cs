@@ -25,6 +25,14 @@ public class Mng_Stage : MonoBehaviour
 	
 	private System.Collections.Generic.List<int> listLoadedEpisode = new System.Collections.Generic.List<int>();
 	
+	void Start()
+	{
+		if(Setting.isBGM && Mng_Sound.Instance != null)
+		{
+			Mng_Sound.Instance.PlayContinue();		// 로딩이 끈 배경음 
+		}
+	}
+	
 	/// <summary>
 	/// The stage buttons of an episode show their state (once, when the episode first comes into view).
 	/// </summary>

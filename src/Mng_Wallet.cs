@@ -82,7 +82,7 @@ public class Mng_Wallet : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Takes gold and saves; the callers check the balance first.
+	/// Takes gold and saves; the callers check the balance first. The wallet's labels count to it.
 	/// </summary>
 	public void ConsumeGold(int gold)
 	{
@@ -93,10 +93,11 @@ public class Mng_Wallet : MonoBehaviour
 		RecordManager.SetRecord(record);
 
 		GameData.SaveGameData();
+		RenewGoldCash();
 	}
 
 	/// <summary>
-	/// Takes cash and saves; the callers check the balance first.
+	/// Takes cash and saves; the callers check the balance first. The wallet's labels count to it.
 	/// </summary>
 	public void ConsumeCash(int cash)
 	{
@@ -107,6 +108,7 @@ public class Mng_Wallet : MonoBehaviour
 		RecordManager.SetRecord(record);
 
 		GameData.SaveGameData();
+		RenewGoldCash();
 	}
 
 	/// <summary>

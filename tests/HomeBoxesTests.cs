@@ -209,10 +209,16 @@ public class HomeBoxesTests
 		Assert.Equal(10, GameData.userinfo.Cash.get());
 		Assert.Equal(3, GameData.items.BoomItemCount.get());
 		Assert.Equal(3, GameData.items.RandomItemCupon.get());
+		Random.InitState(1);	// its first draw offers no limited package in place of the yes/no box
 		Tap(rows[0], "Btn_Action");
-		Assert.Equal(Localization.instance.Get("noCash"), YesText());
+		MessageBox_YesNo ask = Open<MessageBox_YesNo>();
+		Assert.Equal(Localization.instance.Get("noCash"), ask.Fnt_Message.Text);
 		Assert.Equal(10, GameData.userinfo.Cash.get());
-		Tap(Open<MessageBox_Yes>(), "Btn_Ok");
+		Tap(ask, "Btn_Ok");
+		MessageBox_Select page = Open<MessageBox_Select>();
+		Assert.True(page.Go_CashPage.activeSelf);
+		Program.Command("key Escape", System.IO.TextWriter.Null);
+		Play.Run(0.6f);
 
 		Tap(rows[2], "Btn_Action");
 		MessageBox_LimitedPackage package = Open<MessageBox_LimitedPackage>();

@@ -1,5 +1,6 @@
 // Stand-in for the game server client: never opens a connection and answers from local state.
-// Platform and partner come from GAME_OS and GAME_COMPANY (enum names), the first of each if unset.
+// Platform and partner come from GAME_OS and GAME_COMPANY (enum names), the first of each if unset;
+// the notice image's address from GAME_NOTICE_URL (none if unset).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -43,7 +44,7 @@ public class Mng_Server : MonoBehaviour
 	public bool OnServerStatus = false;
 	/// <summary>The coupon entry is open; a coupon is checked by UseCoupon.</summary>
 	public bool OnCuponStatus = true;
-	/// <summary>No analytics service is fed: events are not tracked.</summary>
+	/// <summary>Analytics events are tracked once the status is read.</summary>
 	public bool IsTrackedAnalyticEvent = false;
 	/// <summary>The player has no account on a server.</summary>
 	public string UserID = string.Empty;
@@ -72,11 +73,14 @@ public class Mng_Server : MonoBehaviour
 
 	/// <summary>
 	/// Reads the server status (sale events, coupons, the pet event). The local state answers at
-	/// once: nothing changes but that the status is now known.
+	/// once: the status is now known, analytics events are tracked, and the notice image's address
+	/// ("NoticeImgURL") is the setting GAME_NOTICE_URL (e.g. file:///path/notice.png).
 	/// </summary>
 	public void GetServerStatus()
 	{
 		OnServerStatus = true;
+		IsTrackedAnalyticEvent = true;
+		PlayerPrefs.SetString("NoticeImgURL", Environment.GetEnvironmentVariable("GAME_NOTICE_URL") ?? string.Empty);
 	}
 
 	/// <summary>A pet event runs while its close time is still ahead.</summary>
