@@ -36,12 +36,18 @@ public class Mng_FarmingHome : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each furniture of the home shows the name of its kind's placed piece.
+	/// Each furniture of the home shows the name of its kind's placed piece; a kind with no such
+	/// piece owned is not shown.
 	/// </summary>
 	public void ViewFurnitures()
 	{
 		foreach (UIFarmingFurnitureState furniture in GetComponentsInChildren<UIFarmingFurnitureState>(true))
+		{
+			int kind = (int)furniture.whatKind;
+			int placed = PlayerPrefs.GetInt(furniture.whatKind.ToString(), 0);
+			furniture.gameObject.SetActive(GameData.furniture.Exists(f => f.Number == kind && f.Index == placed));
 			furniture.GetComponentInChildren<UIButton>(true).Text = GameData.GetCurrentFurnitureName(furniture.whatKind);
+		}
 	}
 
 	/// <summary>

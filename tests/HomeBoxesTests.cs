@@ -341,4 +341,103 @@ public class HomeBoxesTests
 		System.TimeSpan untilTomorrow = GameData.GetCurrentServerTime.Date.AddDays(1) - Mng_Reward.Instance.LoadTimePlayerprefs("NotShowNotice");
 		Assert.InRange(untilTomorrow.TotalSeconds, 0, 1);
 	}
+
+	[Fact]
+	public void AResetYesStartsANewGameThroughTheFirstCartoonIntoTheTutorialWithTheKeptBoxes()
+	{
+		StartHome();
+		GameManager.LoadedByLoader = true;		// as the loading scene left it
+		Mng_MessageBox.instance.CreateMessageBox_Option(Front, MessageBox_Option.STATE.Main);
+		Tap(Open<MessageBox_Option>(), "Main/Btn_Reset");
+		Tap(Open<MessageBox_YesNo>(), "Btn_Ok");
+		for (int i = 0; i < 200 && Application.loadedLevel != 5; i++) Engine.Frame();
+		Program.Command("key Space", System.IO.TextWriter.Null);
+		for (int i = 0; i < 200 && Application.loadedLevel != 1; i++) Engine.Frame();
+		Play.Run(0.5f);
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.NotNull(Object.FindObjectOfType<Popup_Dialogue>());
+		Assert.Single(Object.FindObjectsOfType<Mng_MessageBox>());
+		Assert.NotNull(Mng_MessageBox.instance);
+	}
+
+	[Fact]
+	public void AWatchedAdsCubeClosesTheAdBoxSoTheAdPaysOnce()
+	{
+		StartHome();
+		Mng_Reward.Instance.SaveTimePlayerprefs("AdcolonyOpenTime", 3600);
+		GameData.userinfo.Gold.set(100000);
+		Random.InitState(SeedAdCube);
+		Mng_MessageBox.instance.CreateMessageBox_Advertise(Front, false);
+		MessageBox_Advertise box = Open<MessageBox_Advertise>();
+		Tap(box, "Go_Advertise/Go_SelectCancelBtns/Btn_Show");
+		Tap(box, "Go_Advertise/Go_GetRewardBtn/Btn_GetReward");
+		Assert.Equal(1, RecordManager.GetRecord().CountGetCube);
+		Assert.False(IsOpen<MessageBox_Advertise>());
+		Assert.StartsWith(Localization.instance.Get("UIBronzeCube"), YesText());
+	}
+
+	const int SeedAdCube = 1;		// the ad's draw is a cube
+
+	[Fact]
+	public void WithTheNoticeSettingAtALocalImageHomeOpensTheNoticeAndNotTodayShutsItUntilTomorrow()
+	{
+		string image = System.IO.Path.GetTempFileName();
+		System.IO.File.WriteAllBytes(image, new byte[70000]);
+		System.Environment.SetEnvironmentVariable("GAME_NOTICE_URL", new System.Uri(image).AbsoluteUri);
+		try
+		{
+			StartHome();
+			Mng_Server.Instance.GetServerStatus();		// as the loading scene reads it before home starts
+			MessageBox_Notice box = Open<MessageBox_Notice>();
+			Tap(box, "Btn_Checkbox");
+			Tap(box, "Btn_Close");
+			Mng_MessageBox.instance.CreateMessageBox_Notice(Front);
+			Play.Run(1f);
+			Assert.False(IsOpen<MessageBox_Notice>());
+			Assert.True(IsOpen<MessageBox_DailyGift>());
+
+			GameData.SetServerTime(System.DateTime.Now.Date.AddDays(1));
+			Mng_MessageBox.instance.CreateMessageBox_Notice(Front);
+			Assert.NotNull(Open<MessageBox_Notice>());
+		}
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("GAME_NOTICE_URL", null);
+			System.IO.File.Delete(image);
+		}
+	}
+
+	[Fact]
+	public void TheGiftAnAdAndAStageStartReachTheAnalyticsService()
+	{
+		StartHome();
+		TapjoyManager analytics = Object.Instantiate(Resources.Load<GameObject>("Scenes/0/TapjoyManager")).GetComponent<TapjoyManager>();
+		Mng_Server.Instance.GetServerStatus();		// as the loading scene reads it before home starts
+		Tap(Open<MessageBox_DailyGift>(), "Btn_Action");
+		Tap(Open<MiniBox_DailyGift>(), "Btn_Ok");
+		Mng_MessageBox.instance.CreateMessageBox_Advertise(Front, false);
+		MessageBox_Advertise ad = Open<MessageBox_Advertise>();
+		Tap(ad, "Go_Advertise/Go_SelectCancelBtns/Btn_Show");
+		Tap(ad, "Go_Advertise/Go_GetRewardBtn/Btn_GetReward");
+		Mng_MessageBox.instance.CreateMessageBox_Ready(Front, 0, 0, 0, Vector3.zero);
+		MessageBox_Ready ready = Open<MessageBox_Ready>();
+		Tap(ready, "_Ready/Btn_Ready");
+		Tap(ready, "_Start/Btn_GameStart");
+		Assert.Equal(new[] { "Gem Earn Daily Gift 5", "Gem Earn Free Gem 1", "Stage Begin 0-1-1 " }, analytics.Events);
+	}
+
+	[Fact]
+	public void WithMusicOnTheMapAndHomeAfterALoadingLiftItsMute()
+	{
+		StartHome();
+		Play.Run(0.1f);
+		Object.FindObjectsOfType<UIButton>().Single(b => b.name == "Btn_Map").Tap();
+		for (int i = 0; i < 300 && Application.loadedLevel != 6; i++) Engine.Frame();
+		Play.Run(0.1f);
+		Assert.False(Mng_Sound.Instance.AS_BGM.mute);
+		Object.FindObjectsOfType<UIButton>().Single(b => b.name == "Btn_Home").Tap();
+		for (int i = 0; i < 300 && Application.loadedLevel != 2; i++) Engine.Frame();
+		Play.Run(0.1f);
+		Assert.False(Mng_Sound.Instance.AS_BGM.mute);
+	}
 }

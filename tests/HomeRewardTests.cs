@@ -12,6 +12,7 @@ public class HomeRewardTests
 {
 	const int SeedWithFurniture = 1;		// the day's missions it draws: a gold one first and a furniture for all of them
 	const int SeedWithoutPackage = 1;		// its first draw offers no limited package in place of a yes/no box
+	const int SeedCubeWithoutGold = 2;		// a bronze cube opened first draws no gold
 	static readonly DateTime Monday = new DateTime(2026, 3, 2, 10, 0, 0);
 
 	static void StartHome()
@@ -205,6 +206,72 @@ public class HomeRewardTests
 		Play.Run(0.5f);
 		Assert.Equal("Not enough gold. Go to the gold shop?", Open<MessageBox_YesNo>().Fnt_Message.Text);
 		Assert.Equal(10, GameData.userinfo.KillOrangeCount.get());
+	}
+
+	[Fact]
+	public void AfterABottleIsOpenedForGoldTheWalletShowsTheGoldTheSaveHolds()
+	{
+		StartHome();
+		GameData.userinfo.Gold.set(1500);
+		Mng_Wallet.Instance.RenewImmediately(null, null);
+		GameData.userinfo.KillOrangeCount.set(10);
+		UnityEngine.Random.InitState(SeedCubeWithoutGold);
+		Tap(Bottle(JuiceType.Orange), "Btn_Bronze");
+		Tap(Open<MessageBox_YesNo>(), "Btn_Ok");
+		Assert.Equal(1440, GameData.userinfo.Gold.get());
+		Assert.Equal("1,440", Mng_Wallet.Instance.Fnt_Gold.Text);
+	}
+
+	static GameObject HomeButton(string name, int n = 1)
+	{
+		return UnityEngine.Object.FindObjectsOfType<UIButton>().Where(b => b.name == name).ElementAt(n - 1).gameObject;
+	}
+
+	[Fact]
+	public void TheFurnitureListPlacesAPieceThatTheHomeShowsAndLootsOnce()
+	{
+		StartHome();
+		GameData.furniture.Add(new FURNITURE((int)CV.furniture.CARPET, 2));
+		HomeButton("Btn_Furniture").GetComponent<UIButton>().Tap();
+		MessageBox_SelectFurnitureList list = Open<MessageBox_SelectFurnitureList>();
+		Assert.Equal("Carpet 1", list.Btn_Furnitures[1].Text);
+		Tap(list, "Btn_Furnitures[1]");
+		MessageBox_Furniture box = Open<MessageBox_Furniture>();
+		Assert.Equal("1/2", box.Fnt_Count.Text);
+		Tap(box, "Btn_Next");
+		Tap(box, "Btn_Place");
+		Assert.Equal(2, PlayerPrefs.GetInt("CARPET"));
+		Assert.Equal("Carpet 3", list.Btn_Furnitures[1].Text);
+		UIButton carpet = GameObject.Find("Furniture_CARPET").GetComponentInChildren<UIButton>();
+		Assert.Equal("Carpet 3", carpet.Text);
+		Assert.Null(GameObject.Find("Furniture_TV"));
+
+		carpet.Tap();
+		carpet.Tap();
+		Assert.Equal(Mng_FarmingHome.LootGold * 3, GameData.userinfo.Gold.get());
+	}
+
+	[Fact]
+	public void TheCatButtonIsThereOnlyWithACatWhichPaysOnceAndThenShowsItsTimer()
+	{
+		StartHome();
+		Play.Run(1.1f);
+		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<UIButton>(), b => b.name == "Btn_Cat");
+		GameData.tutorial.GetCat = 1;
+		GameData.furniture.Add(new FURNITURE((int)CV.furniture.CAT, 0));
+		Play.Run(1.1f);
+		int errors = Engine.ErrorCount;
+		HomeButton("Btn_Cat").GetComponent<UIButton>().Tap();
+		MessageBox_CatReward box = Open<MessageBox_CatReward>();
+		Assert.True(box.Go_Reward.activeSelf);
+		int paid = GameData.userinfo.Gold.get() + GameData.userinfo.Cash.get();
+		Assert.True(paid > 0);
+		Assert.Equal(errors, Engine.ErrorCount);
+		Tap(box, "Btn_Die");
+		HomeButton("Btn_Cat").GetComponent<UIButton>().Tap();
+		box = Open<MessageBox_CatReward>();
+		Assert.True(box.Go_Timer.activeSelf);
+		Assert.Equal(paid, GameData.userinfo.Gold.get() + GameData.userinfo.Cash.get());
 	}
 
 	[Fact]
