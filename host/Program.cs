@@ -49,9 +49,9 @@ public static class Program
 	public static void Start(int scene)
 	{
 		Engine.SceneBuilder = BuildScene;
-		// A start past the boot scene gets what the boot keeps for the whole run: the message boxes and the sound.
+		// A start past the boot scene gets what the boot keeps for the whole run: the message boxes, the sound and analytics.
 		if (scene != 0)
-			foreach (string kept in new[] { "Mng_MessageBox", "Mng_Audios", "Mng_Sound" })
+			foreach (string kept in new[] { "Mng_MessageBox", "Mng_Audios", "Mng_Sound", "TapjoyManager" })
 				UnityEngine.Object.DontDestroyOnLoad(UnityEngine.Object.Instantiate(Resources.Load("Scenes/0/" + kept)));
 		Application.LoadLevel(scene);
 		Engine.Frame();
