@@ -1,5 +1,6 @@
 /// <summary>
-/// Values of the mini-SATI pets: their damage by grade and level, and the rock pets' damage bonus.
+/// Values of the mini-SATI pets: their damage by grade and level, the rock pets' damage bonus and the
+/// gold pets' gold bonus.
 /// </summary>
 public static class CVPet
 {
@@ -17,6 +18,17 @@ public static class CVPet
 	/// Share of damage that the equipped rock pets add, by their skill level 0-4.
 	/// </summary>
 	public static readonly float[] Rock_Normal_BonusDamageRate = { 0.05f, 0.10f, 0.15f, 0.20f, 0.25f };
+
+	/// <summary>
+	/// Property of the pets that bring in more gold (the rock pets' is 0).
+	/// </summary>
+	public const int GoldProperty = 1;
+
+	/// <summary>
+	/// Share of gold that the equipped gold pets add to a play's harvest, by their skill level 0-5
+	/// (PetPlayAbilities.GetSkillLevel).
+	/// </summary>
+	public static readonly float[] Gold_Normal_BonusGoldRate = { 0.05f, 0.10f, 0.15f, 0.20f, 0.25f, 0.30f };
 
 	public static float GetDefaultDamagePet(int grade, int level)
 	{

@@ -201,6 +201,27 @@ public class GameData : MonoBehaviour
         }
     }
     
+    /// <summary>
+    /// Share of gold that the equipped gold pets (CVPet.GoldProperty) add to a play's harvest: their
+    /// classes are summed as GetPetsPlayAbilities groups the team, and the skill level of the sum picks
+    /// the rate, as the rock pets' sum picks their damage bonus. 0 without a gold pet.
+    /// </summary>
+    public static float GetPetsBonusGoldRate
+    {
+        get
+        {
+            int index0 = GetSelectedPetIndex(0);
+            int index1 = GetSelectedPetIndex(1);
+            List<PetPlayAbilities> abilities = GetPetsPlayAbilities(index0 >= 0 ? pets[index0] : null, index1 >= 0 ? pets[index1] : null);
+            for (int i = 0; i < abilities.Count; i++)
+            {
+                if (abilities[i].Properties == CVPet.GoldProperty)
+                    return FrequencyFunction.GetValueInArray(abilities[i].GetSkillLevel(), CVPet.Gold_Normal_BonusGoldRate);
+            }
+            return 0f;
+        }
+    }
+
     private static int GetPetClass(int slotIndex)
     {
         // Only a pet whose property is 0 counts, and it adds class + 1. A class-0 rock pet still
@@ -533,13 +554,13 @@ public class GameData : MonoBehaviour
             
         if (!isTutorial)
         {
-            SaveAllyState();
-            GameData.SaveGameData();
             // 슬롯1 비워있으면 새로 생성된 미니사티를 장착시킴
             if (pets.Count <= 1)
             {
                 PlayerPrefs.SetInt("Selected_Pet0", pets.Count - 1);
             }
+            SaveAllyState();
+            GameData.SaveGameData();
         }
         else
         {

@@ -63,6 +63,7 @@ public class GameManager : MonoBehaviour
 		// A play started on its own reads the save first.
 		if(!GameData.OnSuccessLoad) GameData.LoadGameData(PlayerPrefs.GetString("GameData", string.Empty));
 		SATIController.instance.SetTeam();
+		Spawner_Enemies.instance.BonusGoldRateByAbilities = GameData.GetPetsBonusGoldRate;
 		Mng_Wave.instance.LoadStage(MissionLevel.get(), EpisodeIndex.get(), StageIndex.get());
 		// The earth takes the stage's place and the shield of the saved earth level (the test play's, when on).
 		PlayOptionData option = Mng_Wave.instance.waveData.playoptionData;

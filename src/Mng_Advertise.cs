@@ -19,11 +19,12 @@ public class Mng_Advertise : MonoBehaviour
 		}
 	}
 
+	public const double FreeBatteryDelayHours = 1;		// 무료 배터리를 받고 다음 무료 배터리까지의 시간
+
 	/// <summary>
 	/// Plays the rewarded video of the placement for the box at callbackTarget (null for the ad box,
-	/// found by its type). A video watched to the end tells that box (Callback_EndMotion), which then
-	/// pays; one not shown tells the player to check the network, in front of that box, and the box
-	/// stays as it was.
+	/// found by its type). A video watched to the end pays (Reward); one not shown tells the player to
+	/// check the network, in front of that box, and the box stays as it was.
 	/// </summary>
 	public void ShowAd(Transform callbackTarget, string placement)
 	{
@@ -37,7 +38,7 @@ public class Mng_Advertise : MonoBehaviour
 		{
 			if (watched)
 			{
-				if (callbackTarget != null) callbackTarget.SendMessage("Callback_EndMotion", SendMessageOptions.DontRequireReceiver);
+				Reward(callbackTarget, placement);
 				return;
 			}
 
@@ -47,6 +48,35 @@ public class Mng_Advertise : MonoBehaviour
 				Mng_MessageBox.instance.CreateMessageBox_Yes(new Vector3(0f, 0f, z), Localization.instance.Get("CheckNetwork"));
 			}
 		});
+	}
+
+	/// <summary>
+	/// A watched video's reward. The free battery ("FreeBattery", the battery box) charges one unit and
+	/// opens again after FreeBatteryDelayHours ("AdcolonyOpenTime1", which the battery and timer boxes
+	/// read); the free gem ("FreeGem", the cash page) gives its gem and the page waits for the next;
+	/// any other placement's box pays on its own (Callback_EndMotion).
+	/// </summary>
+	void Reward(Transform callbackTarget, string placement)
+	{
+		switch (placement)
+		{
+		case "FreeBattery":
+			if (Mng_Fatigability.Instance != null) Mng_Fatigability.Instance.ChargedFatigability(1);
+			Mng_Reward.Instance.SaveTimePlayerprefs("AdcolonyOpenTime1", (float)(FreeBatteryDelayHours * 3600));
+			break;
+		case "FreeGem":
+			Mng_Reward.Instance.ShowFreeGemDelay(true);
+			MB_Select_GetGemSeed page = callbackTarget != null ? callbackTarget.GetComponent<MB_Select_GetGemSeed>() : null;
+			if (page != null)
+			{
+				page.RestartTimer();
+				page.Refresh();
+			}
+			break;
+		default:
+			if (callbackTarget != null) callbackTarget.SendMessage("Callback_EndMotion", SendMessageOptions.DontRequireReceiver);
+			break;
+		}
 	}
 
 	/// <summary>

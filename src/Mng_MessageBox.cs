@@ -256,6 +256,7 @@ public class Mng_MessageBox : MonoBehaviour
 	
 	#region 프리풀 관련
 	public enum BoxLocation {Common = 0, Main, Home}
+	static readonly string[] PoolFolders = { "0", "1", "1_1" };	// 풀링되는 폴더 (Mng_Preloading, Mng_Loading)
 	private List<GameObject> GamePoolObject = new List<GameObject>();
 	private List<GameObject> MainPoolObject = new List<GameObject>();
 	private List<GameObject> HomePoolObject = new List<GameObject>();
@@ -442,13 +443,17 @@ public class Mng_MessageBox : MonoBehaviour
 			}
 		}
 		
-		// If no pooled child matches, a fresh copy is loaded from Prefabs/MessageBox/2/ and
-		// parented here, so later requests reuse it. It keeps the "(Clone)" suffix, which
-		// exact-name lookups will not match.
+		// If no pooled child matches, a fresh copy is loaded from Prefabs/MessageBox/2/ (or from the
+		// pool folder it ships in, when that pool is not loaded here) and parented here under the
+		// box's own name, so later requests reuse it.
 		if (flag)
 		{
 			string path = string.Format("Prefabs/MessageBox/2/{0}", Name);
-			GameObject go = Instantiate(Resources.Load(path, typeof(GameObject))) as GameObject;
+			Object prefab = Resources.Load(path, typeof(GameObject));
+			for (int i = 0; prefab == null && i < PoolFolders.Length; i++)
+				prefab = Resources.Load(string.Format("Prefabs/MessageBox/{0}/{1}", PoolFolders[i], Name), typeof(GameObject));
+			GameObject go = Instantiate(prefab) as GameObject;
+			go.name = Name;
 			// Scale is applied before parenting here, the reverse of the pooling order, using the
 			// same x/y swap times heightRevision.
 			go.transform.localScale = new Vector3(go.transform.localScale.y * ResolutionController.heightRevision, go.transform.localScale.x * ResolutionController.heightRevision, go.transform.localScale.z);

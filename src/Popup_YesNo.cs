@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A question with Yes and No in the play: each answer sends its method (when one is given) to the
-/// object that asked, and the popup closes.
+/// object that asked, and the popup closes. It stands on the back-button stack as the message boxes
+/// do, so the back button answers No.
 /// </summary>
 public class Popup_YesNo : MonoBehaviour
 {
@@ -11,6 +12,12 @@ public class Popup_YesNo : MonoBehaviour
 	private GameObject	Target;
 	private string		YesMethod;
 	private string		NoMethod;
+	
+	void Start()
+	{
+		if(BackButtonManager.Instance != null)
+			BackButtonManager.Instance.AddStack(new BackState(gameObject, "Click_No"));
+	}
 	
 	public void SetMessage(string TmpMessage)
 	{
@@ -41,6 +48,8 @@ public class Popup_YesNo : MonoBehaviour
 		{
 			Target.SendMessage(MethodName);
 		}
+		if(BackButtonManager.Instance != null)
+			BackButtonManager.Instance.RemoveFinalStack(gameObject);
 		Destroy(gameObject);
 	}
 }

@@ -41,7 +41,8 @@ public class Spawner_Enemies : MonoBehaviour
 	/// </summary>
 	public float LastBossHealthRate;
 	/// <summary>
-	/// Share of gold added by the abilities of the SATI and pets.
+	/// Share of gold that the abilities of the team's pets add to the harvest (set at the play's start,
+	/// GameManager.Init).
 	/// </summary>
 	public float BonusGoldRateByAbilities;
 

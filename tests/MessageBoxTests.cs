@@ -63,11 +63,10 @@ public class MessageBoxTests
 	public void TheBackButtonClosesOnlyTheTopBox()
 	{
 		Play.Start(2);
-		Mng_MessageBox.instance.CreateMessageBox_Yes(new Vector3(0, 0, -50), "First");
-		MessageBox_Yes first = Open<MessageBox_Yes>();
+		Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, -50), "First", null, string.Empty, 0);
+		MessageBox_YesNo first = Open<MessageBox_YesNo>();
 		Mng_MessageBox.instance.CreateMessageBox_Yes(new Vector3(0, 0, -60), "Second");
-		Play.Run(0.1f);
-		MessageBox_Yes second = Object.FindObjectsOfType<MessageBox_Yes>().Single(b => b != first);
+		MessageBox_Yes second = Open<MessageBox_Yes>();
 
 		BackButtonManager.Instance.Click_BtnBack();
 		Play.Run(0.1f);

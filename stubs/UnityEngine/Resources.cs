@@ -45,10 +45,13 @@ namespace UnityEngine
 
 		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 		public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
+		/// <summary>The assets in the folder at path, or, as in the engine, the one asset when path names a file.</summary>
 		public static Object[] LoadAll(string path, Type type)
 		{
 			List<Object> found = new List<Object>();
 			string dir = Path.Combine(Root, path);
+			Object single = Directory.Exists(dir) ? null : Load(path, type);
+			if (single != null) found.Add(single);
 			if (Directory.Exists(dir))
 			{
 				List<string> names = new List<string>();
