@@ -10,8 +10,9 @@ public static class CV
 	public enum Dictionary { SATI, MINISATI, FRUIT }
 	/// <summary>Cube grades, as the refrigerator's bronze, silver and gold buttons open them.</summary>
 	public enum CUBE { BRONZE, SILVER, GOLD }
-	/// <summary>A stage button on the map: stage index 0 to 9 (every fifth a boss), then the pet party and the stay button.</summary>
-	public enum STAGE { _01, _02, _03, _04, _05, _06, _07, _08, _09, _10, _PETPARTY, STAY }
+	/// <summary>A stage button on the map: stage index 0 to 29 (every fifth a boss), then the pet party (survival, stage index 30) and the stay button.</summary>
+	public enum STAGE { _01, _02, _03, _04, _05, _06, _07, _08, _09, _10, _11, _12, _13, _14, _15, _16, _17, _18, _19, _20,
+		_21, _22, _23, _24, _25, _26, _27, _28, _29, _30, _PETPARTY, STAY }
 	/// <summary>Episode index on the map.</summary>
 	public enum EPISODE { _01, _02, _03, _04 }
 	/// <summary>Which tab the character screen opens on.</summary>

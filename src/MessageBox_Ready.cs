@@ -99,6 +99,14 @@ public class MessageBox_Ready : MessageBoxParent
 		MB_Ready_Ready ready = FindObjectOfType(typeof(MB_Ready_Ready)) as MB_Ready_Ready;
 		if (ready != null) ready.Init(CurrentMissionLevel.get(), CurrentEpisode.get(), CurrentStage.get());
 
+		// The survival stage's ready page adds its best score and the episode's subtitle.
+		MB_Ready_SurvivalReady survival = _Ready.GetComponentInChildren<MB_Ready_SurvivalReady>(true);
+		if (survival != null)
+		{
+			survival.gameObject.SetActive(myStage == (int)CV.STAGE._PETPARTY);
+			if (survival.gameObject.activeSelf) survival.Init(myMissionLevel, myEpisode, myStage);
+		}
+
 		SetPlayType(myStageInfo.playType);
 
 		// 과일 정보 갱신		

@@ -23,6 +23,13 @@ public class Mng_BtnFunction : MonoBehaviour
 	private const float MessageZPos = -150f;		// 지연 메시지 박스의 z (다른 박스들 앞) 
 	
 	public bool ModeChangeWaitDelayFlag;			// 모드 변경 중: 스테이지 버튼을 막는다 
+	public UIStateToggleBtn Btn_ModeChange;			// 맵의 노멀/하드 전환 (0 노멀, 1 하드) 
+	private const float ModeChangeDelay = 0.5f;		// 전환 뒤 스테이지 버튼이 다시 받기까지 
+	
+	void Start()
+	{
+		if(Btn_ModeChange != null)	Btn_ModeChange.SetToggleState(Setting.MissionLevel > 0 ? 1 : 0);
+	}
 	
 	#region 홈과 맵의 버튼 
 	private static readonly Vector3 BoxPos = new Vector3(0f, 0f, -50f);
@@ -45,7 +52,25 @@ public class Mng_BtnFunction : MonoBehaviour
 	void Click_GoldPage()		{ Mng_MessageBox.instance.CreateMessageBox_Select(BoxPos, eMESSAGEBOX_SELECT.CHARGING_PAGE_GOLD, null); }
 	void Click_CashPage()		{ Mng_MessageBox.instance.CreateMessageBox_Select(BoxPos, eMESSAGEBOX_SELECT.CHARGING_PAGE_CASH, null); }
 	void Click_Cat()			{ Mng_MessageBox.instance.CreateMessageBox_CatRemainTimer(BoxPos); }
+	void Click_ModeChange()		{ StartCoroutine(ModeChangeCoroutine()); }
 	#endregion
+	
+	/// <summary>
+	/// The map's normal/hard switch: the mode (ModeLevel) turns over and the stage buttons are drawn
+	/// for it; they take no tap until the change has settled.
+	/// </summary>
+	private IEnumerator ModeChangeCoroutine()
+	{
+		if(!ModeChangeWaitDelayFlag)
+		{
+			ModeChangeWaitDelayFlag = true;
+			PlayerPrefs.SetInt("ModeLevel", Setting.MissionLevel > 0 ? 0 : 1);
+			if(Mng_Stage.Instance != null)	Mng_Stage.Instance.ReloadEpisodes();
+			yield return new WaitForSeconds(ModeChangeDelay);
+			ModeChangeWaitDelayFlag = false;
+		}
+		Btn_ModeChange.SetToggleState(Setting.MissionLevel > 0 ? 1 : 0);
+	}
 	
 	public void CreateMessageBox_Timer(Vector3 createPoint)
 	{

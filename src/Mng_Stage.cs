@@ -45,6 +45,19 @@ public class Mng_Stage : MonoBehaviour
 	}
 	
 	/// <summary>
+	/// The stage buttons of the episodes already shown draw their state again (the mode has changed).
+	/// </summary>
+	public void ReloadEpisodes()
+	{
+		System.Collections.Generic.List<int> loaded = new System.Collections.Generic.List<int>(listLoadedEpisode);
+		listLoadedEpisode.Clear();
+		foreach(int episode in loaded)
+		{
+			EpisodeLoad(episode);
+		}
+	}
+	
+	/// <summary>
 	/// The coupon sticker shows while a new coupon waits.
 	/// </summary>
 	public void NewCuponSetting()

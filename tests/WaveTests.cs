@@ -140,14 +140,14 @@ public class StageTests
 		Play.Start(0);
 		string root = Path.Combine(Path.GetTempPath(), "wave-res-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Path.Combine(root, "TextAssets/LevelDesign/Missions"));
-		File.WriteAllText(Path.Combine(root, "TextAssets/LevelDesign/Missions/0_3_17.json"), "{\"E\":3,\"S\":17,\"FT\":90,\"PD\":{\"PT\":6}}");
+		File.WriteAllText(Path.Combine(root, "TextAssets/LevelDesign/Missions/0_4_17.json"), "{\"E\":4,\"S\":17,\"FT\":90,\"PD\":{\"PT\":6}}");
 		Environment.SetEnvironmentVariable("RESOURCES_PATH", root);
 		try
 		{
-			Assert.Equal(PlayType.Boss, StageManager.GetPlayType(1, 3, 17));		// the sheet of mission 0 serves both
-			Assert.Equal(PlayType.Boss, StageManager.GetStageInfo(1, 3, 17).playType);
-			Assert.Equal(PlayType.Normal, StageManager.GetPlayType(0, 3, 18));
-			Assert.Equal(-1, StageManager.GetStageInfo(0, 3, 18).Level_Apple);
+			Assert.Equal(PlayType.Boss, StageManager.GetPlayType(1, 4, 17));		// the sheet of mission 0 serves both
+			Assert.Equal(PlayType.Boss, StageManager.GetStageInfo(1, 4, 17).playType);
+			Assert.Equal(PlayType.Normal, StageManager.GetPlayType(0, 4, 18));
+			Assert.Equal(-1, StageManager.GetStageInfo(0, 4, 18).Level_Apple);
 		}
 		finally { Environment.SetEnvironmentVariable("RESOURCES_PATH", null); }
 	}
