@@ -22,6 +22,7 @@ public static class Play
 		Setting.isCartoonFirst = false;
 		Setting.NextSceneFlag = 0;
 		Setting.MainSceneState = 0;
+		GameManager.MissionLevel.set(0);
 		GameData.SetServerTime(DateTime.Now);
 		((System.Collections.IDictionary)typeof(StageManager).GetField("dicStageRecords", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
 		Engine.Reset();
