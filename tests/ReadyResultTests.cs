@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static StageFlowTests;		// Shown, Tap
 
 /// <summary>
 /// The ready box and the result around a play: the rank rows, the box opened again on a retry, the team
@@ -9,17 +10,6 @@ using Xunit;
 /// </summary>
 public class ReadyResultTests
 {
-	static T Shown<T>() where T : Component
-	{
-		return Object.FindObjectsOfType<T>().Single(b => b.gameObject.activeInHierarchy);
-	}
-
-	static void Tap(Component box, string button)
-	{
-		box.transform.Find(button).GetComponent<UIButton>().Tap();
-		Play.Run(0.5f);
-	}
-
 	/// <summary>The ready box of stage index stage of episode 1 (0-0-stage), opened in the scene started.</summary>
 	static MessageBox_Ready OpenReady(int stage)
 	{

@@ -8,12 +8,12 @@ using Xunit;
 /// </summary>
 public class StageFlowTests
 {
-	static T Shown<T>() where T : Component
+	internal static T Shown<T>() where T : Component
 	{
 		return Object.FindObjectsOfType<T>().Single(b => b.gameObject.activeInHierarchy);
 	}
 
-	static void Tap(Component box, string button)
+	internal static void Tap(Component box, string button)
 	{
 		box.transform.Find(button).GetComponent<UIButton>().Tap();
 		Play.Run(0.5f);
