@@ -22,7 +22,7 @@ public class HomeBoxesTests
 	}
 
 	/// <summary>What the call writes to the output (Debug.Log, the addresses Application.OpenURL opens).</summary>
-	static string Output(System.Action action)
+	internal static string Output(System.Action action)
 	{
 		System.IO.TextWriter was = System.Console.Out;
 		System.IO.StringWriter output = new System.IO.StringWriter();

@@ -130,6 +130,26 @@ public class ReadyResultTests
 		Tap(page, "Go_FreeBtn");
 		Assert.Equal(1, GameData.userinfo.Cash.get());
 		Assert.False(page.Go_FreeBtn.activeSelf);
+
+		// A new start while the free gem waits, then the map: the boot and the map's loading pool the page, and throw nothing.
+		PlayerPrefs.SetInt("ShowFirstCartoon", 0);
+		PlayerPrefs.Save();
+		PlayerPrefs.Reload();
+		GameData.ResetGameData();
+		Engine.Reset();
+		string started = HomeBoxesTests.Output(() =>
+		{
+			Program.Start(0);
+			for (float t = 0f; t < 10f && Application.loadedLevel != 2; t += Time.FrameStep) Engine.Frame();
+			GameObject.Find("Btn_Map").GetComponent<UIButton>().Tap();
+			for (float t = 0f; t < 10f && Application.loadedLevel != 6; t += Time.FrameStep) Engine.Frame();
+			Play.Run(2f);
+		});
+		Assert.Equal(6, Application.loadedLevel);
+		Assert.DoesNotContain("Exception", started);
+		Mng_MessageBox.instance.CreateMessageBox_Select(new Vector3(0, 0, -85), eMESSAGEBOX_SELECT.CHARGING_PAGE_CASH, null);
+		Play.Run(1f);
+		Assert.False(Shown<MB_Select_GetGemSeed>().Go_FreeBtn.activeSelf);
 	}
 
 	[Fact]
