@@ -140,12 +140,11 @@ public class ReadyResultTests
 		string started = HomeBoxesTests.Output(() =>
 		{
 			Program.Start(0);
-			for (float t = 0f; t < 10f && Application.loadedLevel != 2; t += Time.FrameStep) Engine.Frame();
+			SceneFlowTests.RunUntilLevel(2, 10f);
 			GameObject.Find("Btn_Map").GetComponent<UIButton>().Tap();
-			for (float t = 0f; t < 10f && Application.loadedLevel != 6; t += Time.FrameStep) Engine.Frame();
+			SceneFlowTests.RunUntilLevel(6, 10f);
 			Play.Run(2f);
 		});
-		Assert.Equal(6, Application.loadedLevel);
 		Assert.DoesNotContain("Exception", started);
 		Mng_MessageBox.instance.CreateMessageBox_Select(new Vector3(0, 0, -85), eMESSAGEBOX_SELECT.CHARGING_PAGE_CASH, null);
 		Play.Run(1f);

@@ -8,7 +8,7 @@ using Xunit;
 public class SceneFlowTests
 {
 	/// <summary>Runs frames until the level is loaded (or the time is up).</summary>
-	static void RunUntilLevel(int level, float seconds)
+	internal static void RunUntilLevel(int level, float seconds)
 	{
 		for (float t = 0f; t < seconds && Application.loadedLevel != level; t += Time.FrameStep) Engine.Frame();
 		Assert.Equal(level, Application.loadedLevel);
