@@ -246,6 +246,11 @@ public class CheckStage : MonoBehaviour
             pType = PlayType.Normal;
         }
 
+        if (myStage == CV.STAGE._PETPARTY)
+        {
+            pType = PlayType.PetParty;
+        }
+
         StageState(curMissionLevel, state, pType);
             
 	}
