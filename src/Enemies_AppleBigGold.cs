@@ -17,6 +17,7 @@ public class Enemies_AppleBigGold : EnemiesBaseAI
     AS_Effect.loop = true;
     AS_Effect.volume = 1.0f;
     AS_Effect.playOnAwake = false;
+    AS_Effect.Play();
   }
 
   void Start()
