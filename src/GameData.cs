@@ -2560,6 +2560,8 @@ public class GameData : MonoBehaviour
         }
         catch
         {
+            ResetGameData();
+            OnSuccessLoad = true;
             InitData();
         }
     }

@@ -60,6 +60,13 @@ public class SaveTests
 		Assert.Equal(0, GameData.userinfo.Gold.get());
 		Assert.Single(GameData.satis);
 		Assert.NotEqual(string.Empty, PlayerPrefs.GetString("GameData", string.Empty));
+
+		// A save that breaks part-way starts a new player too, not the part read plus the defaults.
+		GameData.CreateSATI(2);
+		System.Collections.Hashtable save = (System.Collections.Hashtable)Procurios.Public.JSON.JsonDecode(Encryptor.GetDecryptString(GameData.GetSaveData(), true));
+		save["Tutorial"] = "broken";
+		GameData.LoadGameData(Encryptor.GetEncryptString(Procurios.Public.JSON.JsonEncode(save), true));
+		Assert.Equal(new[] { 0 }, GameData.satis.Select(s => s.Type.get()));
 	}
 
 	[Fact]
