@@ -303,6 +303,7 @@ public class JuiceParent : MonoBehaviour
             {
                 GameData.userinfo.Gold.Add(-(LackGold));
             }
+            PreventDuplicateFlag = true;
             StartCoroutine(BtnAnim(CV.CUBE.BRONZE));
         }
         else
@@ -367,6 +368,7 @@ public class JuiceParent : MonoBehaviour
             {
                 GameData.userinfo.Gold.Add(-(LackGold));
             }
+            PreventDuplicateFlag = true;
             StartCoroutine(BtnAnim(CV.CUBE.SILVER));
         }
         else
@@ -428,6 +430,7 @@ public class JuiceParent : MonoBehaviour
             {
                 GameData.userinfo.Gold.Add(-(LackGold));
             }
+            PreventDuplicateFlag = true;
             StartCoroutine(BtnAnim(CV.CUBE.GOLD));
         }
         else

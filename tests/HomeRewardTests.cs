@@ -192,7 +192,10 @@ public class HomeRewardTests
 		Tap(orange, "Btn_Bronze");
 		MessageBox_YesNo ask = Open<MessageBox_YesNo>();
 		Assert.Equal("6 more kills are needed. Open it now for 60 gold?", ask.Fnt_Message2.Text);
-		Tap(ask, "Btn_Ok");
+		ask.Btn_Ok.Tap();
+		orange.Btn_Bronze.Tap();		// again while the bottle drains
+		Play.Run(1f);
+		Assert.False(IsOpen<MessageBox_YesNo>());
 		Assert.Equal(60, RecordManager.GetRecord().CountConsumeGold);
 		Assert.Equal(0, GameData.userinfo.KillOrangeCount.get());
 		Assert.Equal(1, GameData.userinfo.BottleLevel_Orange.get());
