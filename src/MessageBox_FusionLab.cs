@@ -69,6 +69,7 @@ public class MessageBox_FusionLab : MessageBoxParent
 
 		PetIndexSlot0 = -1;
 		PetIndexSlot1 = -1;
+		IsDoubleProb = false;
 
 		SetProbability(0,-1);
 		SetProbability(1,-1);
