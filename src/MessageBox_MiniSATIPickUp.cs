@@ -323,10 +323,7 @@ public class MessageBox_MiniSATIPickUp : MessageBoxParent
 						}
 						if(returnFunction == "PickupContinueNormalProcess" || returnFunction == "PickupContinueRareProcess")
 						{
-							if(FreeCount >= 6)
-							{
-								IS_Check = true;
-							}
+							IS_Check = FreeCount >= 6;
 						}
 						if(IS_Check)
 						{

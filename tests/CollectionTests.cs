@@ -94,6 +94,15 @@ public class CollectionTests
 		Yes();
 		Assert.Equal(2, GameData.pets.Count);
 		Assert.Equal(0, GameData.userinfo.Gold.get());
+
+		// With fewer than six coupons the six-draw asks first and charges only on yes.
+		GameData.items.NormalCapsuleCupon.set(1);
+		GameData.userinfo.Gold.set(8000);
+		Tap(pickUp, "Btn_NormalContinue");
+		Assert.Equal(8000, GameData.userinfo.Gold.get());
+		Yes();
+		Assert.Equal(8, GameData.pets.Count);
+		Assert.Equal(0, GameData.userinfo.Gold.get());
 	}
 
 	[Fact]
