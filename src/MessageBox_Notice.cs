@@ -12,6 +12,7 @@ public class MessageBox_Notice : MessageBoxParent
 	public void Init(Texture2D texture)
 	{	
 		Ps_Check.SetActive(false);
+		IsDoneLoadImage = true;
 		ss.SetTexture(texture);
 		ss.SetUVs(new Rect(0f, 0f, 1f, 1f));
 

@@ -322,7 +322,7 @@ public class HomeBoxesTests
 	}
 
 	[Fact]
-	public void TheNoticeHasNoImageToShowAndItsCheckboxHidesItUntilTomorrow()
+	public void TheNoticeImageOpensItsLinkAndItsCheckboxHidesItUntilTomorrow()
 	{
 		StartHome();
 		Mng_Server.Instance.GetServerStatus();
@@ -332,9 +332,9 @@ public class HomeBoxesTests
 
 		PlayerPrefs.SetString("NoticeURL", "http://notice.example");
 		MessageBox_Notice box = Object.Instantiate(Resources.Load<GameObject>("Prefabs/MessageBox/2/MessageBox_Notice")).GetComponent<MessageBox_Notice>();
-		box.Init(null);
+		box.Init(new Texture2D(480, 640));
 		Play.Run(1f);
-		Assert.DoesNotContain("OpenURL", Output(() => Tap(box, "Btn_GoToURL")));
+		Assert.Contains("OpenURL: http://notice.example", Output(() => Tap(box, "Btn_GoToURL")));
 		Tap(box, "Btn_Checkbox");
 		Assert.True(box.Ps_Check.activeSelf);
 		Tap(box, "Btn_Close");
