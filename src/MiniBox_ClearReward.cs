@@ -240,7 +240,7 @@ public class MiniBox_ClearReward : MessageBoxParent
         AnalyticsManager.Event_GetGold("Act Clear Reward", RewardGoldCount.get());
         AnalyticsManager.Event_GetCash("Act Clear Reward", RewardCashCount.get());
 
-        if (RewardBluepritType.get() > 0)
+        if (RewardBluepritType.get() > 0 && IsBlueprintMax() == false)
         {
             for (int i = 0; i < GameData.blueprint.Count; i++)
             {
