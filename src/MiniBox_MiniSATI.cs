@@ -63,6 +63,7 @@ public class MiniBox_MiniSATI : MessageBoxParent
 			{
 				CreateLine();
 			}
+			InventoryLevel.set(GameData.userinfo.MiniSATIInventoryLevel.get());
 		}
 
 		myScList.clipContents = true;

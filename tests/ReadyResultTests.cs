@@ -78,6 +78,16 @@ public class ReadyResultTests
 		Assert.True(pets.myScList.Count > 0);
 		pets.Die();
 		Play.Run(0.5f);
+		int rows = pets.myScList.Count;
+		GameData.userinfo.MiniSATIInventoryLevel.Add(2);		// storage bought since: two rows more, once
+		for (int i = 0; i < 2; i++)
+		{
+			Tap(ready, "_Start/Go_SATI_Pet/Go_TeamScreen/Btn_ChangeMiniSATI");
+			Assert.Same(pets, Shown<MiniBox_MiniSATI>());
+			pets.Die();
+			Play.Run(0.5f);
+		}
+		Assert.Equal(rows + 2, pets.myScList.Count);
 
 		Tap(ready, "_Start/Go_SATI_Pet/Go_TeamScreen/Btn_ChangeSATI");
 		MiniBox_SATI satis = Shown<MiniBox_SATI>();
