@@ -13,17 +13,30 @@ public class MiniBox_SATI : MessageBoxParent
 	SInt currentType = new SInt();
 
 	/// <summary>
-	/// Scrolls to the selected satellite only if the player owns it; the selected type is used as
-	/// the list position.
+	/// Scrolls to the selected satellite only if the player owns it; the list position is the number
+	/// of owned types below the selected type.
 	/// </summary>
 	public void Init()
 	{
+		currentType.set(GameData.GetSelectedSATIType);
 		ScrollListRefresh();
 		for (int n = 0; n < GameData.satis.Count; ++n)
 		{
 			if (GameData.satis[n].Type.get() == GameData.GetSelectedSATIType)
 			{
-				myList.ScrollToItem(GameData.GetSelectedSATIType, 0f);
+				int pos = 0;
+				for (int t = 0; t < GameData.GetSelectedSATIType; ++t)
+				{
+					for (int m = 0; m < GameData.satis.Count; ++m)
+					{
+						if (GameData.satis[m].Type.get() == t)
+						{
+							++pos;
+							break;
+						}
+					}
+				}
+				myList.ScrollToItem(pos, 0f);
 				break;
 			}
 		}
@@ -123,7 +136,7 @@ public class MiniBox_SATI : MessageBoxParent
 	public override void DieListener()
 	{
 		// Saving and refreshing happen only when the choice changed; closing without picking keeps
-		// currentType at 0.
+		// currentType at the current selection.
 		if (GameData.GetSelectedSATIType != currentType.get())
 		{
 			PlayerPrefs.SetInt("Selected_SATI", currentType.get());

@@ -69,7 +69,7 @@ public class ReadyResultTests
 		Play.Start(6);
 		GameData.LoadGameData(string.Empty);
 		GameData.CreateSATI(2);
-		PlayerPrefs.SetInt("Selected_SATI", 0);
+		PlayerPrefs.SetInt("Selected_SATI", 2);
 		GameData.CreatePet(4, false);
 		MessageBox_Ready ready = OpenReady(0);
 		Tap(ready, "_Ready/Btn_Ready");
@@ -92,6 +92,15 @@ public class ReadyResultTests
 		Tap(ready, "_Start/Go_SATI_Pet/Go_TeamScreen/Btn_ChangeSATI");
 		MiniBox_SATI satis = Shown<MiniBox_SATI>();
 		Assert.Equal(2, satis.myList.Count);
+		satis.Die();		// closed without a choice: the saved one stays
+		Play.Run(0.5f);
+		Assert.Equal(GameData.SetSATIName(2), Shown<UI_SetReady_SATIMiniSATI>().Fnt_SATIName.Text);
+		Tap(ready, "_Start/Go_SATI_Pet/Go_TeamScreen/Btn_ChangeSATI");
+		Play.Run(0.5f);
+		satis.myList.GetItem(0).GetComponent<LIC_SATI>().Btn_Select.Tap();
+		Play.Run(0.5f);
+		Assert.Equal(GameData.SetSATIName(0), Shown<UI_SetReady_SATIMiniSATI>().Fnt_SATIName.Text);
+		Tap(ready, "_Start/Go_SATI_Pet/Go_TeamScreen/Btn_ChangeSATI");
 		Play.Run(0.5f);
 		satis.myList.GetItem(1).GetComponent<LIC_SATI>().Btn_Select.Tap();
 		Play.Run(0.5f);
