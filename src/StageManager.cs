@@ -1245,8 +1245,8 @@ public class StageManager : MonoBehaviour
 	/// </summary>
 	public static void RemoveAllStageRecords()
 	{
-		// Clears the stored string but not the in-memory cache. Records already loaded are still
-		// returned and are written again by the next Save.
+		// Clears the stored string and the in-memory cache.
 		PlayerPrefs.SetString("StageRecords", string.Empty);
+		dicStageRecords.Clear();
 	}
 }

@@ -182,10 +182,10 @@ public class StageTests
 		Assert.Equal(0, StageManager.GetStarScoreLevel(1, 2, 3));
 		Assert.Equal(1, StageManager.GetStarScoreLevel(1, 2, 5));
 
-		// Removing all clears the saved string only.
+		// Removing all clears the saved string and the records in memory.
 		StageManager.RemoveAllStageRecords();
 		Assert.Equal(string.Empty, PlayerPrefs.GetString("StageRecords"));
-		Assert.Equal(1, StageManager.GetStarScoreLevel(1, 2, 5));
+		Assert.Equal(0, StageManager.GetStarScoreLevel(1, 2, 5));
 	}
 }
 
