@@ -25,9 +25,10 @@ public class UI_SetSonicDamage : MonoBehaviour
 
 			fTotalDamage += fMinSATIDamage * 2.0f;
 
-			// The pet bars start at the main bar's value from the previous Refresh, since
-			// PgBar_SATI is only updated at the end; each pet bar is stacked past the one before
+			// The pet bars start at the main bar's value for this Refresh; each pet bar is
+			// stacked past the one before
 			// it.
+			PgBar_SATI.Value = GameData.GetSATIDamage / fTotalDamage;
 			PgBar_MiniSATI0.Value = PgBar_SATI.Value + ( GameData.GetPetDamage0 / fTotalDamage );
 
 			if ( PgBar_MiniSATI1.Value > 0.0f )
