@@ -1,6 +1,6 @@
 // Stand-in for the game server client: never opens a connection and answers from local state.
 // Platform and partner come from GAME_OS and GAME_COMPANY (enum names), the first of each if unset;
-// the notice image's address from GAME_NOTICE_URL (none if unset).
+// the notice image's address from GAME_NOTICE_URL and its link from GAME_NOTICE_LINK (none if unset).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -74,13 +74,15 @@ public class Mng_Server : MonoBehaviour
 	/// <summary>
 	/// Reads the server status (sale events, coupons, the pet event). The local state answers at
 	/// once: the status is now known, analytics events are tracked, and the notice image's address
-	/// ("NoticeImgURL") is the setting GAME_NOTICE_URL (e.g. file:///path/notice.png).
+	/// ("NoticeImgURL") is the setting GAME_NOTICE_URL (e.g. file:///path/notice.png) and the address
+	/// that its image opens ("NoticeURL") is GAME_NOTICE_LINK.
 	/// </summary>
 	public void GetServerStatus()
 	{
 		OnServerStatus = true;
 		IsTrackedAnalyticEvent = true;
 		PlayerPrefs.SetString("NoticeImgURL", Environment.GetEnvironmentVariable("GAME_NOTICE_URL") ?? string.Empty);
+		PlayerPrefs.SetString("NoticeURL", Environment.GetEnvironmentVariable("GAME_NOTICE_LINK") ?? string.Empty);
 	}
 
 	/// <summary>A pet event runs while its close time is still ahead.</summary>
