@@ -55,20 +55,20 @@ public class ShotTutorialTests
 		Assert.Equal(1, controller.LevelFullPower);
 		Assert.True(controller.IsPowerUpState);
 		Input.Clear();
-		Play.Run(0.02f);
+		Play.Run(Time.FrameStep);
 		Assert.Equal(0, controller.LevelFullPower);
 		Play.Run(1.5f);
 
 		// The same aim without the charge: a watermelon above takes less from a plain ball.
-		EnemiesBaseAI plain = Spawner_Enemies.instance.spawnerWatermelon.SpawnWatermelon(SpawnType.Normal, new Vector3(0f, 300f, 0f));
-		plain.MovingSpeed = 0f;
+		EnemiesBaseAI melon = Spawner_Enemies.instance.spawnerWatermelon.SpawnWatermelon(SpawnType.Normal, new Vector3(0f, 300f, 0f));
+		melon.MovingSpeed = 0f;
 		Shoot(new Vector3(0f, 400f, 0f), 0.1f);
 		Play.Run(1.5f);
-		float plainDamage = plain.TotalLife - plain.Life;
-		plain.Life = plain.TotalLife;
+		float plainDamage = melon.TotalLife - melon.Life;
+		melon.Life = melon.TotalLife;
 		Shoot(new Vector3(0f, 400f, 0f), controller.GetSecondPowerTime() + 0.1f);
 		Play.Run(1.5f);
-		Assert.True(plain.TotalLife - plain.Life > plainDamage * 1.4f);
+		Assert.True(melon.TotalLife - melon.Life > plainDamage * 1.4f);
 	}
 
 	[Fact]
