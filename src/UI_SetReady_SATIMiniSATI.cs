@@ -116,7 +116,7 @@ public class UI_SetReady_SATIMiniSATI : MonoBehaviour
 			{
 				int level = GameData.satis[i].Level.get();
 				Fnt_SATILevel.Text = string.Format(Localization.instance.Get("ShowLevel"), level + 1);
-				if (level < 39)
+				if (level < Mng_Upgrade.SATIMaxLevel)
 				{
 					// The price is looked up by the position in GameData.satis, not by type.
 					Fnt_SATIUpgradePrice.Text = Mng_Price.SATIPrice(i);
@@ -182,7 +182,7 @@ public class UI_SetReady_SATIMiniSATI : MonoBehaviour
 			return;
 
 		Pet pet = GameData.pets[index];
-		if (pet.Level.get() < 4)
+		if (pet.Level.get() < Mng_Upgrade.MiniSATIMaxLevel)
 		{
 			price.Text = Mng_Price.MiniSATIPrice(index, pet.GetClass());
 			message.Text = Localization.instance.Get("BtnUpgrade");
