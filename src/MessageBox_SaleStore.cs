@@ -55,7 +55,7 @@ public class MessageBox_SaleStore : MessageBoxParent
 			FrequencyFunction.OneShotAudio("Sounds/UI/button_click");
 			if (Mng_MessageBox.instance != null)
 			{
-				Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, transform.position.z - 5), Localization.instance.Get("noCash"), gameObject, "OpenCashChargingPage", 2);
+				Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, transform.position.z - 5), Localization.instance.Get("noCash"), gameObject, "OpenCashChargingPage", (int)MessageCode.GoToShop_Cash);
 			}
 			return;
 		}

@@ -37,7 +37,7 @@ public class Mng_BtnFunction : MonoBehaviour
 	void Click_Map()			{ Setting.NextSceneFlag = 3; Application.LoadLevel(4); }
 	void Click_Home()			{ Setting.NextSceneFlag = 2; Application.LoadLevel(4); }
 	void Click_Character()		{ Mng_MessageBox.instance.CreateMessageBox_SATI_MINISATI(BoxPos, CV.POPUP.SATI); }
-	void Click_Dictionary()		{ Mng_MessageBox.instance.CreateMessageBox_Dictionary(BoxPos, 0, null); }
+	void Click_Dictionary()		{ Mng_MessageBox.instance.CreateMessageBox_Dictionary(BoxPos, (int)CV.Dictionary.SATI, null); }
 	void Click_Option()			{ Mng_MessageBox.instance.CreateMessageBox_Option(BoxPos, MessageBox_Option.STATE.Main); }
 	void Click_DailyMission()	{ Mng_MessageBox.instance.CreateMessageBox_DailyMission(BoxPos); }
 	void Click_Shop()			{ Mng_MessageBox.instance.CreateMessageBox_SaleStore(BoxPos); }

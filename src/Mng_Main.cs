@@ -79,7 +79,7 @@ public class Mng_Main : MonoBehaviour
 	/// </summary>
 	public void ResetGame()
 	{
-		Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, -130), Localization.instance.Get("QResetGame"), gameObject, "ResetGameYes", 0);
+		Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0, 0, -130), Localization.instance.Get("QResetGame"), gameObject, "ResetGameYes", (int)MessageCode.NotPackedMessage);
 	}
 	
 	/// <summary>
