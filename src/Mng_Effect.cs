@@ -68,9 +68,6 @@ public class Mng_Effect : MonoBehaviour
 	
 	#region Pooled effects
 	/// <summary>
-	/// A hidden alarm is used again, else a new one is made; the caller places it and calls Appear.
-	/// </summary>
-	/// <summary>
 	/// A missile that an enemy fires at the earth, from the pool.
 	/// </summary>
 	public void SpawnMissile(EnemiesType enemyType, float Damage, Vector3 Pos)
@@ -78,6 +75,9 @@ public class Mng_Effect : MonoBehaviour
 		GetPooled(listMissile, Pf_EnemyMissile).Init(Pos, Damage);
 	}
 
+	/// <summary>
+	/// A hidden alarm is used again, else a new one is made; the caller places it and calls Appear.
+	/// </summary>
 	public Effect_DangerAlarm GetPooledEffectEffectDangerAlram()
 	{
 		return GetPooled(listDangerAlarm, Pf_EffectDangerAlarm);
