@@ -23,15 +23,15 @@ public class AnalyticsManager : MonoBehaviour
 	/// </summary>
 	public static void Event_TutorialComplete()
 	{
-		int @int = PlayerPrefs.GetInt("AnalyticTutorialComplete", 0);
-		if (GameData.userinfo.ClearRound.get() == 5 && GameData.userinfo.ClearEpisode.get() == 0 && @int != 1)
+		int tutorialReported = PlayerPrefs.GetInt("AnalyticTutorialComplete", 0);
+		if (GameData.userinfo.ClearRound.get() == 5 && GameData.userinfo.ClearEpisode.get() == 0 && tutorialReported != 1)
 		{
 			PlayerPrefs.SetInt("AnalyticTutorialComplete", 1);
 			AnalyticsManager.SendEvent("SpecialEvent", "Tutorial_Complete", string.Empty, string.Empty);
 		}
 		if ((GameData.userinfo.ClearRound.get() > 5 && GameData.userinfo.ClearEpisode.get() == 0) || GameData.userinfo.ClearEpisode.get() > 0)
 		{
-			if (@int != 1)
+			if (tutorialReported != 1)
 			{
 				PlayerPrefs.SetInt("AnalyticTutorialComplete", 1);
 			}
@@ -44,27 +44,27 @@ public class AnalyticsManager : MonoBehaviour
 	/// </summary>
 	public static void Event_LoyalUser()
 	{
-		string @string = PlayerPrefs.GetString("AnalyticLoyalUser", string.Empty);
-		if (string.IsNullOrEmpty(@string))
+		string firstLaunchStamp = PlayerPrefs.GetString("AnalyticLoyalUser", string.Empty);
+		if (string.IsNullOrEmpty(firstLaunchStamp))
 		{
 			PlayerPrefs.SetString("AnalyticLoyalUser", DateTime.Now.ToString("yyyyMMddHHmmss"));
 		}
 		else
 		{
-			DateTime d = DateTime.ParseExact(@string, "yyyyMMddHHmmss", null);
+			DateTime d = DateTime.ParseExact(firstLaunchStamp, "yyyyMMddHHmmss", null);
 			TimeSpan timeSpan = GameData.GetCurrentServerTime - d;
 			// Convert.ToInt32 rounds to the nearest whole day, so 6.5 days counts as 7 (6.5 rounds
 			// to 6 but 6.6 rounds to 7).
-			int num = Convert.ToInt32(timeSpan.TotalDays);
-			if (num >= 7)
+			int days = Convert.ToInt32(timeSpan.TotalDays);
+			if (days >= 7)
 			{
-				int @int = PlayerPrefs.GetInt("AnalyticDayChecker", 0);
+				int lastReportedDays = PlayerPrefs.GetInt("AnalyticDayChecker", 0);
 				// The event fires at most once per new day count, for example at 7, then 8 and so
 				// on. It repeats daily once the 7-day threshold is reached, rather than firing a
 				// single time.
-				if (num > @int)
+				if (days > lastReportedDays)
 				{
-					PlayerPrefs.SetInt("AnalyticDayChecker", num);
+					PlayerPrefs.SetInt("AnalyticDayChecker", days);
 					AnalyticsManager.SendEvent("SpecialEvent", "Loyal_User", string.Empty, string.Empty);
 				}
 			}

@@ -10,18 +10,18 @@ public struct CVSkeleton
 	/// </summary>
 	public static string GetSkinName(EnemiesType enemyType, int EpisodeIndex, int StageIndex)
 	{
-		int num = 0;
+		int stageBand = 0;
 		if (StageIndex < 10)
 		{
-			num = 0;
+			stageBand = 0;
 		}
 		else if (StageIndex < 20)
 		{
-			num = 1;
+			stageBand = 1;
 		}
 		else
 		{
-			num = 2;
+			stageBand = 2;
 		}
 		// An enemy type not listed below leaves this empty, so the caller receives an empty skin
 		// name.
@@ -36,7 +36,7 @@ public struct CVSkeleton
 			switch (EpisodeIndex)
 			{
 			case 0:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -50,7 +50,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 1:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "4";
@@ -64,7 +64,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 2:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "7";
@@ -78,7 +78,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 3:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "10";
@@ -92,7 +92,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 4:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "13";
@@ -106,7 +106,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 5:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "16";
@@ -126,7 +126,7 @@ public struct CVSkeleton
 			switch (EpisodeIndex)
 			{
 			case 0:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -140,7 +140,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 1:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "4";
@@ -154,7 +154,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 2:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "7";
@@ -168,7 +168,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 3:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "10";
@@ -182,7 +182,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 4:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "13";
@@ -196,7 +196,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 5:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "16";
@@ -218,7 +218,7 @@ public struct CVSkeleton
 			switch (EpisodeIndex)
 			{
 			case 0:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -232,7 +232,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 1:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "3";
@@ -246,7 +246,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 2:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "6";
@@ -260,7 +260,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 3:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "9";
@@ -274,7 +274,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 4:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "12";
@@ -288,7 +288,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 5:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "15";
@@ -304,7 +304,7 @@ public struct CVSkeleton
 			// Only Orange has an episode 6 entry, and it is defined for band 0 only. Later bands
 			// keep the "18" fallback.
 			case 6:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "18";
@@ -318,7 +318,7 @@ public struct CVSkeleton
 			switch (EpisodeIndex)
 			{
 			case 0:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -332,7 +332,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 1:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "4";
@@ -346,7 +346,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 2:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "7";
@@ -360,7 +360,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 3:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "10";
@@ -374,7 +374,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 4:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "13";
@@ -388,7 +388,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 5:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "16";
@@ -410,7 +410,7 @@ public struct CVSkeleton
 			switch (EpisodeIndex)
 			{
 			case 0:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -424,7 +424,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 1:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -438,7 +438,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 2:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "2";
@@ -452,7 +452,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 3:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "5";
@@ -466,7 +466,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 4:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "8";
@@ -485,7 +485,7 @@ public struct CVSkeleton
 			switch (EpisodeIndex)
 			{
 			case 0:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -499,7 +499,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 1:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -513,7 +513,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 2:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "4";
@@ -527,7 +527,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 3:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "7";
@@ -548,7 +548,7 @@ public struct CVSkeleton
 			switch (EpisodeIndex)
 			{
 			case 0:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -562,7 +562,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 1:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -576,7 +576,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 2:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -590,7 +590,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 3:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "4";
@@ -604,7 +604,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 4:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "7";
@@ -625,7 +625,7 @@ public struct CVSkeleton
 			switch (EpisodeIndex)
 			{
 			case 0:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -639,7 +639,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 1:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -653,7 +653,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 2:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -667,7 +667,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 3:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -681,7 +681,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 4:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "4";
@@ -695,7 +695,7 @@ public struct CVSkeleton
 				}
 				break;
 			case 5:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "7";
@@ -886,18 +886,18 @@ public struct CVSkeleton
 	public static string GetSkinNameGrapeEgg(GrapeType grapeType, int EpisodeIndex, int StageIndex)
 	{
 		string result = string.Empty;
-		int num = 0;
+		int stageBand = 0;
 		if (StageIndex < 10)
 		{
-			num = 0;
+			stageBand = 0;
 		}
 		else if (StageIndex < 20)
 		{
-			num = 1;
+			stageBand = 1;
 		}
 		else
 		{
-			num = 2;
+			stageBand = 2;
 		}
 		switch (grapeType)
 		{
@@ -906,7 +906,7 @@ public struct CVSkeleton
 			switch (EpisodeIndex)
 			{
 			case 3:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "1";
@@ -926,7 +926,7 @@ public struct CVSkeleton
 			switch (EpisodeIndex)
 			{
 			case 3:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "2";
@@ -947,7 +947,7 @@ public struct CVSkeleton
 			switch (EpisodeIndex)
 			{
 			case 3:
-				switch (num)
+				switch (stageBand)
 				{
 				case 0:
 					result = "3";

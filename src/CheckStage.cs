@@ -156,24 +156,22 @@ public class CheckStage : MonoBehaviour
                         state = 2;
                     }
 
-                    int curStar = 0;
-                    int curEpisode = 0;
+                    int clearEpisode = 0;
+                    int clearRound = 0;
                     if (curMissionLevel > 0)
                     {
-                        curStar = GameData.userinfo.ClearHardEpisode.@get();
-                        curEpisode = GameData.userinfo.ClearHardRound.@get();
+                        clearEpisode = GameData.userinfo.ClearHardEpisode.@get();
+                        clearRound = GameData.userinfo.ClearHardRound.@get();
                     }
                     else
                     {
-                        curStar = GameData.userinfo.ClearEpisode.@get();
-                        curEpisode = GameData.userinfo.ClearRound.@get();
+                        clearEpisode = GameData.userinfo.ClearEpisode.@get();
+                        clearRound = GameData.userinfo.ClearRound.@get();
                     }
 
-                    // Cleared-progress fields hold episode and stage indices, but the names are
-                    // swapped: curStar holds the cleared episode and curEpisode holds the cleared
-                    // stage. The star is hidden only on the stage that exactly matches the saved
-                    // progress position.
-                    if ((int)myStage == curEpisode && (int)myEpisode == curStar)
+                    // The star is hidden only on the stage that exactly matches the saved progress
+                    // position.
+                    if ((int)myStage == clearRound && (int)myEpisode == clearEpisode)
                     {
                         Ps_Star.gameObject.SetActive(false);
                     }

@@ -168,10 +168,8 @@ public class Effect_Fusion : MonoBehaviour
 
 	private void NameSetting(int number)
 	{
-		Color gradeForColor = GetGradeForColor(number);
-		Fnt_Name.Color = gradeForColor;
-		string text = string.Format("{0}!", GameData.SetMiniSATIName(number));
-		Fnt_Name.Text = text;
+		Fnt_Name.Color = GetGradeForColor(number);
+		Fnt_Name.Text = string.Format("{0}!", GameData.SetMiniSATIName(number));
 		Fnt_Name.gameObject.SetActive(false);
 	}
 
@@ -305,22 +303,21 @@ public class Effect_Fusion : MonoBehaviour
 	private void OpenShare()
 	{
 		FrequencyFunction.OneShotAudio("Sounds/UI/button_click");
-		bool activeInHierarchy = Go_ShareObj.activeInHierarchy;
-		Go_ShareObj.SetActive(!activeInHierarchy);
+		Go_ShareObj.SetActive(!Go_ShareObj.activeInHierarchy);
 	}
 
 	private void PictureShare()
 	{
 		FrequencyFunction.OneShotAudio("Sounds/UI/button_click");
-		string text = System.IO.Path.Combine(Application.persistentDataPath, "Pickup.png");
+		string imagePath = System.IO.Path.Combine(Application.persistentDataPath, "Pickup.png");
 		// Strips the "!" that NameSetting appends, leaving the bare pet name for the share
 		// message.
-		string str = Fnt_Name.text.Split('!')[0];
-		string text2 = string.Format(Localization.instance.Get("ShareMentPetGacha_Fusion"), str);
-		string message = Mng_Text.CombineString(text2, PluginIDManager.Instance.GetAppStoreLink());
+		string petName = Fnt_Name.text.Split('!')[0];
+		string shareMent = string.Format(Localization.instance.Get("ShareMentPetGacha_Fusion"), petName);
+		string message = Mng_Text.CombineString(shareMent, PluginIDManager.Instance.GetAppStoreLink());
 		if (NotificationManager.Instance != null)
 		{
-			NotificationManager.Instance.OpenActionSheetWithImagePath(text, message);
+			NotificationManager.Instance.OpenActionSheetWithImagePath(imagePath, message);
 		}
 		if (Mng_DailyMission.Instance != null)
 		{

@@ -128,13 +128,13 @@ public class EnemiesBaseAI : MonoBehaviour
 	/// </summary>
 	private void SetLevel(int SheetLevel)
 	{
-		int TmpEpisode = GameManager.MissionLevel.get();
-		int TmpLevel = GameManager.EpisodeIndex.get();
+		int TmpMissionLevel = GameManager.MissionLevel.get();
+		int TmpEpisode = GameManager.EpisodeIndex.get();
 		int TmpStage = GameManager.StageIndex.get();
 		int TmpIndex = -1;
 		if(enemyType!=EnemiesType.TutorialApple0 && enemyType!=EnemiesType.TutorialApple1 && enemyType!=EnemiesType.TutorialApple2)
 		{
-			TmpIndex = CVEnemiesLevel.GetLevelOfEnemies(TmpEpisode, TmpLevel, TmpStage);
+			TmpIndex = CVEnemiesLevel.GetLevelOfEnemies(TmpMissionLevel, TmpEpisode, TmpStage);
 		}
 		if(TmpIndex<0)
 			TmpIndex = SheetLevel;
@@ -142,8 +142,8 @@ public class EnemiesBaseAI : MonoBehaviour
 
 		// Grapes keep their own skin, so SetSkin is not called for them.
 		if(enemyType!=EnemiesType.Grape && enemyType!=EnemiesType.GrapeEgg)
-			skeletonEnemy.SetSkin(enemyType, TmpLevel, TmpStage);
-		BookManager.MeetEnemy(enemyType, TmpLevel, TmpStage);
+			skeletonEnemy.SetSkin(enemyType, TmpEpisode, TmpStage);
+		BookManager.MeetEnemy(enemyType, TmpEpisode, TmpStage);
 	}
 
 	/// <summary>
@@ -632,9 +632,7 @@ public class EnemiesBaseAI : MonoBehaviour
 		}
 		else
 		{
-			Mng_Wave TmpObj_Mng_Wave = null;
-			
-			TmpObj_Mng_Wave = GameObject.FindObjectOfType(typeof(Mng_Wave)) as Mng_Wave;
+			Mng_Wave TmpObj_Mng_Wave = GameObject.FindObjectOfType(typeof(Mng_Wave)) as Mng_Wave;
 			if(TmpObj_Mng_Wave!=null)
 				TmpObj_Mng_Wave.DecreaseFeverTime(Damage);
 		}
@@ -1605,13 +1603,13 @@ public class EnemiesBaseAI : MonoBehaviour
 		int OriginLevel = Level;
 		if(enemyType==EnemiesType.TutorialApple2 && Level>0)
 			Level = 0;
-		int TmpEpisode = GameManager.MissionLevel.get();
+		int TmpMissionLevel = GameManager.MissionLevel.get();
 		if(Mng_Wave.playType!=PlayType.SafeReturn)
-			MovingSpeed = CVEnemiesAbilities.GetEnemySpeed(TmpEpisode, enemyType, Level);
+			MovingSpeed = CVEnemiesAbilities.GetEnemySpeed(TmpMissionLevel, enemyType, Level);
 		else
 			MovingSpeed = CVEnemiesAbilities.GetEnemySpeed(0, enemyType, Level);
-		TotalLife = CVEnemiesAbilities.GetEnemyLife(TmpEpisode, enemyType, OriginLevel);
-		Damage = CVEnemiesAbilities.GetEnemyDamage(TmpEpisode, enemyType, Level);
+		TotalLife = CVEnemiesAbilities.GetEnemyLife(TmpMissionLevel, enemyType, OriginLevel);
+		Damage = CVEnemiesAbilities.GetEnemyDamage(TmpMissionLevel, enemyType, Level);
 		
 		// Small golden fruit get a token life so any hit kills them.
 		if(IsGoldenFruit() && enemyType!=EnemiesType.GoldenAppleBig)

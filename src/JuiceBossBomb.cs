@@ -52,14 +52,14 @@ public class JuiceBossBomb : MonoBehaviour {
 		// 1-second delay.
 		GO.transform.parent = null;
 		Destroy( GO, 1.0f );
-		bool ExistParticle = true;
+		bool NoParticleLeft = true;
 		for( int i = 0; i < this.PS_Particles.Length; ++i ) {
 			if( this.PS_Particles[i] != null ) {
-				ExistParticle = false;
+				NoParticleLeft = false;
 				break;
 			}
 		}
-		if( ExistParticle ) {
+		if( NoParticleLeft ) {
 			Destroy( this.gameObject );
 		}
 	}

@@ -335,11 +335,11 @@ public class JuiceParent : MonoBehaviour
         if (0 < n_LackCount) //if cube isn't completed
         {
             PreventDuplicateFlag = false;
-            string NotEnough_BronzeMent = string.Format(Localization.instance.Get("UIRefrigerator_NotEnough"), n_LackCount, (n_LackCount * 10));
+            string NotEnough_SilverMent = string.Format(Localization.instance.Get("UIRefrigerator_NotEnough"), n_LackCount, (n_LackCount * 10));
 
             if(Mng_MessageBox.instance != null)
             {
-                Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0f ,0f ,this.transform.position.z-10f), NotEnough_BronzeMent, this.gameObject, "GoAnim_Silver", 0);
+                Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0f ,0f ,this.transform.position.z-10f), NotEnough_SilverMent, this.gameObject, "GoAnim_Silver", 0);
             }
         }
         else // Complete!
@@ -397,11 +397,11 @@ public class JuiceParent : MonoBehaviour
         if (0 < n_LackCount) //if cube isn't completed
         {
             PreventDuplicateFlag = false;
-            string NotEnough_BronzeMent = string.Format(Localization.instance.Get("UIRefrigerator_NotEnough"), n_LackCount, (n_LackCount * 10));
+            string NotEnough_GoldMent = string.Format(Localization.instance.Get("UIRefrigerator_NotEnough"), n_LackCount, (n_LackCount * 10));
 
             if(Mng_MessageBox.instance != null)
             {
-                Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0f ,0f ,this.transform.position.z-10f), NotEnough_BronzeMent, this.gameObject, "GoAnim_Gold", 0);
+                Mng_MessageBox.instance.CreateMessageBox_YesNo(new Vector3(0f ,0f ,this.transform.position.z-10f), NotEnough_GoldMent, this.gameObject, "GoAnim_Gold", 0);
             }
         }
         else // Complete!

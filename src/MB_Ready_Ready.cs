@@ -15,16 +15,14 @@ public class MB_Ready_Ready : MonoBehaviour {
         // N0 adds group separators, for example 12345 is shown as "12,345" in an English culture.
         fnt_Score.Text = bestScore.ToString( "N0" );
 
-        int starCount = 0;
-        starCount = sr.ScoreLevel;
-        SetStarCount( starCount );
+        SetStarCount( sr.ScoreLevel );
 
 		// The flag is true only when the loaded scene is the Bath_Ready state.
-		bool heckFlag = false;
-		if(Application.loadedLevel == (int)GameState.Bath_Ready)heckFlag = true;
+		bool isUsedLocalData = false;
+		if(Application.loadedLevel == (int)GameState.Bath_Ready)isUsedLocalData = true;
 
 		if(MessageBox_Ready.instance != null) 
-			MessageBox_Ready.instance.RenewRank(missionLevel, episode, stage, heckFlag, sr);
+			MessageBox_Ready.instance.RenewRank(missionLevel, episode, stage, isUsedLocalData, sr);
 
 		// 출력 좌표 보정
         Go_Score.transform.localPosition = new Vector3( 0.0f, 200.0f, -2.0f );

@@ -283,11 +283,11 @@ public class MessageBox_Advertise : MessageBoxParent
 		if (time < 0)
 		{
 			/// 설정된 시간보다 이전시에만 보상 재지급함. 
-			int cash = CV.GetLevelOfAdvertise(SelectedReward.Seed, GameData.userinfo.Level.get());
+			int seedGold = CV.GetLevelOfAdvertise(SelectedReward.Seed, GameData.userinfo.Level.get());
 
 			// Players low on gold get seeds: with a level value of 100, gold at or below 150 gives
 			// Seed.
-			if (cash * 1.5f >= GameData.userinfo.Gold.get())
+			if (seedGold * 1.5f >= GameData.userinfo.Gold.get())
 			{
 				rewardState = SelectedReward.Seed;
 			}else{
