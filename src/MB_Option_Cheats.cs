@@ -87,7 +87,7 @@ public class MB_Option_Cheats : MonoBehaviour
             // visited. Entries with Number 2 are kept because OpenAllCat owns them.
             for ( int i = GameData.furniture.Count - 1; i >= 0; i-- )
             {
-                if ( GameData.furniture[i].Number != 2 )
+                if ( GameData.furniture[i].Number != (int)CV.furniture.CAT )
                     GameData.furniture.Remove( GameData.furniture[i] );
             }
             // Type 2 gets only variant 0 here, and its full set comes from OpenAllCat. Type 3 gets
@@ -154,12 +154,12 @@ public class MB_Option_Cheats : MonoBehaviour
             // duplicates.
             for ( int i = GameData.furniture.Count - 1; i >= 0; i-- )
             {
-                if ( GameData.furniture[i].Number == 2 )
+                if ( GameData.furniture[i].Number == (int)CV.furniture.CAT )
                     GameData.furniture.Remove( GameData.furniture[i] );
             }
             for ( int i = 0 ; i < 8; i++ )
             {
-                GameData.furniture.Add( new FURNITURE( 2, i ) );
+                GameData.furniture.Add( new FURNITURE( (int)CV.furniture.CAT, i ) );
             }
 
             

@@ -83,31 +83,31 @@ public class MB_Ready_Start : MonoBehaviour
         Vector3 firstPos = listBtn[0].transform.localPosition;
         // Buttons are 130 apart and centred on x = 0. The first offset is -65 * (count - 1), so
         // with 3 buttons they sit at -130, 0 and 130.
-        int memory = 130;
-        int firstMemory = 0;
+        int spacing = 130;
+        int firstX = 0;
         // 創造第一個按鈕的initial
         if (listBtn.Count == 4)
         {
-            firstMemory = (-195);
+            firstX = (-195);
         }
         else if (listBtn.Count == 3)
         {
-            firstMemory = (-130);
+            firstX = (-130);
         }
         else if (listBtn.Count == 2)
         {
-            firstMemory = (-65);
+            firstX = (-65);
         }
         else if (listBtn.Count == 1)
         {
-            firstMemory = 0;
+            firstX = 0;
         }
 
         for (int i = 0; i < listBtn.Count; i++)
         {
             // Only x is recomputed. y and z are taken from the first button, so every button
             // shares the team button's row.
-            listBtn[i].transform.localPosition = new Vector3(firstMemory + (memory * i), firstPos.y, firstPos.z);
+            listBtn[i].transform.localPosition = new Vector3(firstX + (spacing * i), firstPos.y, firstPos.z);
 
             listBtn[i].SetActive(true);
         }
@@ -219,12 +219,12 @@ public class MB_Ready_Start : MonoBehaviour
                 ForceDestroyUpgradeGuide(Btn_Pet.gameObject);
 
                 // Level 4 is treated as a pet's cap, so hints appear only for pets still below it.
-                if (GameData.GetSelectedPetLevel(0) < 4)
+                if (GameData.GetSelectedPetLevel(0) < Mng_Upgrade.MiniSATIMaxLevel)
                 {
                     ShowUpgradeGuide(UI_SetReady_SATIMiniSATI.Instance.Fnt_MiniSATIUpgradeMessage.gameObject);
                 }
 
-                if (GameData.GetSelectedPetLevel(1) < 4)
+                if (GameData.GetSelectedPetLevel(1) < Mng_Upgrade.MiniSATIMaxLevel)
                 {
                     ShowUpgradeGuide(UI_SetReady_SATIMiniSATI.Instance.Fnt_MiniSATIUpgradeMessage2.gameObject);
                 }
@@ -389,23 +389,21 @@ public class MB_Ready_Start : MonoBehaviour
             // earth upgrade only after a failed run at difficulty 1.
             if (difficultLevel >= 2)
             {
-                // Despite its name, this flag is true while SATI level is still below 39, so a
-                // hint is shown. The pet flags likewise mean "below 4".
-                bool isEarthMaxLevel = GameData.GetSelectedSATILevel < 39 ? true : false;
-                bool isPet01MaxLevel = GameData.GetSelectedPetLevel(0) < 4 ? true : false;
-                bool isPet02MaxLevel = GameData.GetSelectedPetLevel(1) < 4 ? true : false;
+                bool canUpgradeSATI = GameData.GetSelectedSATILevel < Mng_Upgrade.SATIMaxLevel ? true : false;
+                bool canUpgradePet0 = GameData.GetSelectedPetLevel(0) < Mng_Upgrade.MiniSATIMaxLevel ? true : false;
+                bool canUpgradePet1 = GameData.GetSelectedPetLevel(1) < Mng_Upgrade.MiniSATIMaxLevel ? true : false;
 
-                if (isEarthMaxLevel)
+                if (canUpgradeSATI)
                 {
                     ShowUpgradeGuide(Btn_SATI.gameObject);
                 }
 
-                if (isPet01MaxLevel || isPet02MaxLevel)
+                if (canUpgradePet0 || canUpgradePet1)
                 {
                     ShowUpgradeGuide(Btn_Pet.gameObject);
                 }
 
-                if (isEarthMaxLevel || isPet01MaxLevel || isPet02MaxLevel)
+                if (canUpgradeSATI || canUpgradePet0 || canUpgradePet1)
                 {
                     MessageBox_Ready.instance.ShowFingerFlag = true;
                 }
@@ -425,13 +423,13 @@ public class MB_Ready_Start : MonoBehaviour
 
                     if (difficultLevel == PlayerPrefs.GetInt("SaveLevelOfStage"))
                     {
-                        bool isEarthMaxLevel = GameData.userinfo.EarthLevel.get() < 39 ? true : false;
+                        bool canUpgradeEarth = GameData.userinfo.EarthLevel.get() < Mng_Upgrade.EarthMaxLevel ? true : false;
 
-                        if (isEarthMaxLevel)
+                        if (canUpgradeEarth)
                         {
                             ShowUpgradeGuide(Btn_Earth.gameObject);
 
-                            if (isEarthMaxLevel)
+                            if (canUpgradeEarth)
                             {
                                 MessageBox_Ready.instance.ShowFingerFlag = true;
                             }
@@ -448,7 +446,7 @@ public class MB_Ready_Start : MonoBehaviour
     public void EarthRefresh()
     {
         // Level 39 is the earth cap. At the cap the price is cleared and the seed icon hidden.
-        if (GameData.userinfo.EarthLevel.get() < 39)
+        if (GameData.userinfo.EarthLevel.get() < Mng_Upgrade.EarthMaxLevel)
         {
             if (EarthUpgrade_Seed.activeInHierarchy == false) EarthUpgrade_Seed.SetActive(true);
             Fnt_EarthUpgradePrice.Text = Mng_Price.EarthPrice(GameData.userinfo.EarthLevel.get());

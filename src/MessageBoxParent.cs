@@ -56,9 +56,7 @@ public class MessageBoxParent : MonoBehaviour
 		float animTime = 0.5f;
 		StartQuitFlag(animTime);
 		
-		// The 0.5 scale time matches animTime; change both together or input unlocks too early or
-		// late.
-		Mng_UIMoving.Instance.UIMove_ScaleUp(gameObject, 0.5f);
+		Mng_UIMoving.Instance.UIMove_ScaleUp(gameObject, animTime);
 	}
 	
 	protected void Anim_Show(Vector3 TmpPos)

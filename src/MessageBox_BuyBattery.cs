@@ -76,7 +76,7 @@ public class MessageBox_BuyBattery : MessageBoxParent
 		FrequencyFunction.OneShotAudio("Sounds/UI/button_click");
 
 		// Both refill paths require fewer than 5 batteries.
-		if (GameData.userinfo.Fatigability.get() < 5)
+		if (GameData.userinfo.Fatigability.get() < Mng_Fatigability.MaxCount)
 		{
 			DateTime openTime = GameData.GetCurrentServerTime;
 
@@ -118,7 +118,7 @@ public class MessageBox_BuyBattery : MessageBoxParent
 	{
 		int priceScale = PlayerPrefs.GetInt("BatteryPriceScale", 0);
 
-		if (GameData.userinfo.Fatigability.get() < 5)
+		if (GameData.userinfo.Fatigability.get() < Mng_Fatigability.MaxCount)
 		{
 			// The price is read before the increment, so the cash charged matches the price shown:
 			// with priceScale 2, the cost is 3.

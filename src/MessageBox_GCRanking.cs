@@ -212,7 +212,7 @@ public class MessageBox_GCRanking : MessageBoxParent
 			}
 
 			// 최대 30개씩만 만들어줌
-			for(int i=0; i<30; i++)
+			for(int i=0; i<CVEnemiesLevel.StageCountOfEpisode; i++)
 			{
 				StageRecord record = StageManager.GetStageRecord(type, episode, i);
 

@@ -52,7 +52,6 @@ public class MessageBox_MiniSATIInfo : MessageBoxParent
 		int type = -1;
         int petClass = 0;
         int petProp = 0;
-        int temp = 0;
 		
 		// 선택된 미니사티의 인덱스가 유효하다면
 		if ( miniSATIIndex >= 0 && miniSATIIndex < GameData.pets.Count )
@@ -64,7 +63,7 @@ public class MessageBox_MiniSATIInfo : MessageBoxParent
             petProp = petInfo.GetProperties();	// 미니사티의 특성치를 가져옴
             
             // 미니사티의 레벨이 최대 레벨이 아니라면
-            if ( petInfo.Level != ( 4 + temp ) )
+            if ( petInfo.Level != Mng_Upgrade.MiniSATIMaxLevel )
             {
                 Btn_Upgrade.methodToInvoke = "Upgrade";
                 Btn_Upgrade.Text = Localization.instance.Get("BtnUpgrade");
