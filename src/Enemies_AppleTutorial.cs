@@ -7,8 +7,7 @@ public class Enemies_AppleTutorial : EnemiesBaseAI
 	// Use this for initialization
   public override void InitListener()
   {// override
-    Vector3 tmpV3 = Mng_Earth.Tf_CenterOfEarth.position;
-    SetMovingDirection(tmpV3);
+    SetMovingDirection(Mng_Earth.Tf_CenterOfEarth.position);
   }
 
 	void FixedUpdate () 

@@ -8,8 +8,7 @@ public class Enemies_Pear : EnemiesBaseAI
   // Use this for initialization
   public override void InitListener()
   {// override
-    Vector3 tmpV3 = Mng_Earth.Tf_CenterOfEarth.position;
-    SetMovingDirection(tmpV3);
+    SetMovingDirection(Mng_Earth.Tf_CenterOfEarth.position);
   }
 
   void FixedUpdate()

@@ -117,8 +117,7 @@ public class GameData : MonoBehaviour
                 SATI sdata = satis[i];
                 if (GetSelectedSATIType == sdata.Type.get())
                 {
-                    float d = (satis[i].GetDamage());
-                    satiDamage = d;
+                    satiDamage = satis[i].GetDamage();
                     break;
                 }
             }
@@ -141,8 +140,7 @@ public class GameData : MonoBehaviour
                 {
                     if (index == i)
                     {
-                        float d = (pets[i].GetDamage());
-                        petDamage = d;
+                        petDamage = pets[i].GetDamage();
                         break;
                     }
                 }
@@ -162,8 +160,7 @@ public class GameData : MonoBehaviour
                 {
                     if (index == i)
                     {
-                        float d = (pets[i].GetDamage());
-                        petDamage = d;
+                        petDamage = pets[i].GetDamage();
                         break;
                     }
                 }
@@ -280,11 +277,9 @@ public class GameData : MonoBehaviour
     /// </summary>
     private static float GetRockpetIncreaseDamageRate(int totalClass)
     {
-        float increaseDamageRatebyRockPet = 0f;
         int skillLevelbyRockPetLevel = RockPetSkllLevel(totalClass);
             
-        increaseDamageRatebyRockPet = FrequencyFunction.GetValueInArray(skillLevelbyRockPetLevel, CVPet.Rock_Normal_BonusDamageRate);
-        return increaseDamageRatebyRockPet;
+        return FrequencyFunction.GetValueInArray(skillLevelbyRockPetLevel, CVPet.Rock_Normal_BonusDamageRate);
     }
     
     public static int GetDifficultyLevel(int missonLevel, int episode, int stage)
@@ -743,22 +738,19 @@ public class GameData : MonoBehaviour
     {
         get
         {
-            DateTime result = DateTime.Now - TimeGapWithServerTime;
-            return result;
+            return DateTime.Now - TimeGapWithServerTime;
         }
     }
 
     public static string SetSATIName(int mType)
     {
         string key = string.Format("SATI{0}Name", mType);
-        string mTitle = Localization.instance.Get(key);
-        return mTitle;
+        return Localization.instance.Get(key);
     }
     public static string SetSATINote(int mNumber)
     {
         string key = string.Format("SATI{0}Note", mNumber);
-        string mNote = Localization.instance.Get(key);
-        return mNote;
+        return Localization.instance.Get(key);
     }
     public static string SetFruitName(int FruitDicType)
     {
@@ -1218,14 +1210,12 @@ public class GameData : MonoBehaviour
     public static string SetMiniSATIName(int mType)
     {
         string key = string.Format("miniSATI{0}", mType);
-        string mTitle = Localization.instance.Get(key);
-        return mTitle;
+        return Localization.instance.Get(key);
     }
     public static string SetMiniSATINote(int mType)
     {
         string key = string.Format("miniSATINote{0}", mType);
-        string mNote = Localization.instance.Get(key);
-        return mNote;
+        return Localization.instance.Get(key);
     }
 
     /// <summary>
@@ -2645,7 +2635,7 @@ public class GameData : MonoBehaviour
             ArrayList SATIList = new ArrayList();
             for (int i = 0; i < satis.Count; i++)
             {
-                SATI aSATI = satis[i] as SATI;
+                SATI aSATI = satis[i];
                 Hashtable aSATIData = new Hashtable();
                 aSATIData["T"] = aSATI.Type.get();
                 aSATIData["L"] = aSATI.Level.get();
@@ -2662,7 +2652,7 @@ public class GameData : MonoBehaviour
             ArrayList PETList = new ArrayList();
             for (int i = 0; i < pets.Count; i++)
             {
-                Pet aPET = pets[i] as Pet;
+                Pet aPET = pets[i];
                 Hashtable aPETData = new Hashtable();
                 aPETData["T"] = aPET.Type.get();
                 aPETData["C"] = aPET.Code;
@@ -2680,7 +2670,7 @@ public class GameData : MonoBehaviour
             ArrayList FurnitureList = new ArrayList();
             for (int i = 0; i < furniture.Count; i++)
             {
-                FURNITURE furn = furniture[i] as FURNITURE;
+                FURNITURE furn = furniture[i];
                 Hashtable furnitureData = new Hashtable();
                 furnitureData["N"] = furn.Number;
                 furnitureData["I"] = furn.Index;
@@ -2703,7 +2693,7 @@ public class GameData : MonoBehaviour
             ArrayList BluePrintList = new ArrayList();
             for (int i = 0; i < blueprint.Count; i++)
             {
-                Blueprint aBluePrint = blueprint[i] as Blueprint;
+                Blueprint aBluePrint = blueprint[i];
                 Hashtable aBluePrintData = new Hashtable();
                 aBluePrintData["S"] = aBluePrint.SATIType.get();
                 aBluePrintData["C"] = aBluePrint.CurrentCount.get();
@@ -2721,7 +2711,7 @@ public class GameData : MonoBehaviour
             ArrayList Pet_GatchaProb = new ArrayList();
             for (int i = 0; i < GachaProb.Count; i++)
             {
-                PetGachaProbability aGachaProb = GachaProb[i] as PetGachaProbability;
+                PetGachaProbability aGachaProb = GachaProb[i];
                 Hashtable aGachaProbData = new Hashtable();
                 aGachaProbData["R"] = aGachaProb.RareIs_1.get();
                 aGachaProbData["1C"] = aGachaProb._1Star.get();
@@ -2866,8 +2856,7 @@ public class GameData : MonoBehaviour
 		// The table is JSON-encoded, then encrypted with the same flag (true) that LoadGameData
 		// passes when decrypting.
 		string decData = JSON.JsonEncode(saveHashTable);
-        string data = Encryptor.GetEncryptString(decData, true);
-        return data;
+        return Encryptor.GetEncryptString(decData, true);
     }
     private static void InitData()
     {
@@ -2953,8 +2942,7 @@ public class GameData : MonoBehaviour
 
     public static int GetLevelUpExp(int TmpLevel)
     {
-        int value = CVGoldExp.GetExpUserLevelUp(TmpLevel);       
-        return value;
+        return CVGoldExp.GetExpUserLevelUp(TmpLevel);
     }
 
     public static float GetExpPercent(int TmpLevel, int TmpExp)
@@ -3060,7 +3048,7 @@ public class GameData : MonoBehaviour
                 // when an entry with that number and the chosen index exists.
                 for (int i = 0; i < furniture.Count; i++)
                 {
-                    if (furniture[i].Number == 2 && furniture[i].Index == catResult)
+                    if (furniture[i].Number == (int)CV.furniture.CAT && furniture[i].Index == catResult)
                     {
                         isOwnCurrentSATI = true;
                         break;

@@ -48,13 +48,11 @@ public class MB_DailyMission : MonoBehaviour
         }
         else
         {
-            var progress = 0f;
             var count = mission.Count.get();
             var goalCount = mission.GoalCount.get();
             // A GoalCount of 0 gives infinity or NaN here, not an exception, because this is a
             // float division.
-            progress = ((float) count) / ((float) goalCount);
-            this.PgBar.Value = progress;
+            this.PgBar.Value = ((float) count) / ((float) goalCount);
             this.PgBar.Text = string.Format("{0}/{1}", count, goalCount);
         }
     }

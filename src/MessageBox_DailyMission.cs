@@ -140,8 +140,7 @@ public class MessageBox_DailyMission : MessageBoxParent
 		else
 		{
 			// An empty mission list gives 0/0, a NaN value.
-			float Value = (float)iAllClearCount/(float)dailyMission.Count;
-			PgBar_AllClear.Value = Value;
+			PgBar_AllClear.Value = (float)iAllClearCount/(float)dailyMission.Count;
 			PgBar_AllClear.Text = string.Format( "{0}/{1}", iAllClearCount, dailyMission.Count);
 		}
 	}

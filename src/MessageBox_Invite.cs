@@ -44,7 +44,7 @@ public class MessageBox_Invite : MessageBoxParent
         Fnt_Friends1.Text = string.Format(Localization.instance.Get("UIFriendsCount"), 10);
         Fnt_FriendsMent0.Text = string.Format(Localization.instance.Get("UIInviteFriends1Ment"), CV_InviteReward[0], CV_InviteReward[1]);
         Fnt_FriendsMent1.Text = string.Format(Localization.instance.Get("UIInviteFriends10Ment"), CV_InviteReward[2]);
-        base.Show(this as MessageBoxParent, BoxSize.Half);
+        base.Show(this, BoxSize.Half);
         Anim_Show();
     }
     /// <summary>
@@ -131,13 +131,12 @@ public class MessageBox_Invite : MessageBoxParent
         {
             fnt0.Text = string.Format("x{0}", CV.InviteReward[0] * newCount);
         }
-        base.Show(this as MessageBoxParent, BoxSize.Half);
+        base.Show(this, BoxSize.Half);
         Anim_Show();
     }
     void CommonRefresh()
     {
-        string tempstr = string.Format(Localization.instance.Get("UIInviteMent"), 10, 7);
-        Fnt_Ment.Text = tempstr;
+        Fnt_Ment.Text = string.Format(Localization.instance.Get("UIInviteMent"), 10, 7);
     }
     /// <summary>
     /// IsComplete sets InviteBonusCash to 1 so the gem bonus is paid once.
