@@ -102,11 +102,11 @@ public class MessageBox_PickupContinueResult : MessageBoxParent
     {
         // The index is shifted by the number of slots removed by selling (6 - ShowingCount). For
         // example, with 20 pets, no sales and index 1, the value is 19.
-        int SatiName = GameData.pets.Count - (index - (6 - ShowingCount));
+        int petIndex = GameData.pets.Count - (index - (6 - ShowingCount));
 
         if (Mng_MessageBox.instance != null)
         {
-            Mng_MessageBox.instance.CreateMessageBox_MiniSATIInfo(new Vector3(0, 0, this.transform.position.z - 10), SatiName);
+            Mng_MessageBox.instance.CreateMessageBox_MiniSATIInfo(new Vector3(0, 0, this.transform.position.z - 10), petIndex);
         }
     }
 

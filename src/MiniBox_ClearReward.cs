@@ -103,17 +103,17 @@ public class MiniBox_ClearReward : MessageBoxParent
         {
             for(int i = 0; i < RewardIcons.Count; i++)
             {
-                bool TF = false;
+                bool isRewarded = false;
                 for (int j = 0; j < GoodsList.Count; j++)
                 {
                     if (i == GoodsList[j])
                     {
-                        TF = true;
+                        isRewarded = true;
                         break;
                     }
                 }
 
-                RewardIcons[i].SetActive(TF);
+                RewardIcons[i].SetActive(isRewarded);
             }
 
             // Visible icons are spread evenly: one in the centre, two at ±70, three at -140, 0 and

@@ -1123,7 +1123,7 @@ public class Mng_MessageBox : MonoBehaviour
 			return;
 		}
 		
-		bool IsShowNotice = false;
+		bool IsNoticeSuppressed = false;
 		if (Mng_Reward.Instance != null)
 		{
 			try
@@ -1135,13 +1135,13 @@ public class Mng_MessageBox : MonoBehaviour
 				System.TimeSpan ts = setTime - GameData.GetCurrentServerTime;
 				if (ts.TotalSeconds > 0)
 				{
-					IsShowNotice = true;
+					IsNoticeSuppressed = true;
 				}
 			}
 			catch {}		
 		}
 		
-		if (IsShowNotice)
+		if (IsNoticeSuppressed)
 		{
 			if (Mng_DailyGift.instance != null)
 			{

@@ -29,12 +29,12 @@ public class MovingDiameter : MonoBehaviour {
     }
 
     public Vector3 GetSpawnPosAtTopWithPercent(float Percent) {
-        // Despite the name, this value is in degrees; with the defaults, 0.5 gives 67.5 degrees.
-        float TmpRadian = (AngleOfLeft - AngleOfRight) * Percent + AngleOfRight;
+        // With the defaults, 0.5 gives 67.5 degrees.
+        float TmpDegree = (AngleOfLeft - AngleOfRight) * Percent + AngleOfRight;
         
         Vector3 TmpPos = Vector3.zero;
-        TmpPos.x = Mathf.Cos(TmpRadian / 180 * Mathf.PI);
-        TmpPos.y = Mathf.Sin(TmpRadian / 180 * Mathf.PI);
+        TmpPos.x = Mathf.Cos(TmpDegree / 180 * Mathf.PI);
+        TmpPos.y = Mathf.Sin(TmpDegree / 180 * Mathf.PI);
         TmpPos *= Radius;
 
         TmpPos += Mng_Earth.Tf_CenterOfEarth.position;

@@ -100,7 +100,7 @@ public class Popup_Dialogue : MonoBehaviour
 		gameObject.SetActive(true);
 		
 		//-1:small 0~99:big, 100~ :veryBig
-		bool IsNormalCharacter = true;
+		bool IsBossCharacter = true;
 		int TmpCharacterPlayAnimIndex = 0;
 		
 		string TmpLocalizationKey = string.Empty;
@@ -110,39 +110,39 @@ public class Popup_Dialogue : MonoBehaviour
 		case DialogueFace.DJ0:
 			TmpLocalizationKey = "UIDrK";
 			TmpCharacterPlayAnimIndex = 0;
-			// Named non-boss speakers play from PS_Character; every boss keeps IsNormalCharacter
+			// Named non-boss speakers play from PS_Character; every boss keeps IsBossCharacter
 			// true and plays from PS_Boss, so boss indices count separately from 0.
-			IsNormalCharacter = false;
+			IsBossCharacter = false;
 			break;
 		case DialogueFace.DJ1:
 			TmpLocalizationKey = "UIDrK";
 			TmpCharacterPlayAnimIndex = 1;
-			IsNormalCharacter = false;
+			IsBossCharacter = false;
 			break;
 		case DialogueFace.DJ2:
 			TmpLocalizationKey = "UIDrK";
 			TmpCharacterPlayAnimIndex = 2;
-			IsNormalCharacter = false;
+			IsBossCharacter = false;
 			break;
 		case DialogueFace.Staff:
 			TmpLocalizationKey = "UIStaff";
 			TmpCharacterPlayAnimIndex = 3;
-			IsNormalCharacter = false;
+			IsBossCharacter = false;
 			break;
 		case DialogueFace.SpaceMan:
 			TmpLocalizationKey = "UISpaceMan";
 			TmpCharacterPlayAnimIndex = 4;
-			IsNormalCharacter  = false;
+			IsBossCharacter  = false;
 			break;
 		case DialogueFace.Captain:
 			TmpLocalizationKey = "UICaptain";
 			TmpCharacterPlayAnimIndex = 5;
-			IsNormalCharacter = false;
+			IsBossCharacter = false;
 			break;
 		case DialogueFace.China:
 			TmpLocalizationKey = "UIChina";
 			TmpCharacterPlayAnimIndex = 6;
-			IsNormalCharacter = false;
+			IsBossCharacter = false;
 			break;
 		case DialogueFace.BossApple0:
 			TmpLocalizationKey = "UIApplianBoss0";
@@ -259,7 +259,7 @@ public class Popup_Dialogue : MonoBehaviour
 		
 		// An index outside the sprite's animation list leaves both portraits hidden instead of
 		// failing.
-		if (!IsNormalCharacter)
+		if (!IsBossCharacter)
 		{
 			if (TmpCharacterPlayAnimIndex >= 0 && TmpCharacterPlayAnimIndex < PS_Character.animations.Length)
 			{

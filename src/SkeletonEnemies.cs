@@ -1207,25 +1207,23 @@ public class SkeletonEnemies : MonoBehaviour
 		case EnemiesType.DragonFruit:
 			{
 					
-				// Passed as the delay argument of AddAnimation, so the looping clip is scheduled
-				// 0.5 seconds after the shoot clip starts. It is not a crossfade length.
-				float mixTime = 0.5f;
+				float delay = 0.5f;
 				switch (HPState) {
 				case 0:
 					anim.state.SetAnimation (0, "dragon_shoot", false);
-					anim.state.AddAnimation (0, "dragon_idle", true, mixTime);
+					anim.state.AddAnimation (0, "dragon_idle", true, delay);
 					break;
 				case 1:
 					anim.state.SetAnimation (0, "dragon_shoot_damage_01", false);
-					anim.state.AddAnimation (0, "dragon_damage_01", true, mixTime);
+					anim.state.AddAnimation (0, "dragon_damage_01", true, delay);
 					break;
 				case 2:
 					anim.state.SetAnimation (0, "dragon_shoot_damage_02", false);
-					anim.state.AddAnimation (0, "dragon_damage_02", true, mixTime);
+					anim.state.AddAnimation (0, "dragon_damage_02", true, delay);
 					break;
 				case 3:
 					anim.state.SetAnimation (0, "dragon_shoot_damage_03", false);
-					anim.state.AddAnimation (0, "dragon_damage_03", true, mixTime);
+					anim.state.AddAnimation (0, "dragon_damage_03", true, delay);
 					break;
 				}
 					

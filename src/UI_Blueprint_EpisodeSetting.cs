@@ -13,21 +13,21 @@ public class UI_Blueprint_EpisodeSetting : MonoBehaviour {
 	/// last act. Nothing is written unless this object has a PackedSprite.
 	/// </summary>
 	public void Refresh (int type) {
-		int typeNumber = GetSATITypeOfEpisode(type);
+		int episodeIndex = GetSATITypeOfEpisode(type);
 		PackedSprite ps = base.GetComponent<PackedSprite>();
 		if(null != ps) {
-			Fnt_Episode.Text = string.Format(Localization.instance.Get("TextGoal_Episode"), typeNumber + 1);
-			ps.PlayAnim(typeNumber);
+			Fnt_Episode.Text = string.Format(Localization.instance.Get("TextGoal_Episode"), episodeIndex + 1);
+			ps.PlayAnim(episodeIndex);
 			
-			int[] single = GetSATITypeOfAct(type);
-			if(single.Length > 0 && null != single) {
+			int[] actRange = GetSATITypeOfAct(type);
+			if(actRange.Length > 0 && null != actRange) {
 				// Equal first and last act shows one act; otherwise a range, both shown plus one.
-				if(single[0] == single[1]) {
-					Fnt_Act.Text = string.Format(Localization.instance.Get("UIAct0"), single[0] + 1);
+				if(actRange[0] == actRange[1]) {
+					Fnt_Act.Text = string.Format(Localization.instance.Get("UIAct0"), actRange[0] + 1);
 				}
 				else {
 					//Act0 ~ Act1
-					Fnt_Act.Text = string.Format(Localization.instance.Get("UIAct0_Act1"), single[0] + 1, single[1] + 1);
+					Fnt_Act.Text = string.Format(Localization.instance.Get("UIAct0_Act1"), actRange[0] + 1, actRange[1] + 1);
 				}
 			}
 		}

@@ -93,9 +93,9 @@ public class UI_MiniSATIInfo_Short : MonoBehaviour {
 			Pet pet = GameData.pets[selectPetIndex];
 			if(pet!=null){
 				SetOnOffItems(true);
-				int type = pet.GetClass();		//미니소닉 클래스 정보
+				int petClass = pet.GetClass();		//미니소닉 클래스 정보
 				
-				Ps_Class.PlayAnim(type);
+				Ps_Class.PlayAnim(petClass);
 				Vector3 classPos = Ps_Class.transform.localPosition;
 				// Keeps the class icon 4 units in front of the Spine model on z so the model never
 				// covers it.
@@ -120,7 +120,7 @@ public class UI_MiniSATIInfo_Short : MonoBehaviour {
 				if(pet.Level.get() < 4){		// 최대Level일때, 가격표시, 버튼 내용 변경
 					Btn_Upgarde.Text = Localization.instance.Get("BtnUpgrade");
 					Fnt_Price.gameObject.SetActive(true);
-					Fnt_Price.Text = Mng_Price.MiniSATIPrice(selectPetIndex, type);
+					Fnt_Price.Text = Mng_Price.MiniSATIPrice(selectPetIndex, petClass);
 				}else{
 					Btn_Upgarde.Text = Localization.instance.Get("BtnMaxLevel");
 					Fnt_Price.gameObject.SetActive(false);
@@ -176,12 +176,11 @@ public class UI_MiniSATIInfo_Short : MonoBehaviour {
 
 	void Upgrade(){
 		FrequencyFunction.OneShotAudio("Sounds/UI/button_click");
-		// Holds an index into GameData.pets, not a slot number, and is bounds-checked before use.
-		int curSlot = GameData.GetSelectedPetIndex(curSlotIndex.get());
-		if(curSlot >= 0 && curSlot < GameData.pets.Count){
+		int petIndex = GameData.GetSelectedPetIndex(curSlotIndex.get());
+		if(petIndex >= 0 && petIndex < GameData.pets.Count){
 			bool canUpgradePet = false;
 			if(Mng_Upgrade.Instance != null)
-				canUpgradePet = Mng_Upgrade.Instance.PetUpgrade(this.gameObject, curSlot);
+				canUpgradePet = Mng_Upgrade.Instance.PetUpgrade(this.gameObject, petIndex);
 			
 			if(canUpgradePet){
 				if(Mng_CharacterSetting.Instance != null)
