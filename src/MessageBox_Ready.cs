@@ -87,8 +87,7 @@ public class MessageBox_Ready : MessageBoxParent
         RefreshDifficultyLevel(false);
 
 		StageInfo myStageInfo = StageManager.GetStageInfo(myMissionLevel, myEpisode, myStage);
-		string temp = string.Format(Localization.instance.Get("Format_StageNormal"), myEpisode + 1, myStage + 1);
-		fnt_Title.Text = temp;
+		fnt_Title.Text = string.Format(Localization.instance.Get("Format_StageNormal"), myEpisode + 1, myStage + 1);
 		
 		// Forces the ready view and sets the exit button to "Die", so reopening after the start
 		// view always begins on the ready page.

@@ -62,8 +62,7 @@ public class MiniBox_SATI : MessageBoxParent
 					// 특정 위성 종류에 대해
 					if (index == GameData.satis[m].Type.get())
 					{
-						GameObject preObject = null;
-						preObject = Instantiate(Resources.Load("Prefabs/ListItem/LIC_SATI")) as GameObject;
+						GameObject preObject = Instantiate(Resources.Load("Prefabs/ListItem/LIC_SATI")) as GameObject;
 						if (preObject != null)
 						{
 							// Only x and y are scaled by the resolution factor; z is left as is.

@@ -64,14 +64,12 @@ public class MiniDictionary_SATI : MonoBehaviour
 	string SpecialSkillName(int type)
 	{
 		string key = string.Format("UISATI{0}SpecialName", type);
-		string value = Localization.instance.Get(key);
-		return value;
+		return Localization.instance.Get(key);
 	}
 
 	string SonicSkillName(int type)
 	{
 		string key = string.Format("UISATI{0}SonicName", type);
-		string value = Localization.instance.Get(key);
-		return value;
+		return Localization.instance.Get(key);
 	}
 }

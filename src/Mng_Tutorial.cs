@@ -1716,8 +1716,7 @@ public class Mng_Tutorial : MonoBehaviour {
 			// The finger sprite is pulled one unit toward the camera so it draws in front of the
 			// spline plane.
 			SetLeftFingerPos(Path.Spline.m_points[2].m_point - Vector3.forward);
-			Vector3 TmpPos1 = (Path.Spline.m_points[0].m_point + Path.Spline.m_points[2].m_point) * 0.5f;
-			Path.Spline.m_points[1].m_point = TmpPos1;
+			Path.Spline.m_points[1].m_point = (Path.Spline.m_points[0].m_point + Path.Spline.m_points[2].m_point) * 0.5f;
 		}
 		else {
 			Path.Spline.m_points[2].m_point = PS_TouchSecondIn.transform.position;

@@ -166,9 +166,7 @@ public class Popup_Pause : MonoBehaviour
 		
 		if (TmpPopup_YesNo != null)
 		{
-			string TmpMessage		= Localization.instance.Get("QStopGame");
-			
-			TmpPopup_YesNo.SetMessage(TmpMessage);
+			TmpPopup_YesNo.SetMessage(Localization.instance.Get("QStopGame"));
 			TmpPopup_YesNo.SetSendMessage(this.gameObject, "GoToMain", string.Empty);
 		}
 	}

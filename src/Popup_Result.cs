@@ -570,34 +570,34 @@ public class Popup_Result : MonoBehaviour
 
             if (Mng_DailyMission.Instance != null)
             {
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Apple, (int)(Mng_Score.instance.records.KillCount_Apple));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_BigApple, (int)(Mng_Score.instance.records.KillCount_AppleHard));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Pear, (int)(Mng_Score.instance.records.KillCount_Pear));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Orange, (int)(Mng_Score.instance.records.KillCount_Orange));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Strawberry, (int)(Mng_Score.instance.records.KillCount_Strawberry));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Pineapple, (int)(Mng_Score.instance.records.KillCount_Pineapple));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Watermelon, (int)(Mng_Score.instance.records.KillCount_Watermelon));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Banana, (int)(Mng_Score.instance.records.KillCount_Banana));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_AppleShip, (int)(Mng_Score.instance.records.KillCount_DropShip_Apple));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_OrangeShip, (int)(Mng_Score.instance.records.KillCount_DropShip_Orange));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_StrawberryShip, (int)(Mng_Score.instance.records.KillCount_DropShip_Strawberry));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_PineappleShip, (int)(Mng_Score.instance.records.KillCount_DropShip_Pineapple));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_WatermelonShip, (int)(Mng_Score.instance.records.KillCount_DropShip_Watermelon));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_AppleBoss, (int)(Mng_Score.instance.records.KillCount_Boss_Apple));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_OrangeBoss, (int)(Mng_Score.instance.records.KillCount_Boss_Orange));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_StrawberryBoss, (int)(Mng_Score.instance.records.KillCount_Boss_Strawberry));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_PineappleBoss, (int)(Mng_Score.instance.records.KillCount_Boss_Pineapple));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_WatermelonBoss, (int)(Mng_Score.instance.records.KillCount_Boss_Watermelon));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_BigAppleBoss, (int)(Mng_Score.instance.records.KillCount_Boss_AppleHard));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_PearBoss, (int)(Mng_Score.instance.records.KillCount_Boss_Pear));
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Apple, Mng_Score.instance.records.KillCount_Apple);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_BigApple, Mng_Score.instance.records.KillCount_AppleHard);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Pear, Mng_Score.instance.records.KillCount_Pear);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Orange, Mng_Score.instance.records.KillCount_Orange);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Strawberry, Mng_Score.instance.records.KillCount_Strawberry);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Pineapple, Mng_Score.instance.records.KillCount_Pineapple);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Watermelon, Mng_Score.instance.records.KillCount_Watermelon);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Banana, Mng_Score.instance.records.KillCount_Banana);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_AppleShip, Mng_Score.instance.records.KillCount_DropShip_Apple);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_OrangeShip, Mng_Score.instance.records.KillCount_DropShip_Orange);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_StrawberryShip, Mng_Score.instance.records.KillCount_DropShip_Strawberry);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_PineappleShip, Mng_Score.instance.records.KillCount_DropShip_Pineapple);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_WatermelonShip, Mng_Score.instance.records.KillCount_DropShip_Watermelon);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_AppleBoss, Mng_Score.instance.records.KillCount_Boss_Apple);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_OrangeBoss, Mng_Score.instance.records.KillCount_Boss_Orange);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_StrawberryBoss, Mng_Score.instance.records.KillCount_Boss_Strawberry);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_PineappleBoss, Mng_Score.instance.records.KillCount_Boss_Pineapple);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_WatermelonBoss, Mng_Score.instance.records.KillCount_Boss_Watermelon);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_BigAppleBoss, Mng_Score.instance.records.KillCount_Boss_AppleHard);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_PearBoss, Mng_Score.instance.records.KillCount_Boss_Pear);
 
 
 
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_StarFruits, (int)(Mng_Score.instance.records.KillCount_StarFruit));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_DragonFruitBoss, (int)(Mng_Score.instance.records.KillCount_Boss_DragonFruit));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_GrapeBoss, (int)(Mng_Score.instance.records.KillCount_Boss_Grape));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_DragonFruit, (int)(Mng_Score.instance.records.KillCount_DragonFruit));
-                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Grape, (int)(Mng_Score.instance.records.KillCount_Grape));
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_StarFruits, Mng_Score.instance.records.KillCount_StarFruit);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_DragonFruitBoss, Mng_Score.instance.records.KillCount_Boss_DragonFruit);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_GrapeBoss, Mng_Score.instance.records.KillCount_Boss_Grape);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_DragonFruit, Mng_Score.instance.records.KillCount_DragonFruit);
+                Mng_DailyMission.Instance.AddValue(MissionKind.A_1_EnemiesKill_Grape, Mng_Score.instance.records.KillCount_Grape);
 
                 Mng_DailyMission.Instance.CompleteValue(MissionKind.A_2_OneGameCombo, Mng_Score.instance.BestCombo.get());
                 Mng_DailyMission.Instance.CompleteValue(MissionKind.A_2_OneShotCombo, Mng_Score.instance.BestComboInOneShot.get());

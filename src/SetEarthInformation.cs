@@ -56,8 +56,7 @@ public class SetEarthInformation : MonoBehaviour {
 	/// Scales by 100 and rounds: an HP of 1.234 shows as 123.
 	/// </summary>
 	private int FixUISetting (float value) {
-		float newValue = value * 100f;
-		return Mathf.RoundToInt(newValue);
+		return Mathf.RoundToInt(value * 100f);
 	}
 	
 	#endregion

@@ -55,8 +55,7 @@ public class Text_Score : MonoBehaviour
 	public void 	Hide(CarrierType carrierType, int TmpValue)
 	{
 		// "N0" inserts thousands separators with no decimals, e.g. 12345 shows as "+12,345".
-		string	Tmp	= Mng_Text.CombineString("+", TmpValue.ToString("N0"));										// 값 나타냄 
-		Lbl_Value.Text	= Tmp;
+		Lbl_Value.Text	= Mng_Text.CombineString("+", TmpValue.ToString("N0"));										// 값 나타냄 
 		
 		// Punch adds 0.2 on each axis on top of the current scale, then settles back.
 		iTween.PunchScale(gameObject, iTween.Hash("amount", Vector3.one * 0.2f, "easeType", iTween.EaseType.easeOutElastic));	// 흔들림 효과 

@@ -86,8 +86,7 @@ public class UI_Blueprint_ImageSetting : MonoBehaviour {
 			pgBar.Text = sb.ToString();
 			
 			// Example: 5 of 8 pieces gives "5/8" and a fill of 0.625.
-			float n = (float)currCnt / (float)TotalCnt;
-			pgBar.Value = n;
+			pgBar.Value = (float)currCnt / (float)TotalCnt;
 		}
 		
 		if(ListGo.Count > 0) {

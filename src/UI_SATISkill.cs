@@ -40,22 +40,18 @@ public class UI_SATISkill : MonoBehaviour {
 		// Type 3 gives the key "UISATI3SonicName"; the other three helpers follow the same
 		// pattern.
 		string key = string.Format("UISATI{0}SonicName", type);
-		string value = Localization.instance.Get(key);
-		return value;
+		return Localization.instance.Get(key);
 	}
 	string PassiveNote(int type){
 		string key = string.Format("UISATI{0}SonicNote", type);
-		string value = Localization.instance.Get(key);
-		return value;
+		return Localization.instance.Get(key);
 	}
 	string ShakeName(int type){
 		string key = string.Format("UISATI{0}SpecialName", type);
-		string value = Localization.instance.Get(key);
-		return value;
+		return Localization.instance.Get(key);
 	}
 	string ShakeNote(int type){
 		string key = string.Format("UISATI{0}SpecialNote", type);
-		string value = Localization.instance.Get(key);
-		return value;
+		return Localization.instance.Get(key);
 	}
 }
