@@ -211,7 +211,7 @@ public class MessageBox_Option : MessageBoxParent
                 SpriteText amountFont = Go_FacebookReward.GetComponentInChildren<SpriteText>();
 
                 if (amountFont != null)
-                    amountFont.Text = string.Format("+{0}", 10);
+                    amountFont.Text = string.Format("+{0}", UserInfo.FacebookRewardCash);
             }
         }
     }

@@ -60,11 +60,11 @@ public class MessageBox_PowerPlaying : MessageBoxParent
             int num = 0;
             int selectedPetIndex = GameData.GetSelectedPetIndex(0);
             int selectedPetIndex2 = GameData.GetSelectedPetIndex(1);
-            if (selectedPetIndex >= 0 && selectedPetIndex < GameData.pets.Count && GameData.pets[selectedPetIndex].Level.get() >= 4)
+            if (selectedPetIndex >= 0 && selectedPetIndex < GameData.pets.Count && GameData.pets[selectedPetIndex].Level.get() >= Mng_Upgrade.MiniSATIMaxLevel)
             {
                 num = 1;
             }
-            if (selectedPetIndex2 >= 0 && selectedPetIndex2 < GameData.pets.Count && GameData.pets[selectedPetIndex2].Level.get() >= 4)
+            if (selectedPetIndex2 >= 0 && selectedPetIndex2 < GameData.pets.Count && GameData.pets[selectedPetIndex2].Level.get() >= Mng_Upgrade.MiniSATIMaxLevel)
             {
                 num = 0;
             }
@@ -131,47 +131,47 @@ public class MessageBox_PowerPlaying : MessageBoxParent
                 {
                     // 39 is the top level. Refresh shows the max-level button once this is
                     // reached.
-                    if (sATI.Level.get() >= 39)
+                    if (sATI.Level.get() >= Mng_Upgrade.SATIMaxLevel)
                     {
-                        array = DividedProbability(array, 0);
+                        array = DividedProbability(array, (int)PowerUp.UpgradeSATI);
                     }
                     break;
                 }
             }
-            if (GameData.userinfo.EarthLevel.get() >= 39)
+            if (GameData.userinfo.EarthLevel.get() >= Mng_Upgrade.EarthMaxLevel)
             {
-                array = DividedProbability(array, 1);
+                array = DividedProbability(array, (int)PowerUp.Earth);
             }
             if (GameData.items.BoomItemCount.get() > 0)
             {
-                array = DividedProbability(array, 2);
+                array = DividedProbability(array, (int)PowerUp.Item_Bomb);
             }
             if (GameData.items.RevivalItemCount.get() > 0)
             {
-                array = DividedProbability(array, 3);
+                array = DividedProbability(array, (int)PowerUp.Item_Revival);
             }
             int selectedPetIndex = GameData.GetSelectedPetIndex(SlotIndex.get());
             // Upgrading a companion is pointless when the slot is empty or already at level 4, so
             // its weight (index 4) is redistributed.
             if (selectedPetIndex >= 0)
             {
-                if (GameData.pets[selectedPetIndex].Level.get() >= 4)
+                if (GameData.pets[selectedPetIndex].Level.get() >= Mng_Upgrade.MiniSATIMaxLevel)
                 {
-                    array = DividedProbability(array, 4);
+                    array = DividedProbability(array, (int)PowerUp.UpgradePet);
                 }
             }
             else
             {
-                array = DividedProbability(array, 4);
+                array = DividedProbability(array, (int)PowerUp.UpgradePet);
             }
             // With 7 or more characters owned, index 6 loses its weight.
             if (GameData.satis.Count >= 7)
             {
-                array = DividedProbability(array, 6);
+                array = DividedProbability(array, (int)PowerUp.Blueprint);
             }
             if (GameData.userinfo.IsOpenedMiniSATISlot.get() > 0)
             {
-                array = DividedProbability(array, 9);
+                array = DividedProbability(array, (int)PowerUp.DoubleSlot);
             }
             if (num > 0)
             {
@@ -279,7 +279,7 @@ public class MessageBox_PowerPlaying : MessageBoxParent
                     {
                         Mng_CharacterSetting.Instance.View_SATISetting(Spine_SATI);
                         Fnt_Level.Text = string.Format(Localization.instance.Get("ShowLevel"), sATI.Level.get() + 1);
-                        if (sATI.Level.get() < 39)
+                        if (sATI.Level.get() < Mng_Upgrade.SATIMaxLevel)
                         {
                             Ps_SeedIcon.gameObject.SetActive(true);
                             Ps_SeedIcon.PlayAnim(0);
@@ -302,7 +302,7 @@ public class MessageBox_PowerPlaying : MessageBoxParent
                 break;
             case PowerUp.Earth:
                 Fnt_Level.Text = string.Format(Localization.instance.Get("ShowLevel"), GameData.userinfo.EarthLevel.get() + 1);
-                if (GameData.userinfo.EarthLevel.get() < 39)
+                if (GameData.userinfo.EarthLevel.get() < Mng_Upgrade.EarthMaxLevel)
                 {
                     Ps_SeedIcon.gameObject.SetActive(true);
                     Ps_SeedIcon.PlayAnim(0);
@@ -346,7 +346,7 @@ public class MessageBox_PowerPlaying : MessageBoxParent
                     if (selectedPetIndex3 >= 0)
                     {
                         Pet pet = GameData.pets[selectedPetIndex3];
-                        if (pet.Level.get() >= 4)
+                        if (pet.Level.get() >= Mng_Upgrade.MiniSATIMaxLevel)
                         {
                             // num is the other slot. If the current companion is at level 4 or
                             // higher and the other slot holds one below 4, the page switches to
@@ -357,7 +357,7 @@ public class MessageBox_PowerPlaying : MessageBoxParent
                                 num = 1;
                             }
                             int selectedPetIndex4 = GameData.GetSelectedPetIndex(num);
-                            if (selectedPetIndex4 >= 0 && selectedPetIndex4 < GameData.pets.Count && GameData.pets[selectedPetIndex4].Level.get() < 4)
+                            if (selectedPetIndex4 >= 0 && selectedPetIndex4 < GameData.pets.Count && GameData.pets[selectedPetIndex4].Level.get() < Mng_Upgrade.MiniSATIMaxLevel)
                             {
                                 SlotIndex.set(num);
                                 Refresh(PowerUp.UpgradePet);
@@ -366,7 +366,7 @@ public class MessageBox_PowerPlaying : MessageBoxParent
                         }
                         Mng_CharacterSetting.Instance.View_MiniSATISetting(SlotIndex.get(), Spine_Pet);
                         Fnt_Level.Text = string.Format(Localization.instance.Get("ShowLevel"), pet.Level.get() + 1);
-                        if (pet.Level.get() < 4)
+                        if (pet.Level.get() < Mng_Upgrade.MiniSATIMaxLevel)
                         {
                             Ps_SeedIcon.gameObject.SetActive(true);
                             Ps_SeedIcon.PlayAnim(0);
@@ -405,7 +405,7 @@ public class MessageBox_PowerPlaying : MessageBoxParent
                             while (true)
                             {
                                 num3 = UnityEngine.Random.Range(0, 12);
-                                if (num3 != 4)
+                                if (num3 != (int)PowerUp.UpgradePet)
                                 {
                                     break;
                                 }

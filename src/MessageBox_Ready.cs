@@ -842,7 +842,7 @@ public class MessageBox_Ready : MessageBoxParent
 			SpriteText fnt_PaidCash = Go_FacebookReward.GetComponentInChildren<SpriteText>();
 			if (fnt_PaidCash != null) 
 			{
-				fnt_PaidCash.Text = string.Format("+{0}", 10);
+				fnt_PaidCash.Text = string.Format("+{0}", UserInfo.FacebookRewardCash);
 			}
 		}
 	}

@@ -203,7 +203,7 @@ public class MessageBox_State : MessageBoxParent
 
         string Timer = string.Format(Localization.instance.Get("TimerCounting"), Hour, Minute, Second);
         // Counts 30 stages per episode plus one, e.g. episode 2, round 5 gives 2*30+5+1 = 66.
-        int ClearStageCount = (GameData.userinfo.ClearEpisode.get() * 30) + GameData.userinfo.ClearRound.get() +1;
+        int ClearStageCount = (GameData.userinfo.ClearEpisode.get() * CVEnemiesLevel.StageCountOfEpisode) + GameData.userinfo.ClearRound.get() +1;
 
         Fnt_State_Common_Value.Text = Mng_Text.CombineString(
             Timer, "\n"

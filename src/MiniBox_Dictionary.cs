@@ -354,12 +354,12 @@ public class MiniBox_Dictionary : MessageBoxParent
 
 	int SATIMaxLevel()
 	{
-		return 39;
+		return Mng_Upgrade.SATIMaxLevel;
 	}
 
 	int PetMaxLevel()
 	{
-		return 4;
+		return Mng_Upgrade.MiniSATIMaxLevel;
 	}
 
 	/// <summary>

@@ -136,7 +136,7 @@ public class Popup_Result : MonoBehaviour
 		{
 			SpriteText TmpSpriteText = Go_FacebookReward.GetComponentInChildren<SpriteText>();
 			if(TmpSpriteText != null)
-				TmpSpriteText.Text = string.Format("+{0}",10);
+				TmpSpriteText.Text = string.Format("+{0}",UserInfo.FacebookRewardCash);
 		}
 	}
 	
@@ -451,7 +451,7 @@ public class Popup_Result : MonoBehaviour
 		        // MaxRound was bumped locally to match the stored round. Reaching 30 rolls
 		        // progress into the next episode with the round reset to 0, but only while the
 		        // episode index is 3 or lower.
-		        if(MaxRound == 30 && MaxEpisode <= 3)
+		        if(MaxRound == CVEnemiesLevel.StageCountOfEpisode && MaxEpisode <= 3)
 		        	chk = true;		        
 		        if(chk == true)
 		        {

@@ -37,7 +37,7 @@ public class SetEarthInformation : MonoBehaviour {
 		string increaseHp = string.Empty;
 		// 39 is the last stored level; there the next-level gain is replaced by the max-level
 		// label.
-		if(level < 39) {
+		if(level < Mng_Upgrade.EarthMaxLevel) {
 			increaseHp = string.Format("+{0}", FixUISetting(nextPHP - currPHP));
 		}
 		else {
@@ -49,7 +49,7 @@ public class SetEarthInformation : MonoBehaviour {
 		Fnt_Level.Text = string.Format(Localization.instance.Get("ShowLevel"), resultLevel);
 		
 		// Fill is stored level over 39, so it reaches 1.0 only at the max level.
-		PgBar_HP.Value = GameData.userinfo.EarthLevel.get() / 39f;
+		PgBar_HP.Value = GameData.userinfo.EarthLevel.get() / (float)Mng_Upgrade.EarthMaxLevel;
 	}
 	
 	/// <summary>

@@ -40,7 +40,7 @@ public class UI_IsPurchaseSATI : MonoBehaviour {
 			SATI tmpSATI = GameData.satis[i];
 			
 			if(tmpSATI.Type.get() == type) {
-				if(tmpSATI.Level.get() < 39) {
+				if(tmpSATI.Level.get() < Mng_Upgrade.SATIMaxLevel) {
 					Btn_Upgrade.Text = Localization.instance.Get("BtnUpgrade");
 					Fnt_UpgradePrice.gameObject.SetActive(true);
 					// The price is looked up by index in GameData.satis, not by type.

@@ -117,7 +117,7 @@ public class UI_MiniSATIInfo_Short : MonoBehaviour {
 				
 				// Stored levels 0 to 3 can still be upgraded; from 4 (shown as 5) the button shows
 				// max level and the price is hidden.
-				if(pet.Level.get() < 4){		// 최대Level일때, 가격표시, 버튼 내용 변경
+				if(pet.Level.get() < Mng_Upgrade.MiniSATIMaxLevel){		// 최대Level일때, 가격표시, 버튼 내용 변경
 					Btn_Upgarde.Text = Localization.instance.Get("BtnUpgrade");
 					Fnt_Price.gameObject.SetActive(true);
 					Fnt_Price.Text = Mng_Price.MiniSATIPrice(selectPetIndex, petClass);

@@ -12,7 +12,7 @@ public class UI_SetSonicDamage : MonoBehaviour
 
 	public void Refresh()
 	{
-		float fTotalSATIDamage = CVSATI.GetDefaultDamageSATI( 5, 39 );
+		float fTotalSATIDamage = CVSATI.GetDefaultDamageSATI( 5, Mng_Upgrade.SATIMaxLevel );
 
 		float fTotalDamage = fTotalSATIDamage;
 
