@@ -303,7 +303,6 @@ public class JuiceParent : MonoBehaviour
             {
                 GameData.userinfo.Gold.Add(-(LackGold));
             }
-            PreventDuplicateFlag = true;
             StartCoroutine(BtnAnim(CV.CUBE.BRONZE));
         }
         else
@@ -368,7 +367,6 @@ public class JuiceParent : MonoBehaviour
             {
                 GameData.userinfo.Gold.Add(-(LackGold));
             }
-            PreventDuplicateFlag = true;
             StartCoroutine(BtnAnim(CV.CUBE.SILVER));
         }
         else
@@ -430,7 +428,6 @@ public class JuiceParent : MonoBehaviour
             {
                 GameData.userinfo.Gold.Add(-(LackGold));
             }
-            PreventDuplicateFlag = true;
             StartCoroutine(BtnAnim(CV.CUBE.GOLD));
         }
         else
@@ -443,12 +440,13 @@ public class JuiceParent : MonoBehaviour
     }
 
     /// <summary>
-    /// Waits until Mng_MainJuice.Instance.AnimFlag is false, then clears the bottle, creates the
-    /// cube and resets PreventDuplicateFlag. Once the flag is set, no other cube button on this
-    /// panel responds until this finishes.
+    /// Takes PreventDuplicateFlag, waits until Mng_MainJuice.Instance.AnimFlag is false, then clears
+    /// the bottle, creates the cube and resets the flag. No cube button on this panel responds until
+    /// this finishes.
     /// </summary>
     private IEnumerator BtnAnim(CV.CUBE cube) //Bronze,Silver,Gold
     {
+        PreventDuplicateFlag = true;
         if (Mng_MainJuice.Instance != null)
         {
             Mng_MainJuice.Instance.ClameAnimation(PgBar_Fruit, PgBar_Value);
