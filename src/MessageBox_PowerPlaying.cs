@@ -119,6 +119,8 @@ public class MessageBox_PowerPlaying : MessageBoxParent
                 array = CV.PowerUpValue_Normal;
                 break;
         }
+        // A copy, so the weights spread below leave the shared CV table as it is for the next roll.
+        array = (float[])array.Clone();
         // Stays 0 when the table is empty. The roll can also fall past the total, for example when
         // float rounding leaves the weights just under 100. In both cases page 0 is shown.
         int num2 = 0;
@@ -224,8 +226,7 @@ public class MessageBox_PowerPlaying : MessageBoxParent
     }
 
     /// <summary>
-    /// Modifies Prob in place and also returns it, so the CV tables themselves are changed for the
-    /// rest of the session. An index outside the array leaves it untouched. Entries already at zero
+    /// Modifies Prob in place and also returns it; RandomCreate hands it a copy of the CV table. An index outside the array leaves it untouched. Entries already at zero
     /// receive nothing. If no other entry is positive, list.Count is 0: float division then gives
     /// Infinity or NaN for num, no entry receives it, and the target's weight is simply lost.
     /// </summary>

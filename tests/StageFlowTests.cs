@@ -124,6 +124,7 @@ public class StageFlowTests
 	{
 		BossBaseAI boss = PlayBossStage(5000, 120);
 		GameData.userinfo.ClearRound.set(9);
+		GameData.items.BoomItemCount.set(1);	// an owned bomb leaves the offer's page out of this roll
 		boss.DisappearInBackGround(0.2f);
 		Play.Run(6f);
 
@@ -137,6 +138,7 @@ public class StageFlowTests
 		Assert.True(Setting.IsStageFailed);
 
 		MessageBox_PowerPlaying offer = Shown<MessageBox_PowerPlaying>();
+		Assert.Equal(10f, CV.PowerUpValue_Boss[(int)PowerUp.Item_Bomb]);	// but not out of the next, once the bomb is used
 		offer.Die();
 		Play.Run(0.5f);
 		Assert.False(result.OnAnimPopupResult);
