@@ -1274,6 +1274,8 @@ public class EnemiesBaseAI : MonoBehaviour
 		// A new damage-over-time effect replaces any running one instead of stacking. Damage is
 		// spread evenly over the time, so 30 over 3 seconds is 10 per second. A time of 0 gives an
 		// infinite or undefined rate.
+		for(int i=0;i<specialState.arrayDottedDamaged.Count;i++)
+			Mng_Score.instance.DestroySATICombo(specialState.arrayDottedDamaged[i].ComboIndex);
 		specialState.arrayDottedDamaged.Clear();
 		StateDottedDamaged TmpDottedDamagedState = new StateDottedDamaged();
 		Mng_Score.instance.CreateSATICombo(TmpComboIndex, false);

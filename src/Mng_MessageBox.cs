@@ -139,7 +139,10 @@ public class Mng_MessageBox : MonoBehaviour
 		
 		// 현재 열려있는 팝업중에서 가장 z값이 낮은 팝업의 script를 Effect_Fade 에 설정한다.
 		float lowestScriptZPos = listPopup[0].transform.position.z;
-		Effect_Fade.Instance.SetScript(listScript[0]);
+		if (Effect_Fade.Instance != null)
+		{
+			Effect_Fade.Instance.SetScript(listScript[0]);
+		}
 		if (listPopup.Count > 1)
 		{
 			for (int i = 1; i < listPopup.Count; i++)
@@ -147,7 +150,10 @@ public class Mng_MessageBox : MonoBehaviour
 				if (lowestScriptZPos >= listPopup[i].transform.position.z)
 				{
 					lowestScriptZPos = listPopup[i].transform.position.z;
-					Effect_Fade.Instance.SetScript(listScript[i]);
+					if (Effect_Fade.Instance != null)
+					{
+						Effect_Fade.Instance.SetScript(listScript[i]);
+					}
 				}
 			}
 		}
@@ -185,13 +191,19 @@ public class Mng_MessageBox : MonoBehaviour
 			
 			// Runs only after the final popup closes, so the backdrop keeps no script reference
 			// once the list is empty.
-			Effect_Fade.Instance.ClearScript();
+			if (Effect_Fade.Instance != null)
+			{
+				Effect_Fade.Instance.ClearScript();
+			}
 		}
 		else
 		{
 			// 현재 열려있는 팝업중에서 가장 z값이 낮은 팝업의 script를 Effect_Fade 에 설정한다.
 			float lowestScriptZPos = listPopup[0].transform.position.z;
-			Effect_Fade.Instance.SetScript(listScript[0]);
+			if (Effect_Fade.Instance != null)
+			{
+				Effect_Fade.Instance.SetScript(listScript[0]);
+			}
 			if (listPopup.Count > 1)
 			{
 				for (int i = 1; i < listPopup.Count; i++)
@@ -199,7 +211,10 @@ public class Mng_MessageBox : MonoBehaviour
 					if (lowestScriptZPos >= listPopup[i].transform.position.z)
 					{
 						lowestScriptZPos = listPopup[i].transform.position.z;
-						Effect_Fade.Instance.SetScript(listScript[i]);
+						if (Effect_Fade.Instance != null)
+						{
+							Effect_Fade.Instance.SetScript(listScript[i]);
+						}
 					}
 				}
 			}
