@@ -226,9 +226,10 @@ public class MessageBox_PowerPlaying : MessageBoxParent
     }
 
     /// <summary>
-    /// Modifies Prob in place and also returns it; RandomCreate hands it a copy of the CV table. An index outside the array leaves it untouched. Entries already at zero
-    /// receive nothing. If no other entry is positive, list.Count is 0: float division then gives
-    /// Infinity or NaN for num, no entry receives it, and the target's weight is simply lost.
+    /// Modifies Prob in place and also returns it; RandomCreate hands it a copy of the CV table.
+    /// An index outside the array leaves it untouched. Entries already at zero receive nothing. If
+    /// no other entry is positive, list.Count is 0: float division then gives Infinity or NaN for
+    /// num, no entry receives it, and the target's weight is simply lost.
     /// </summary>
     private float[] DividedProbability(float[] Prob, int TargetIndex)
     {
